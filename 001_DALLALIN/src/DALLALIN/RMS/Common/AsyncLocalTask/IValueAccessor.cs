@@ -1,0 +1,7 @@
+namespace DALLALIN.RMS.Common.AsyncLocalTask
+{
+    public interface IValueAccessor<T>
+    {
+        public T Value { get; set; }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DALLALIN.RMS.Common;
+
+public static class Extensions
+{
+    /// <summary>
+    /// 获取下一个枚举
+    /// </summary>
+    public static T Next<T>(this T src) where T : struct
+    {
+        if (!typeof(T).IsEnum)
+        {
+            // The format string has no placeholder, so the type name never appears in the message.
+            throw new ArgumentException(String.Format("参数不为枚举类型", typeof(T).FullName));
+        }
+
+        // Wrap-around follows the order of the underlying values, so the last value steps back to
+        // the first. With duplicate underlying values IndexOf finds the first one, which can make
+        // the sequence cycle early.
+        T[] Arr = (T[])Enum.GetValues(src.GetType());
+        int j = Array.IndexOf<T>(Arr, src) + 1;
+        return (Arr.Length == j) ? Arr[0] : Arr[j];
+    }
+
+    /// <summary>
+    /// This only works with a comparer, since every item hashes to 0. Each item is then checked
+    /// against all kept items, so the cost is O(n²).
+    /// </summary>
+    public static IEnumerable<T> Distinct<T>(this IEnumerable<T> source, Func<T, T, bool> comparer)
+        where T : class
+        => source.Distinct(new DynamicEqualityComparer<T>(comparer));
+
+    private sealed class DynamicEqualityComparer<T> : IEqualityComparer<T>
+        where T : class
+    {
+        private readonly Func<T, T, bool> _func;
+
+        public DynamicEqualityComparer(Func<T, T, bool> func)
+        {
+            _func = func;
+        }
+
+        public bool Equals(T x, T y) => _func.Invoke(x, y);
+
+        public int GetHashCode(T obj) => 0;
+    }
+}

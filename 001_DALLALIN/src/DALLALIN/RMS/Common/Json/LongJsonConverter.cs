@@ -1,0 +1,55 @@
+using MySqlConnector;
+using Newtonsoft.Json;
+using System.Security.Cryptography.X509Certificates;
+using System;
+
+namespace DALLALIN.RMS.Common.Json
+{
+    /// <summary>
+    /// Writes 64-bit integers as JSON strings when they fall outside the int range, e.g. 5 is
+    /// written as 5 and 5000000000 as "5000000000". ReadJson is unsupported, so this converter is
+    /// for writing only.
+    /// </summary>
+    public class LongJsonConverter : JsonConverter
+    {
+        /// <summary>
+        /// 判定是否来对应的类型的JSON转换器。
+        /// </summary>
+        public override bool CanConvert(Type objectType)
+        {
+
+            return objectType == typeof(long)
+                || objectType == typeof(long?)
+                || objectType == typeof(ulong)
+                || objectType == typeof(ulong?);
+        }
+
+        /// <summary>
+        /// 读取JSON
+        /// </summary>
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue,
+                                        JsonSerializer serializer)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 将对象序列化为JSON
+        /// </summary>
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            // Null becomes "" before the conversion calls below.
+            if (value == null) { value = ""; }
+            var temp32 = TryConvertUtil.ToInt(value);
+            var temp64 = TryConvertUtil.ToBigInt(value);
+            if (temp32 == temp64)//如果是32位的数字
+            {
+                writer.WriteValue(value);
+            }
+            else
+            {
+                writer.WriteValue(temp64.ToString());
+            }
+        }
+    }
+}
