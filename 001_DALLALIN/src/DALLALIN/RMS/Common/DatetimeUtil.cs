@@ -213,6 +213,14 @@ namespace DALLALIN.RMS.Common
             SetLocalTime(st);
         }
         /// <summary>
+        /// DataTime 转化为时间戳（毫秒），起点与 GetTimeStamp 相同
+        /// </summary>
+        public static long GetTimeStampMilliSecond(DateTime dateTime)
+        {
+            return (long)(dateTime - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds;
+        }
+
+        /// <summary>
         /// DataTime 转化为时间戳（秒）
         /// </summary>
         /// <param name="dateTime"></param>

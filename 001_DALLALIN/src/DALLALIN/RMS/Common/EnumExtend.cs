@@ -24,6 +24,11 @@ public static class EnumExtend
         return string.Empty;
     }
 
+    /// <summary>
+    /// 获取枚举的 [EnumDescription] 描述
+    /// </summary>
+    public static string GetDescription(this Enum self) => EnumDescriptionAttribute.GetDescription(self);
+
     public static List<T> List<T>(this T type) where T : struct
     {
         if (type is Enum)

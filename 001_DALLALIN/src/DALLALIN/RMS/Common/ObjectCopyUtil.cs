@@ -18,7 +18,7 @@ public static class ObjectCopyUtil
     /// <summary>
     /// 深拷贝，使用Emit
     /// </summary>
-    public static T DeepCloneByEmit<T>(T obj) where T : class
+    public static T DeepCloneByEmit<T>(this T obj) where T : class
     {
         try
         {
@@ -35,7 +35,7 @@ public static class ObjectCopyUtil
     /// <summary>
     /// 对象内存拷贝
     /// </summary>
-    public static TResult CopyFrom<TSource, TResult>(TSource source) where TResult : class, new()
+    public static TResult CopyFrom<TSource, TResult>(this TSource source) where TResult : class, new()
     {
         // A null source gives null rather than an empty TResult.
         if (source == null) return default;

@@ -1,4 +1,6 @@
+#if ANDROID
 using Android.Hardware.Usb;
+#endif
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
@@ -14,6 +16,8 @@ public static class ObjectExtend
     public static string ToStr(this object self) => TryConvertUtil.ToString(self);
 
     public static decimal ToDecimal(this object self) => TryConvertUtil.ToDecimal(self);
+
+    public static decimal ToDecimal(this object self, decimal defValue) => TryConvertUtil.ToDecimal(self, defValue);
 
     public static DateTime ToDateTime(this object self) => TryConvertUtil.ToDateTime(self);
 
@@ -37,6 +41,7 @@ public static class ObjectExtend
         return t;
     }
 
+#if ANDROID
     /// <summary>
     /// 获取设备标识
     /// </summary>
@@ -54,6 +59,7 @@ public static class ObjectExtend
 
         return string.Empty;
     }
+#endif
 
     /// <summary>
     /// Parses a comma list such as "100,*,2*,auto". Parsing stops at the first bad item and the

@@ -1,4 +1,3 @@
-using Snowflake.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

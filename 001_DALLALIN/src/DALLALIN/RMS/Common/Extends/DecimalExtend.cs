@@ -1,6 +1,6 @@
 using System;
 
-namespace DALLALIN.RMS.Common.Extends
+namespace DALLALIN.RMS.Common
 {
     public static class DecimalExtend
     {

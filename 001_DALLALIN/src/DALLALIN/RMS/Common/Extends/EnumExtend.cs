@@ -13,7 +13,7 @@ namespace DALLALIN.RMS.Common.Extends
         public static string GetRemark<T>(this T type)
             where T : struct
         {
-            if (type is Enum) return EnumDescription.GetDescription(type as Enum);
+            if (type is Enum) return EnumDescriptionAttribute.GetDescription(type as Enum);
             return string.Empty;
         }
 

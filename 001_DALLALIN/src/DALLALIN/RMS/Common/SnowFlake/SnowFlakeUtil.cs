@@ -1,6 +1,6 @@
 using Yitter.IdGenerator;
 
-namespace DALLALIN.RMS.Common.SnowFlake
+namespace DALLALIN.RMS.Common
 {
     /*
      * 雪花ID
