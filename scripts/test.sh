@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds the solution and runs every test. Installs what a new machine lacks first.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+
+dotnet build DALLALIN.sln -nologo -v q
+dotnet test DALLALIN.sln --no-build -nologo --logger "console;verbosity=normal" "$@"
