@@ -95,11 +95,12 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         }
         /// <summary>
         /// Builds a form body from the request parameters and posts it to the back-office method
-        /// URL. When logResponse is false, the reply is not written to the debug log, for replies
+        /// URL. When useAppResponse is false, the reply body is read as it is, as the result's data;
+        /// autoTryAgain sends the request once more when the first try fails. When logResponse is false, the reply is not written to the debug log, for replies
         /// that are large or sensitive. The compressed flag only sets the header; the body is not
         /// changed here.
         /// </summary>
-        protected async Task<ActionResult> PostRomData(BusinessRequest requestModel, int timeout = -1, bool compressed = false, bool logResponse = true)
+        protected async Task<ActionResult> PostRomData(BusinessRequest requestModel, int timeout = -1, bool useAppResponse = true, bool autoTryAgain = false, bool compressed = false, bool logResponse = true)
         {
             timeout = timeout > 0 ? timeout : TIME_OUT;
             var apiUrl = BusinessConsts.GetRomApiReqeustUrl(requestModel.MethodName);
@@ -117,7 +118,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 {
                     using (var postContent = new StreamContent(ms))
                     {
-                        var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
+                        var call = apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                                  .WithHeader("mac", Mac)
                                                  .WithHeader("compressed", compressed ? "1" : "0")
                                                  .WithHeader("machine", CLR.CommonUtil.EncodeBase64(Encoding.UTF8, deviceName))
@@ -127,8 +128,8 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                                                  .WithHeader("operator", BusinessConsts.AuthorizerStaffId)
                                                  .WithHeader("Content-Type", "application/x-www-form-urlencoded")
                                                  .WithTimeout(timeout)
-                                                 .PostAsync(postContent)
-                                                 .ReceiveJson<ActionResult>();
+                                                 .PostAsync(postContent);
+                        var result = useAppResponse ? await call.ReceiveJson<ActionResult>() : new ActionResult { status = 1, data = await call.ReceiveString() };
                         if (logResponse)
                         {
                             LogRequest(apiUrl, result);
@@ -147,6 +148,10 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             }
             catch (Exception ex)
             {
+                if (autoTryAgain && ex is not MessageException)
+                {
+                    return await PostRomData(requestModel, timeout, useAppResponse, false, compressed, logResponse);
+                }
                 CLR.LogUtil.Error("请求" + apiUrl + "错误", ex);
                 throw HandleException(ex);
             }

@@ -17,6 +17,7 @@ using MessagePack.Resolvers;
 using Microsoft.Maui.Networking;
 using Newtonsoft.Json;
 using DALLALIN.RMS.Common.Exceptions;
+using DALLALIN.RMS.Common.EventsManager;
 
 namespace DALLALIN.POS.EMenu.Business.Apis
 {
@@ -635,7 +636,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             return PostJsonAsync<string>("PadModifyDiningTableHeader", request);
         }
 
-        public static Task UseOrUnUseMemberCard(long consumptionId, int memberCardId, UseMemberCouponType couponType = UseMemberCouponType.AutoUse, MemberCardViewModel cardInfo = null)
+        public static Task UseOrUnUseMemberCard(long consumptionId, int memberCardId, UseMemberCouponType couponType = UseMemberCouponType.Auto, MemberCardViewModel cardInfo = null)
         {
             // The card is sent as a JSON string. A null card is sent as an empty string.
             return PostJsonAsync<string>("PadUseMemberCard", new { memberCardId, consumptionId, orderDishMemberCouponType = (int)couponType, cardInfoJson = cardInfo == null ? string.Empty : JsonConvert.SerializeObject(cardInfo) });
@@ -977,7 +978,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 {
                     // An expired session raises LOGIN_USER_CHANGED before throwing, so the app can
                     // return to the login screen.
-                    EventsManager.MsgEvent.Send(MsgEventType.LOGIN_USER_CHANGED, true);
+                    EventsManager.MsgEvent.Send(ConstsEvents.LOGIN_USER_CHANGED, true);
                     throw new MessageException("登录已失效，需要重新登录");
                 }
 
@@ -1022,7 +1023,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 
                 if (posPadResult.status == 3)
                 {
-                    EventsManager.MsgEvent.Send(MsgEventType.LOGIN_USER_CHANGED, true);
+                    EventsManager.MsgEvent.Send(ConstsEvents.LOGIN_USER_CHANGED, true);
                     throw new MessageException("登录已失效，需要重新登录");
                 }
 

@@ -111,7 +111,7 @@ namespace DALLALIN.POS.EMenu.Business.Infrastructure
                                 paths.Add(p);
                             }
                         }
-                        await SoundPlayUtils.Play(paths);
+                        await SoundPlayUtil.PlayMP3(paths);
                     }
                 }
                 catch (Exception ex)

@@ -27,6 +27,15 @@ namespace DALLALIN.RMS.Common
             {
                 return;
             }
+            if (!OperatingSystem.IsWindows())
+            {
+                // NAudio's WaveOut is Windows only: elsewhere the files play one by one.
+                foreach (string path in paths)
+                {
+                    await PlaySound(path);
+                }
+                return;
+            }
             try
             {
                 // All files are joined frame by frame into one stream so the list plays back as a
