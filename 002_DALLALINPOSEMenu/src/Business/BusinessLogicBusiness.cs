@@ -1,6 +1,5 @@
 using MySqlConnector;
 using Newtonsoft.Json.Linq;
-using DALLALIN.POS.EMenu.Models.Configs;
 using DALLALIN.POS.EMenu.Models.DataModels;
 using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.ViewModels;

@@ -1,7 +1,6 @@
 using Flurl.Http;
 using Newtonsoft.Json;
 using DALLALIN.RMS.Common;
-using DALLALIN.RMS.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

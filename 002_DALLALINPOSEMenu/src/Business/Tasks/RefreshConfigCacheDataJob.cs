@@ -1,15 +1,12 @@
 using DALLALIN.POS.EMenu.Business.Apis;
-using DALLALIN.POS.EMenu.Business.Extensions;
 using DALLALIN.POS.EMenu.Models.PadApiRequests;
 using DALLALIN.POS.EMenu.Models.PadApiResponses;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.RMS.BusinessLogicCommon.Enums;
 using DALLALIN.RMS.BusinessLogicCommon.Models;
-using DALLALIN.RMS.BusinessLogicCommon.Models.Commons;
 using DALLALIN.RMS.Common;
 using DALLALIN.RMS.Common.EventsManager;
-using DALLALIN.POS.EMenu.Business.Common.DataStorage.Parameters;
 using System.Diagnostics;
 using Newtonsoft.Json;
 namespace DALLALIN.POS.EMenu.Business.Tasks;
