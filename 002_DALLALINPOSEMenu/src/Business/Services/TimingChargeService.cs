@@ -82,9 +82,8 @@ namespace DALLALIN.POS.EMenu.Business.Services
             ConsumptionAmount = consumptionAmount;
             TableType = tableType;
             Offers = ConfigDataCache.TimeChargeOffers;
-            // Timers are sorted by start time. This sort runs before the null checks below, so a
-            // null list throws here.
-            OrderTimers = orderTimers.OrderBy(o => o.BeginTime).ToList();
+            // Timers are sorted by start time.
+            OrderTimers = orderTimers?.OrderBy(o => o.BeginTime).ToList();
             // 全台忽略折扣不生效
             if (TableType.EnableIgnoreTime == 1 && ConsumptionAmount >= TableType.IgnoreTimeAmount)
             {
@@ -168,11 +167,11 @@ namespace DALLALIN.POS.EMenu.Business.Services
                             {
                                 continue;
                             }
-                            // The counter i is never incremented, so a day is merged into the
-                            // previous segment only when its day offer id equals 0. Every other
-                            // day is added as its own segment.
+                            // i holds the previous day's offer id: a day with another offer starts
+                            // a new segment, the same offer extends the stay.
                             if (dayOfferId != i)
                             {
+                                i = dayOfferId;
                                 mergeOptTimers.Add(timer);
                                 continue;
                             }
@@ -200,7 +199,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
                 }
                 else
                 {
-                    int offerId = (orderTime.TimeChargeOfferId ?? "").ToInt();
+                    int offerId = (orderTime.TimeChargeOfferId ?? "").ToInt(0);
                     // 如果订单没有折扣优惠券，就取台位的优惠券
                     if (offerId == 0 && !string.IsNullOrEmpty(TableType.TimeChargeOfferId))
                     {
