@@ -110,5 +110,21 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         Config1005 = 1005,
         Config1002 = 1002,
         Config1020 = 1020,
+        /// <summary>
+        /// 系统设置（同 System）
+        /// </summary>
+        Sys = System,
+        /// <summary>
+        /// 点菜设置：CookingNotUseCanRateDiscount 属 DiningConfigKeys（同 DiningConfig）
+        /// </summary>
+        点菜设置 = DiningConfig,
+        /// <summary>
+        /// 小数金额模式：ENABLED_DISH_SMALL_AMOUNT、DISH_SMALL_AMOUNT_TYPE 属 OrderDishConfigKeys（同 OrderDish）
+        /// </summary>
+        小数金额模式 = OrderDish,
+        /// <summary>
+        /// 销售设置：IS_MAX_SPECIAL_NUM_PER_TABLE、MAX_SPECIAL_NUM_PER_TABLE 属 OrderDishConfigKeys（同 OrderDish）
+        /// </summary>
+        SalesSystem = OrderDish,
     }
 }

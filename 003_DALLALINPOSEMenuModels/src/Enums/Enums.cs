@@ -14,7 +14,11 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// </summary>
         NoInitialized = 0,
         Initializing = 1,
-        Initialized = 2
+        Initialized = 2,
+        /// <summary>
+        /// 无数据（同 NoInitialized）
+        /// </summary>
+        NoData = NoInitialized
     }
 
     /// <summary>

@@ -16,6 +16,14 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// <summary>
         /// 网络正常
         /// </summary>
-        Good = 2
+        Good = 2,
+        /// <summary>
+        /// 在线（同 Good）
+        /// </summary>
+        Online = Good,
+        /// <summary>
+        /// 离线（同 Error）
+        /// </summary>
+        Offline = Error
     }
 }

@@ -16,6 +16,10 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// <summary>
         /// 联动菜商品类型
         /// </summary>
-        CohereDish = 2
+        CohereDish = 2,
+        /// <summary>
+        /// 引用（做法引用的扩展项，比较做法时不算相同）
+        /// </summary>
+        Reference = 3
     }
 }

@@ -12,6 +12,10 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// <summary>
         /// 已点单
         /// </summary>
-        Done
+        Done,
+        /// <summary>
+        /// 下单中（同 Undone）
+        /// </summary>
+        Place = Undone
     }
 }

@@ -393,3 +393,35 @@ public enum CustomShopcarSetCookingType
     [EnumDescription("可选所有做法")]
     All = 2
 }
+
+/// <summary>
+/// 是否（IsFreeDish、IsConfirmWeight、IsSystem 等 int 标志）
+/// </summary>
+public enum YesOrNoEnum
+{
+    Yes = 1
+}
+
+/// <summary>
+/// 点菜明细 TeaType：定价库 TeaTypeEnums 为 PayTea 1、GiveTea 2
+/// </summary>
+public enum DishTeaType
+{
+    PackageBox = 3
+}
+
+/// <summary>
+/// 点菜明细 OrderDishStatus：0 未划单（定价库 DishCookingStatusEnums.UnCooking），1 已划单（同 CrossDishStatus.Crossed）
+/// </summary>
+public enum OrderedDishStatus
+{
+    Return = 1
+}
+
+/// <summary>
+/// 点菜明细 PriceType：特价（促销价方案，同定价库 DishPriceTypeEnum.价格方案），计入每桌特价菜限量
+/// </summary>
+public enum OrderDishPriceType
+{
+    SpecialOffer = 1
+}

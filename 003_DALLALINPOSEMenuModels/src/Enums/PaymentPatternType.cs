@@ -58,6 +58,12 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// </summary>
         [EnumDescription("第三方支付")]
         [Remark("备注")]
-        ThirdPlatFormPay = 128
+        ThirdPlatFormPay = 128,
+        /// <summary>
+        /// 第三方对接（同 ThirdPlatFormPay）
+        /// </summary>
+        [EnumDescription("第三方支付")]
+        [Remark("备注")]
+        ThirdParyDocking = ThirdPlatFormPay
     }
 }

@@ -16,7 +16,11 @@ namespace DALLALIN.POS.EMenu.Models.Enums
         /// <summary>
         /// 高级版 2
         /// </summary>
-        Senior = 2
+        Senior = 2,
+        /// <summary>
+        /// 标准版（同 Base）
+        /// </summary>
+        Standard = Base
 
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DALLALIN.RMS.BusinessLogicCommon.Models;
 
 namespace DALLALIN.POS.EMenu.Models.ViewModels
 {
@@ -1054,61 +1055,6 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         public decimal MinOrderNum { get; set; }
     }
     /// <summary>
-    /// 价格方案视图模型
-    /// </summary>
-    public class BiPriceSchemeInfoView
-    {
-        /// <summary>
-        /// 折扣优惠方案_ID
-        /// </summary>
-        public int PriceSchemeId { get; set; }
-        /// <summary>
-        /// 方案名称
-        /// </summary>
-        public string? SchemeName { get; set; }
-        /// <summary>
-        /// 起始日期
-        /// </summary>
-        public DateTime ValidBeginDate { get; set; }
-        /// <summary>
-        /// 截止日期
-        /// </summary>
-        public DateTime ValidEndDate { get; set; }
-        /// <summary>
-        /// 起始时间
-        /// </summary>
-        public string? ValidBeginTime { get; set; }
-        /// <summary>
-        /// 截止时间
-        /// </summary>
-        public string? ValidEndTime { get; set; }
-        /// <summary>
-        /// 优惠方式
-        /// </summary>
-        public int DiscountType { get; set; }
-        /// <summary>
-        /// 审核时间
-        /// </summary>
-        public DateTime AuditTime { get; set; }
-        /// <summary>
-        /// 节假日生效
-        /// </summary>
-        public int IsHolidayEnable { get; set; }
-        /// <summary>
-        /// 折扣优惠
-        /// </summary>
-        public int IsDiscount { get; set; }
-        /// <summary>
-        /// 自动改柜
-        /// </summary>
-        public int IsDishAutoUse { get; set; }
-        /// <summary>
-        /// 节假日优先
-        /// </summary>
-        public int HolidayPriority { get; set; }
-    }
-
-    /// <summary>
     /// 折扣方案信息
     /// </summary>
     public class DiscountPriceSchemeViewModel
@@ -1149,20 +1095,6 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         public int PriceSchemeId { get; set; }
     }
 
-    /// <summary>
-    /// 价格方案优惠星期
-    /// </summary>
-    public class BiPriceSchemeWeekInfoView
-    {
-        /// <summary>
-        /// 价格方案_ID
-        /// </summary>
-        public int PriceSchemeId { get; set; }
-        /// <summary>
-        /// 星期
-        /// </summary>
-        public int WeekDay { get; set; }
-    }
     /// <summary>
     /// 图片实体
     /// </summary>

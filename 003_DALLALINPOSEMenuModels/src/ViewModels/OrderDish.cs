@@ -147,7 +147,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// </summary>
         public bool IsPackageMain
         {
-            get { return DishProperty == (int)OrderDishPropertyEnum.PackageMainDish; }
+            get { return DishProperty == (int)DishPropertyType.IsPackageMain; }
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// </summary>
         public bool IsPackageChild
         {
-            get { return DishProperty == (int)OrderDishPropertyEnum.PackageChildDish; }
+            get { return DishProperty == (int)DishPropertyType.IsPackageChild; }
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// </summary>
         public bool IsMultiDishMain
         {
-            get { return DishProperty == (int)OrderDishPropertyEnum.MultiMainDish; }
+            get { return DishProperty == (int)DishPropertyType.IsMultiMain; }
         }
 
 
@@ -217,7 +217,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// </summary>
         public bool IsMultiDishChild
         {
-            get { return DishProperty == (int)OrderDishPropertyEnum.MultiChildDish; }
+            get { return DishProperty == (int)DishPropertyType.IsMulti; }
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             }
             // A target request of type Reference never matches, so a list holding one compares
             // unequal even to itself.
-            return from.RequestId == target.RequestId && from.RequestName == target.RequestName && target.ExtendItemType != (int)ExtendItemType.Reference;
+            return from.RequestId == target.RequestId && from.RequestName == target.RequestName && target.ExtendItemType != (int)OrderDishExtendItemType.Reference;
         }
 
         /// <summary>

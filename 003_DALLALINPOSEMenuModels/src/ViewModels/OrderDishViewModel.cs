@@ -102,7 +102,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             {
                 if (OperationAuthorizers != null)
                 {
-                    var authorizer = OperationAuthorizers.Find(o => o.OperationType == (int)OperateType.Present);
+                    var authorizer = OperationAuthorizers.Find(o => o.OperationType == (int)OperationAuthoredType.Present);
                     if (authorizer != null)
                     {
                         return authorizer.OperationReasonId;
@@ -121,7 +121,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             {
                 if (OperationAuthorizers != null)
                 {
-                    var authorizer = OperationAuthorizers.Find(o => o.OperationType == (int)OperateType.ReturnDish);
+                    var authorizer = OperationAuthorizers.Find(o => o.OperationType == (int)OperationAuthoredType.Return);
                     if (authorizer != null)
                     {
                         return authorizer.OperationReasonId;

@@ -69,6 +69,12 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         UserLoginout = 45,
 
         /// <summary>
+        /// 登录（同 UserLoginout）
+        /// </summary>
+        [EnumDescription("登录/登出")]
+        Login = UserLoginout,
+
+        /// <summary>
         /// 其它
         /// </summary>
         [EnumDescription("其它")]

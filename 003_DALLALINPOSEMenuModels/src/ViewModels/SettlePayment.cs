@@ -96,7 +96,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             {
                 return (PatternType == PaymentPatternType.Voucher ||
                         (PatternType == PaymentPatternType.ThirdPlatFormPay && (PaymentPattern.ThirdPaymentType == 3 || PaymentPattern.ThirdPaymentType == 15)))
-                       && PaymentPattern.IsSystem == (int)TrueFalse.True;
+                       && PaymentPattern.IsSystem == (int)YesOrNoEnum.Yes;
             }
         }
         /// <summary>
