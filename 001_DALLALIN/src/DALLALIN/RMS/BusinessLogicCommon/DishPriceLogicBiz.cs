@@ -22,6 +22,7 @@ public static class DishPriceLogicBiz
     /// 原价为计价方案（PriceSchemeType 为 SalePriceSchemes）的售价，没有则为 0；当前价为以下最低者（相同取前者）：
     /// 原价、时价方案的促销价、台类型要的价（大客户价台：计价方案的大客户价；其余台持会员卡：会员价方案的会员价）。
     /// 持会员卡时会员折扣方案给出会员折扣。只用与卡的会员优惠方式相同的会员优惠方案；为 0 的价格、折扣不算。
+    /// diningTableTypeId 不参与计算：台类型的作用已由 tableTypePrice 带入。
     /// </summary>
     public static List<DishPriceModel> FindDishPriceViewList(MemberCardModel memberCard, TableTypeDishPriceType tableTypePrice, DateTime time, int dishId,
         List<DishViewModel> dishViews, List<SalePriceSchemeModel> saleSchemes, List<SpecialPriceSchemeModel> specialSchemes,
