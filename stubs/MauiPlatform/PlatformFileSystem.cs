@@ -23,10 +23,12 @@ namespace MauiPlatform
             Task.FromResult(File.Exists(Path.Combine(AppContext.BaseDirectory, filename)));
 
         /// <summary>
-        /// Makes this the FileSystem that MAUI Essentials hands out (its SetCurrent is internal).
+        /// Makes this the FileSystem that MAUI Essentials hands out (its SetCurrent is internal), and
+        /// makes sure the documents folder exists, as the Android platform does.
         /// </summary>
         public static void Register()
         {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
             typeof(FileSystem).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)!
                 .Invoke(null, new object[] { new PlatformFileSystem() });
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DALLALIN.POS.EMenu.Models.DataModels;
+using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
 
