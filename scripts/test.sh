@@ -3,5 +3,6 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
+bash scripts/db.sh
 dotnet build DALLALIN.sln -nologo -v q
 dotnet test DALLALIN.sln --no-build -nologo --logger "console;verbosity=normal" "$@"
