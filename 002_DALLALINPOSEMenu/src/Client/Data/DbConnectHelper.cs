@@ -190,7 +190,7 @@ public static class DbConnectHelper
             }
             for (var i = startPort; i <= endPort; i++)
             {
-                var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { EnableBroadcast = true };
                 var type = "0";
                 var bytes = Encoding.ASCII.GetBytes($"{currentIp}|{port}|{type}");
                 var ipEndPoint = new IPEndPoint(IPAddress.Parse(GetBroadcast(currentIp, currentIPMask.ToString())), i);
