@@ -20,4 +20,19 @@ public class ConversionTests
         Assert.Equal(1.23m, 1.239m.ToFixed());
         Assert.Equal("现金", Sample.Cash.GetDescription());
     }
+
+    [Fact]
+    public void GetBlockList_SizeOneGivesOneItemABlock()
+    {
+        var blocks = new List<int> { 1, 2, 3, 4, 5 }.GetBlockList(1);
+        Assert.Equal("1|2|3|4|5", string.Join("|", blocks.Select(b => b.JoinString(","))));
+    }
+
+    [Fact]
+    public void ToStrFixedAndToStrDecimal_KeepTheDigitsAsked()
+    {
+        Assert.Equal("1.2345", "1.23456".ToStrFixed(4));
+        Assert.Equal(1.2345m, "1.23456".ToStrDecimal(4));
+        Assert.Equal("1.23", "1.23456".ToStrFixed());
+    }
 }

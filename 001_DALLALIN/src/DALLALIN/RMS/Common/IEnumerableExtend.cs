@@ -37,9 +37,7 @@ public static class IEnumerableExtend
         for (int i = 0; i < list.Count; i++)
         {
             block.Add(list[i]);
-            // i > 0 only matters when blockSize is 1. In that case the first item is not closed
-            // off on its own, so it joins the second.
-            if ((i + 1) % blockSize == 0 && i > 0)
+            if ((i + 1) % blockSize == 0)
             {
                 res.Add(block);
                 block = new List<T>();

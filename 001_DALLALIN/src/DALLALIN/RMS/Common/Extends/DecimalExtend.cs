@@ -125,7 +125,7 @@ namespace DALLALIN.RMS.Common
         {
             if (!string.IsNullOrWhiteSpace(v))
             {
-                return Convert.ToDecimal(v).ToFixed(2).ToString("0.00");
+                return Convert.ToDecimal(v).ToFixed(s).ToString("F" + s);
             }
 
             return "0";
@@ -135,7 +135,7 @@ namespace DALLALIN.RMS.Common
         {
             if (!string.IsNullOrWhiteSpace(v))
             {
-                return Convert.ToDecimal(v).ToFixed(2).ToFixed(2);
+                return Convert.ToDecimal(v).ToFixed(s);
             }
 
             return decimal.Zero;
