@@ -48,7 +48,7 @@ namespace DALLALIN.RMS.Common.Json
             }
             else
             {
-                writer.WriteValue(temp64.ToString());
+                writer.WriteValue(value is ulong ? value.ToString() : temp64.ToString());
             }
         }
     }
