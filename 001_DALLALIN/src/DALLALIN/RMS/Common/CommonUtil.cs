@@ -488,7 +488,7 @@ public static class CommonUtil
         }
 
         //按字节求字符串长度
-        int byteLen = Encoding.Default.GetByteCount(str);
+        int byteLen = str.CnLength();
         int charLen = str.Length;
         int byteCount = 0, pos = 0;
         if (byteLen > len)
@@ -607,9 +607,7 @@ public static class CommonUtil
 
     public static bool IsIp(string str)
     {
-        // The pattern is not anchored, so this is true whenever a dotted quad appears anywhere in
-        // str, e.g. "1.2.3.4.5".
-        return Regex.IsMatch(str, @"((2(5[0-5]|[0-4]\d))|[0-1]?\d{1,2})(\.((2(5[0-5]|[0-4]\d))|[0-1]?\d{1,2})){3}");
+        return Regex.IsMatch(str, @"^((2(5[0-5]|[0-4]\d))|[0-1]?\d{1,2})(\.((2(5[0-5]|[0-4]\d))|[0-1]?\d{1,2})){3}$");
     }
 
     /// <summary>

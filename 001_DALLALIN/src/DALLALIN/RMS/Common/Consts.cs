@@ -282,7 +282,7 @@ namespace DALLALIN.RMS.Common
         /// <summary>
         /// 只能输入数字或者小数,小数点前8位,小数点后两位  -3个字符
         /// </summary>
-        public const string AMOUNT_PATTERN_8 = "^[1-9][0-9]{0,7}\\.[0-9]{0,2}$|^1$|^$|^[1-9][0-9]{0,7}$";
+        public const string AMOUNT_PATTERN_8 = "^[1-9][0-9]{0,7}\\.[0-9]{0,2}$|^0$|^$|^[1-9][0-9]{0,7}$";
         /// <summary>
         /// 只能输入数字或者小数,小数点前8位,小数点后两位  -3个字符
         /// </summary>
@@ -440,7 +440,7 @@ namespace DALLALIN.RMS.Common
         /// <summary>
         /// 输入多个号码 -2
         /// </summary>
-        public const string MULTI_PHONE_200 = "^([0-9]{0,11},){0,4}[0-9]{0,11}$|,$";
+        public const string MULTI_PHONE_200 = "^([0-9]{0,11},){0,4}[0-9]{0,11}$";
         /// <summary>
         /// 输入备注 -2
         /// </summary>
@@ -552,7 +552,7 @@ namespace DALLALIN.RMS.Common
         /// <summary>
         /// 中文14，英文28
         /// </summary>
-        public const string INPUT_PATTERN_14CN_28EN = "^*$";
+        public const string INPUT_PATTERN_14CN_28EN = "^.{0,28}$";
         /// <summary>
         /// 中文300，英文600
         /// </summary>

@@ -160,7 +160,7 @@ namespace DALLALIN.RMS.Common.Utils
             #region jinge
             if (amount <= 0)
                 return amount;
-            if (amount > mxma)
+            if (amount >= mxma)
                 return 0;
             var amts = amount.ToString();
             var r = new System.Text.StringBuilder();
