@@ -3,5 +3,6 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
+command -v socat || (apt-get update && apt-get install -y socat)
 dotnet build DALLALIN.sln -nologo -v q
 dotnet test DALLALIN.sln --no-build -nologo --logger "console;verbosity=normal" "$@"

@@ -24,11 +24,10 @@ namespace DALLALIN.RMS.Common.Extends
         /// <param name="weightDataAction"></param>
         public static void DHReader(byte[] receives, Action<byte[]> weightDataAction)
         {
-            // A null input reports one empty message to the callback and then throws at the
-            // foreach below.
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -59,6 +58,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -90,6 +90,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
             foreach (var receive in receives)
             {
@@ -134,6 +135,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -165,6 +167,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -196,6 +199,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -226,6 +230,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -257,6 +262,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -288,6 +294,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
@@ -332,6 +339,7 @@ namespace DALLALIN.RMS.Common.Extends
             if (receives == null)
             {
                 weightDataAction.Invoke(Array.Empty<byte>());
+                return;
             }
 
             foreach (var receive in receives)
