@@ -219,10 +219,7 @@ namespace DALLALIN.RMS.Common
 
                 if (ip.StartsWith("192.168."))
                 {
-                    // The lambda searches the full input list, which always contains the current
-                    // 192.168. address, so Exists is true here and this branch adds to the end.
-                    // Output order therefore matches GetIPs.
-                    if (!ips.Exists(p => p.StartsWith("192.168.")))
+                    if (!localIps.Exists(p => p.StartsWith("192.168.")))
                     {
                         localIps.Insert(0, ip);
                     }
@@ -327,11 +324,9 @@ namespace DALLALIN.RMS.Common
                         {
                             result += ":";
                         }
-                        // Each success overwrites result, so only the last adapter that answers is
-                        // kept, and any ":" added just before is lost. {0,2:X} pads with spaces,
-                        // which the Replace below turns into leading zeros, e.g. "A:3" becomes
-                        // "0A:03".
-                        result = string.Format("{0,2:X}:{1,2:X}:{2,2:X}:{3,2:X}:{4,2:X}:{5,2:X}", adapterStatus.adapt.adapter_address[0], adapterStatus.adapt.adapter_address[1], adapterStatus.adapt.adapter_address[2], adapterStatus.adapt.adapter_address[3], adapterStatus.adapt.adapter_address[4], adapterStatus.adapt.adapter_address[5]);
+                        // {0,2:X} pads with spaces, which the Replace below turns into leading
+                        // zeros, e.g. "A:3" becomes "0A:03".
+                        result += string.Format("{0,2:X}:{1,2:X}:{2,2:X}:{3,2:X}:{4,2:X}:{5,2:X}", adapterStatus.adapt.adapter_address[0], adapterStatus.adapt.adapter_address[1], adapterStatus.adapt.adapter_address[2], adapterStatus.adapt.adapter_address[3], adapterStatus.adapt.adapter_address[4], adapterStatus.adapt.adapter_address[5]);
                     }
                 }
                 mac = result.Replace(' ', '0');
