@@ -20,7 +20,7 @@ namespace DALLALIN.RMS.Common;
             for (var i = 0; i < properties.Count; i++)
             {
                 var pro = properties[i];
-                dataTable.Columns.Add(pro.Name, pro.PropertyType);
+                dataTable.Columns.Add(pro.Name, Nullable.GetUnderlyingType(pro.PropertyType) ?? pro.PropertyType);
             }
 
             //添加行
