@@ -1,5 +1,6 @@
 using DALLALIN.RMS.Common.Json;
 using Newtonsoft.Json;
+using static DALLALIN.Tests.Common.ObjectTests;
 using AppJson = DALLALIN.RMS.Common.DefaultJsonSetting;
 using RmsJson = DALLALIN.RMS.Common.Json.DefaultJsonSetting;
 
@@ -8,28 +9,17 @@ namespace DALLALIN.Tests.Common;
 // C3 JSON converters and the two DefaultJsonSetting presets
 public class JsonTests
 {
-    private class Row
-    {
-        public int Id { get; set; }
-        public long Big { get; set; }
-        public double Rate { get; set; }
-        public decimal Price { get; set; }
-        public DateTime At { get; set; }
-        public DateTime? Until { get; set; }
-        public string Name { get; set; }
-    }
-
     [Fact]
     public void C3_PresetsReadTolerantlyAndWriteTheirFormats()
     {
-        var json = "{\"Id\":\"12\",\"Big\":\"12345678901234567\",\"Rate\":\"1.5\",\"Price\":\"abc\",\"At\":\"2024-02-10 08:30:00\",\"Name\":7}";
-        var row = JsonConvert.DeserializeObject<Row>(json, AppJson.GetDefaultSetting());
-        Assert.Equal((12, 12345678901234567L, 1.5, 0m, new DateTime(2024, 2, 10, 8, 30, 0), "7"), (row.Id, row.Big, row.Rate, row.Price, row.At, row.Name));
+        var json = "{\"Id\":\"12\",\"OrderId\":\"12345678901234567\",\"Discount\":\"1.5\",\"Price\":\"abc\",\"At\":\"2024-02-10 08:30:00\",\"Name\":7}";
+        var row = JsonConvert.DeserializeObject<Dish>(json, AppJson.GetDefaultSetting());
+        Assert.Equal((12, 12345678901234567L, 1.5, 0m, new DateTime(2024, 2, 10, 8, 30, 0), "7"), (row.Id, row.OrderId, row.Discount, row.Price, row.At, row.Name));
         var written = JsonConvert.SerializeObject(row, AppJson.GetDefaultSetting());
-        Assert.Contains("\"Big\":\"12345678901234567\"", written);
+        Assert.Contains("\"OrderId\":\"12345678901234567\"", written);
         Assert.Contains("\"At\":\"2024-02-10 08:30:00\"", written);
 
-        var rms = JsonConvert.DeserializeObject<Row>("{\"At\":\"2024-02-10 08:30:00\",\"Until\":\"\"}", RmsJson.GetDefaultSetting());
+        var rms = JsonConvert.DeserializeObject<Dish>("{\"At\":\"2024-02-10 08:30:00\",\"Until\":\"\"}", RmsJson.GetDefaultSetting());
         Assert.Equal(new DateTime(2024, 2, 10, 8, 30, 0), rms.At);
         Assert.Null(rms.Until);
         Assert.DoesNotContain("Name", JsonConvert.SerializeObject(rms, RmsJson.GetDefaultSetting()));

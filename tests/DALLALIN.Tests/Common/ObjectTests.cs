@@ -8,11 +8,16 @@ namespace DALLALIN.Tests.Common;
 // C18 serializer, object copy, reflection, DataTable and expression helpers
 public class ObjectTests
 {
+    // The dish that the JSON tests read and write too.
     public class Dish
     {
-        public string Name { get; set; }
+        public int Id { get; set; }
+        public long OrderId { get; set; }
+        public double Discount { get; set; }
         public decimal Price { get; set; }
         public DateTime At { get; set; }
+        public DateTime? Until { get; set; }
+        public string Name { get; set; }
         public List<string> Tags { get; set; } = new();
         public object Label(string prefix) => prefix + Name;
     }
@@ -20,7 +25,6 @@ public class ObjectTests
     public class DishRow
     {
         public string Name { get; set; }
-        public int? Count { get; set; }
     }
 
     [Fact]
@@ -44,15 +48,13 @@ public class ObjectTests
         Expression<Func<Dish, bool>> cheap = d => d.Price < 40, named = d => d.Name == "宫保鸡丁";
         Assert.Equal((true, false), (cheap.And(named).Compile()(dish), cheap.And(named).Compile()(copy)));
         Assert.True(cheap.Or(named).Compile()(copy));
-
-        var table = new List<Dish> { dish, copy }.ToDataTable();
-        Assert.Equal(("鱼香肉丝", 2), (table.Rows[1]["Name"], table.Rows.Count));
     }
 
     [Fact]
     public void ToDataTable_TakesNullableProperties()
     {
-        var table = new List<DishRow> { new() { Name = "米饭", Count = 2 }, new() { Name = "汤" } }.ToDataTable();
-        Assert.Equal((2, DBNull.Value), (table.Rows[0]["Count"], table.Rows[1]["Count"]));
+        var until = new DateTime(2024, 2, 10, 14, 0, 0);
+        var table = new List<Dish> { new() { Name = "米饭", Until = until }, new() { Name = "汤" } }.ToDataTable();
+        Assert.Equal(("汤", until, DBNull.Value), (table.Rows[1]["Name"], table.Rows[0]["Until"], table.Rows[1]["Until"]));
     }
 }
