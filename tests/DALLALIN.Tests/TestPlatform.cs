@@ -16,4 +16,9 @@ public static class TestPlatform
     });
 
     public static string Init() => AppData.Value;
+
+    // The host's part comes before any library code runs, as LogUtil and ZipUtil fix their folders
+    // on first use.
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Start() => Init();
 }
