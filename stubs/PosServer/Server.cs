@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace PosServer;
 
-public sealed class Server : IDisposable
+public sealed partial class Server : IDisposable
 {
     /// <summary>Actions that need no session (the client calls them before or to log in).</summary>
     private static readonly HashSet<string> OpenActions = new() { "CheckIsOk", "PadLogin", "CheckAndRegisterTerminal" };
@@ -34,6 +34,7 @@ public sealed class Server : IDisposable
         builder.WebHost.UseKestrel(o => o.Listen(IPAddress.Loopback, port));
         var server = new Server { App = builder.Build(), Shop = DemoShop.Load(database), BaseUrl = $"http://127.0.0.1:{port}" };
         server.App.MapPost("/PadApi/{action}", server.Handle);
+        server.MapCloud();
         server.App.Start();
         server.discovery = DiscoveryResponder.Start(database);
         return server;
