@@ -40,8 +40,7 @@ namespace DALLALIN.POS.EMenu.Business
             {
                 return string.Empty;
             }
-            // The key is the card id followed by MC with no separator.
-            return MemeberCachePrefix + card.MemberCardId.ToString() + card.MC;
+            return MemeberCachePrefix + card.MemberCardId.ToString();
         }
 
         public static async Task SetMemberCard(MemberCardViewModel card)

@@ -13,9 +13,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             {
                 MethodName = "CreateTTs"
             };
-            // The text is URL-encoded here before it is stored as a parameter, so it must not be
-            // encoded again further along.
-            businessRequest.Parameters["text"] = HttpUtility.UrlEncode(text);
+            businessRequest.Parameters["text"] = text;
             var result = await GetAIData(businessRequest);
 			return (string)result;
         }
