@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace PosServer;
 
-public sealed class Server : IDisposable
+public sealed partial class Server : IDisposable
 {
     /// <summary>Actions that need no session (the client calls them before or to log in).</summary>
     private static readonly HashSet<string> OpenActions = new() { "CheckIsOk", "PadLogin", "CheckAndRegisterTerminal" };
@@ -91,7 +91,7 @@ public sealed class Server : IDisposable
             case "PadGetBaseData":
                 return Reply(1, Shop.BaseData(JsonConvert.DeserializeObject<GetBaseDataRequest>(body) ?? new GetBaseDataRequest()));
             default:
-                return Reply(1);
+                return AnswerSettlement(action, headers, body) ?? Reply(1);
         }
     }
 

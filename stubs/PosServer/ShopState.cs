@@ -6,6 +6,7 @@ using DALLALIN.POS.EMenu.Models.DataModels;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace PosServer;
 
@@ -26,6 +27,15 @@ public class ShopState
     /// <summary>Payments, by order id.</summary>
     public Dictionary<long, List<ConsumptionPaymentInfo>> Payments { get; } = new();
 
+    /// <summary>Online payments begun by PadBeginOnlinePay, by id: unpaid unless a test marks one paid (no money moves here).</summary>
+    public Dictionary<long, OnlinePay> OnlinePays { get; } = new();
+
+    /// <summary>The print requests received, in order: the action and its body.</summary>
+    public List<(string Action, JObject Body)> PrintRequests { get; } = new();
+
+    /// <summary>Printer addresses that the stand-in cannot reach: a test puts them here.</summary>
+    public HashSet<string> UnreachablePrinters { get; } = new();
+
     private long lastId = 1000;
 
     /// <summary>A new id for an order, a dish line or a payment.</summary>
@@ -34,4 +44,9 @@ public class ShopState
     /// <summary>The dishes of a PadSaveOrderDishes/PadCreateRestaurantHangDish dishesStr: base64 of Zstd of UTF-8 JSON.</summary>
     public static List<OrderDishViewModel> DecodeDishes(string dishesStr) =>
         JsonConvert.DeserializeObject<List<OrderDishViewModel>>(Encoding.UTF8.GetString(CompressUtil.UnCompressByZstd(Convert.FromBase64String(dishesStr))));
+}
+
+public record OnlinePay(long OrderId, decimal Amount)
+{
+    public bool Paid { get; set; }
 }

@@ -38,6 +38,8 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                     return MessagePackSerializer.Deserialize<ElmTakeoutPaymentItem>(ref reader, options);
                 case "DyTakeoutPaymentItem":
                     return MessagePackSerializer.Deserialize<DyTakeoutPaymentItem>(ref reader, options);
+                case "WeMallTakeoutPaymentItem":
+                    return MessagePackSerializer.Deserialize<WeMallTakeoutPaymentItem>(ref reader, options);
                 case "OnlineBankPaymentItem":
                     return MessagePackSerializer.Deserialize<OnlineBankPaymentItem>(ref reader, options);
                 case "CreditPaymentItem":
@@ -116,6 +118,12 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 writer.WriteArrayHeader(2);
                 writer.Write(nameof(DyTakeoutPaymentItem));
                 MessagePackSerializer.Serialize(ref writer, dy, options);
+            }
+            else if (value is WeMallTakeoutPaymentItem weMall)
+            {
+                writer.WriteArrayHeader(2);
+                writer.Write(nameof(WeMallTakeoutPaymentItem));
+                MessagePackSerializer.Serialize(ref writer, weMall, options);
             }
             else if (value is OnlineBankPaymentItem onlineBankPaymentItem)
             {

@@ -492,7 +492,7 @@ public class BankCardPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.BankCard && PatternInfo.ThirdPaymentType != 0)
+		if (PatternType != PaymentPatternType.BankCard || PatternInfo.ThirdPaymentType != 0)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -510,7 +510,7 @@ public class ThirdCustomPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking && PatternInfo.ThirdPaymentType != 100)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 100)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -527,7 +527,7 @@ public class MTTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking && PatternInfo.ThirdPaymentType != 8)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 8)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -545,7 +545,7 @@ public class DyTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking && PatternInfo.ThirdPaymentType != 16)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 16)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -562,7 +562,7 @@ public class ElmTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking && PatternInfo.ThirdPaymentType != 9)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 9)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -580,7 +580,7 @@ public class WeMallTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking && PatternInfo.ThirdPaymentType != 11)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 11)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -598,7 +598,7 @@ public class OnlineBankPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.BankCard && PatternInfo.ThirdPaymentType == 0)
+		if (PatternType != PaymentPatternType.BankCard || PatternInfo.ThirdPaymentType == 0)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -936,12 +936,9 @@ public class GrouponPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType is not 3 and not 15)
 		{
-			if (PatternInfo.ThirdPaymentType is not 3 and not 15)
-			{
-				throw new MessageException("付款错误！");
-			}
+			throw new MessageException("付款错误！");
 		}
 	}
 
