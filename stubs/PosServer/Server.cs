@@ -92,7 +92,7 @@ public sealed partial class Server : IDisposable
             case "PadGetBaseData":
                 return Reply(1, Shop.BaseData(JsonConvert.DeserializeObject<GetBaseDataRequest>(body) ?? new GetBaseDataRequest()));
             default:
-                return Reply(1);
+                return AnswerOrdering(action, headers, body) ?? Reply(1);
         }
     }
 

@@ -5,7 +5,10 @@ using System.Text;
 using DALLALIN.POS.EMenu.Models.DataModels;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
+using MessagePack;
+using MessagePack.Resolvers;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace PosServer;
 
@@ -26,6 +29,18 @@ public class ShopState
     /// <summary>Payments, by order id.</summary>
     public Dictionary<long, List<ConsumptionPaymentInfo>> Payments { get; } = new();
 
+    /// <summary>Timers of timed tables, of every order.</summary>
+    public List<DiningOrderTimerInfo> Timers { get; } = new();
+
+    /// <summary>Held dishes (PadCreateRestaurantHangDish), of every order.</summary>
+    public List<HangOrderDishInfo> HangDishes { get; } = new();
+
+    /// <summary>Member cards in use, by consumption id.</summary>
+    public Dictionary<long, MemberCardViewModel> MemberCards { get; } = new();
+
+    /// <summary>The waiter actions received (Server.Ordering.cs), with their bodies, in order.</summary>
+    public List<(string Action, JObject Body)> Requests { get; } = new();
+
     private long lastId = 1000;
 
     /// <summary>A new id for an order, a dish line or a payment.</summary>
@@ -34,4 +49,8 @@ public class ShopState
     /// <summary>The dishes of a PadSaveOrderDishes/PadCreateRestaurantHangDish dishesStr: base64 of Zstd of UTF-8 JSON.</summary>
     public static List<OrderDishViewModel> DecodeDishes(string dishesStr) =>
         JsonConvert.DeserializeObject<List<OrderDishViewModel>>(Encoding.UTF8.GetString(CompressUtil.UnCompressByZstd(Convert.FromBase64String(dishesStr))));
+
+    /// <summary>The data of a compressed reply (table list, dish page, settle data): contractless MessagePack, Zstd-compressed, base64.</summary>
+    public static string Pack(object value) =>
+        Convert.ToBase64String(CompressUtil.CompressByZstd(MessagePackSerializer.Serialize(value.GetType(), value, MessagePackSerializerOptions.Standard.WithResolver(ContractlessStandardResolver.Instance))));
 }

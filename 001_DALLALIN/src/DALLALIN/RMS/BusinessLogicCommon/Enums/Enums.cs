@@ -26,7 +26,7 @@ public enum TableTypeFeeCalculateType
 }
 
 /// <summary>
-/// 菜品金额的小额处理（DISH_SMALL_AMOUNT_TYPE）；称重菜、套餐子菜保持原精度（到分）
+/// 菜品金额的小额处理（DISH_SMALL_AMOUNT_TYPE）：称重菜（明细 IsConfirmWeight 为 2）按此取整；其余明细（IsConfirmWeight 为 1）与套餐子菜保持原精度（到分）
 /// </summary>
 public enum WeightDishRoundRule
 {
