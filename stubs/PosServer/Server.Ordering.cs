@@ -16,8 +16,7 @@ namespace PosServer;
 public sealed partial class Server
 {
     /// <summary>The shop's tables, as in its base data.</summary>
-    private static readonly Lazy<List<DiningTableInfoView>> Tables = new(() =>
-        JsonConvert.DeserializeObject<List<DiningTableInfoView>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed", "Tables.json"))));
+    private static readonly Lazy<List<DiningTableInfoView>> Tables = new(() => Seed<DiningTableInfoView>("Tables"));
 
     /// <summary>A refusal: answers status 0 with its message.</summary>
     private sealed class Refusal(string message) : Exception(message);
@@ -228,10 +227,10 @@ public sealed partial class Server
                 return Reply(1, State.MemberCards.GetValueOrDefault(Order(q).ConsumptionId));
             case "PadApplyTempMemberCard":
                 order = Order(q);
-                return Reply(1, new ApplyTempMemberCardResponse { SettleData = SettleData(order, JsonConvert.DeserializeObject<MemberCardViewModel>(q.Value<string>("preferentialMemberCardStr"))), CanUseMemberPreferential = true });
+                return Reply(1, new ApplyTempMemberCardResponse { SettleData = SettleData(order, State.Payments.GetValueOrDefault(order.OrderId) ?? new(), JsonConvert.DeserializeObject<MemberCardViewModel>(q.Value<string>("preferentialMemberCardStr"))), CanUseMemberPreferential = true });
             case "PadCancelTempMemberPreferential":
                 order = Order(q);
-                return Reply(1, SettleData(order, State.MemberCards.GetValueOrDefault(order.ConsumptionId)));
+                return Reply(1, SettleData(order, State.Payments.GetValueOrDefault(order.OrderId) ?? new(), State.MemberCards.GetValueOrDefault(order.ConsumptionId)));
             case "PadSetConsumptionNoScore":
                 Order(q, "consumptionId");
                 return Reply(1);
@@ -313,8 +312,4 @@ public sealed partial class Server
             ConsumptionId = o?.ConsumptionId ?? 0, IsMainTable = o?.IsMain == 1, PeopleNum = o?.PeopleNum ?? 0, Waiter = o?.Waiter ?? 0, DiningRemark = o?.DiningRemark,
             CreateOrderDate = o?.BeginTime ?? default, OrderDishCount = o?.OrderDishCount ?? 0, OrderAmount = o?.DishSaleAmount ?? 0,
         });
-
-    /// <summary>A compressed SettleDataVModel with the order, its dishes and the given member card.</summary>
-    private string SettleData(DiningOrderInfo order, MemberCardViewModel card) =>
-        ShopState.Pack(new { Orders = new[] { new { Order = order, Dishes = State.Dishes[order.OrderId], OrderTimers = TimersOf(order) } }, MemberCard = card, PaymentItems = Array.Empty<object>() });
 }

@@ -36,9 +36,6 @@ public sealed partial class Server
         "PadSubmitSettle", "PadCheckHasOnlinePay", "PadBeginOnlinePay", "PadGetPrepayBillQr",
     };
 
-    private static List<T> Seed<T>(string section) =>
-        JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed", section + ".json")));
-
     private readonly List<PaymentPatternInfo> paymentTypes = Seed<PaymentPatternInfo>("PaymentTypes");
     private readonly List<DiningTableViewModel> tables = Seed<DiningTableViewModel>("Tables");
 
@@ -48,7 +45,7 @@ public sealed partial class Server
         var args = body.StartsWith('{') ? JObject.Parse(body) : new JObject();
         if (PrintActions.Contains(action))
         {
-            State.PrintRequests.Add((action, args));
+            State.Requests.Add((action, args));
             var printer = (string)(args["printerIp"] ?? args["ip"]);
             return State.UnreachablePrinters.Contains(printer) ? Reply(0, $"打印机[{printer}]连接失败") : Reply(1);
         }
@@ -124,12 +121,13 @@ public sealed partial class Server
     private decimal Due(long orderId) => State.Dishes.GetValueOrDefault(orderId)?.Sum(d => d.DishSaleAmount) ?? 0;
 
     /// <summary>The bill: base64 of Zstd of MessagePack SettleDataVModel, every payment pattern with the payments made in it.</summary>
-    private string SettleData(DiningOrderInfo order, List<ConsumptionPaymentInfo> payments)
+    private string SettleData(DiningOrderInfo order, List<ConsumptionPaymentInfo> payments, MemberCardViewModel card = null)
     {
         decimal due = Due(order.OrderId), paid = payments.Sum(p => p.PaymentMoney), left = Math.Max(due - paid, 0);
         var data = new SettleDataVModel
         {
             EnterOrderId = order.OrderId,
+            MemberCard = card,
             Orders = new() { new SettleDataOrderVModel { Order = order, Table = tables.Find(t => t.DiningTableId == order.DiningTableId), Dishes = State.Dishes.GetValueOrDefault(order.OrderId) ?? new() } },
             PaymentItems = paymentTypes.Select(t => new SettlePayment { PaymentPattern = t, Payments = payments.Where(p => p.PaymentTypeId == t.PaymentPatternId).Select(p => PaymentItem(t, p)).ToList() }).ToList(),
             TotalPayableAmount = due,

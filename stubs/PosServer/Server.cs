@@ -52,6 +52,10 @@ public sealed partial class Server : IDisposable
         return Results.Text(JsonConvert.SerializeObject(reply), "application/json");
     }
 
+    /// <summary>A section of the demo shop's seed, stubs/PosServer/seed/{section}.json.</summary>
+    private static List<T> Seed<T>(string section) =>
+        JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed", section + ".json")));
+
     /// <summary>The reply as PosPadApi.DisposeResult reads it: status 1 ok, 0 error (data = message), 2 a supervisor must authorize, 3 session no longer valid.</summary>
     private static object Reply(int status, object data = null) => new { status, data };
 

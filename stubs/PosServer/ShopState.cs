@@ -32,8 +32,6 @@ public class ShopState
     /// <summary>Online payments begun by PadBeginOnlinePay, by id: unpaid unless a test marks one paid (no money moves here).</summary>
     public Dictionary<long, OnlinePay> OnlinePays { get; } = new();
 
-    /// <summary>The print requests received, in order: the action and its body.</summary>
-    public List<(string Action, JObject Body)> PrintRequests { get; } = new();
 
     /// <summary>Printer addresses that the stand-in cannot reach: a test puts them here.</summary>
     public HashSet<string> UnreachablePrinters { get; } = new();
@@ -47,7 +45,7 @@ public class ShopState
     /// <summary>Member cards in use, by consumption id.</summary>
     public Dictionary<long, MemberCardViewModel> MemberCards { get; } = new();
 
-    /// <summary>The waiter actions received (Server.Ordering.cs), with their bodies, in order.</summary>
+    /// <summary>The waiter and print actions received, with their bodies, in order.</summary>
     public List<(string Action, JObject Body)> Requests { get; } = new();
 
     private long lastId = 1000;

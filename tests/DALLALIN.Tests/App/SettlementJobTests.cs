@@ -208,7 +208,7 @@ public class SettlementJobTests
             """PadPrintPrepayBill {"consumptionId":502,"mergeType":2,"billId":13,"printerIp":"127.0.0.22","printerPort":"9101","pageType":2,"printFooter":3}""",
             """PadPrintTableBill {"orderId":503,"billId":11,"printerIp":"127.0.0.21","printerPort":"9100","pageType":2,"printFooter":3}""",
             """PadNetPrinterTest {"ip":"127.0.0.23","port":"9102"}""",
-        }, server.State.PrintRequests.Select(r => $"{r.Action} {r.Body.ToString(Formatting.None)}"));
+        }, server.State.Requests.Where(r => r.Action.Contains("Print") || r.Action == "PadPreBilledOrder").Select(r => $"{r.Action} {r.Body.ToString(Formatting.None)}"));
 
         server.State.UnreachablePrinters.UnionWith(new[] { "127.0.0.21", "127.0.0.22", "127.0.0.23" });
         foreach (var print in prints)
