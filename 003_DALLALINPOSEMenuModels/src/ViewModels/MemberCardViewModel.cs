@@ -394,7 +394,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
                 else
                 {
                     string salt = this.EncryptSalt + this.MemberCardId.ToString().PadLeft(8, '0');
-                    return SecurityUtil.DesDecrypt(salt, EncryptMobile);
+                    return SecurityUtil.SqlDesDecrypt(salt, EncryptMobile);
                 }
             } }
 

@@ -26,5 +26,10 @@ public class CryptoTests
         var plain = Encoding.UTF8.GetBytes("{\"ShopId\":1}");
         var data = Convert.ToBase64String(des.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
         Assert.Equal("{\"ShopId\":1}", SecurityUtil.DesDecrypt("shopkey1", data));
+
+        var hash = MD5.HashData(Encoding.UTF8.GetBytes("salt00000008"));
+        (des.Key, des.IV) = (hash[..8], hash[8..]);
+        var mobile = Encoding.UTF8.GetBytes("13800138000");
+        Assert.Equal("13800138000", SecurityUtil.SqlDesDecrypt("salt00000008", Convert.ToBase64String(des.CreateEncryptor().TransformFinalBlock(mobile, 0, mobile.Length))));
     }
 }
