@@ -95,8 +95,8 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         /// <summary>
         /// Builds a form body from the request parameters and posts it to the back-office method
         /// URL. When useAppResponse is false, the reply body is read as it is, as the result's data;
-        /// autoTryAgain sends the request once more when the first try fails. When logResponse is false, the reply is not written to the debug log, for replies
-        /// that are large or sensitive. The compressed flag only sets the header; the body is not
+        /// autoTryAgain sends the request once more when the first try fails. When logResponse is
+        /// false, the reply is not written to the debug log, for replies that are large or sensitive. The compressed flag only sets the header; the body is not
         /// changed here.
         /// </summary>
         protected async Task<ActionResult> PostRomData(BusinessRequest requestModel, int timeout = -1, bool useAppResponse = true, bool autoTryAgain = false, bool compressed = false, bool logResponse = true)
