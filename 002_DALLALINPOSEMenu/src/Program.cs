@@ -10,15 +10,18 @@ namespace DALLALIN.POS.EMenu;
 
 /// <summary>
 /// The app's start: sets up the platform, the shop and the staff member's session, then keeps the
-/// base data refreshed until Ctrl+C. Usage: DALLALINPOSEMenu &lt;user&gt; &lt;password&gt;
+/// base data refreshed until Ctrl+C. Usage: DALLALINPOSEMenu &lt;user&gt; &lt;password&gt; [shop code]
 /// </summary>
 public static class Program
 {
+    /// <summary>The cloud back office's host for binding a shop (else the fixed ApiHost).</summary>
+    public const string CloudHostVariable = "DALLALIN_CLOUD_HOST";
+
     public static async Task<int> Main(string[] args)
     {
         if (args.Length < 2)
         {
-            Console.Error.WriteLine("用法: DALLALINPOSEMenu <工号> <密码>");
+            Console.Error.WriteLine("用法: DALLALINPOSEMenu <工号> <密码> [店铺编码]");
             return 2;
         }
         try
@@ -29,6 +32,10 @@ public static class Program
             await ConfigDataCache.LoadLocalConfig();
             Console.WriteLine($"本地配置: 连接方式 {ConfigDataCache.LocalConfig.ConnectionType}");
 
+            if (ConfigDataCache.LocalConfig.ConnectionType == 0)
+            {
+                throw new MessageException("未设置连接方式：请检查 settings/local_config.json");
+            }
             if (ConfigDataCache.LocalConfig.ConnectionType == 1)
             {
                 if (!await DbConnectHelper.CheckDBConnection())
@@ -39,9 +46,13 @@ public static class Program
                 Console.WriteLine("数据库: 已连接");
                 await BusinessConsts.Init();
             }
-            else
+            else if (!ConfigDataCache.LocalConfig.ShopInfo.IsNullOrWhiteSpace())
             {
                 BusinessConsts.InitShopInfoByCloud(ConfigDataCache.LocalConfig.ShopInfo);
+            }
+            else
+            {
+                await BindShopByCloud(args);
             }
             Console.WriteLine($"店铺: {BusinessConsts.ShopCode} {BusinessConsts.ShopName}");
             Console.WriteLine($"接口地址: {BusinessConsts.WebApiUrl}");
@@ -73,6 +84,25 @@ public static class Program
         await stop.Task;
         JobManager.Stop();
         return 0;
+    }
+
+    /// <summary>
+    /// Binds the device to the shop code given after user and password: the shop's API address,
+    /// its registration check, then the shop info kept in the device settings.
+    /// </summary>
+    private static async Task BindShopByCloud(string[] args)
+    {
+        if (args.Length < 3)
+        {
+            throw new MessageException("未绑定店铺：请在工号和密码后输入店铺编码");
+        }
+        BusinessConsts.MerchantRealHost = Environment.GetEnvironmentVariable(CloudHostVariable) ?? string.Empty;
+        BusinessConsts.CloudApiUrl = await new ShopOnlineApi().GetEMenuApiUrlAndCheckShopCode(args[2]);
+        var shopInfo = await PosPadApi.CheckClientByCloud(args[2], args[0], args[1]);
+        BusinessConsts.InitShopInfoByCloud(shopInfo);
+        ConfigDataCache.LocalConfig.ShopInfo = shopInfo;
+        await ConfigDataCache.SaveLocalConfig(ConfigDataCache.LocalConfig);
+        Console.WriteLine("店铺绑定: 已保存");
     }
 
     private static Task<AuthorHandlerResultVModel> AskSupervisor(string message)

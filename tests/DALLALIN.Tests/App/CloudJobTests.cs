@@ -28,11 +28,32 @@ public class CloudJobTests
         Assert.Equal("门店不存在", ex.Message);
         Assert.Equal("", BusinessConsts.ShopCode);
 
-        var shopCode = server.Shop.ShopCode;
-        BusinessConsts.CloudApiUrl = await new ShopOnlineApi().GetEMenuApiUrlAndCheckShopCode(shopCode);
-        ex = await Assert.ThrowsAsync<MessageException>(() => PosPadApi.CheckClientByCloud(shopCode, "1001", "1234"));
-        Assert.Equal("店铺未注册", ex.Message);
+        // The start without settings, then binding the shop through the cloud (the stand-in).
+        var settings = Path.Combine(TestPlatform.Init(), "settings", "local_config.json");
+        File.Delete(settings);
+        LocalConfigTests.SetLocalConfig(null);
+        Assert.Equal((1, "启动失败: 未设置连接方式：请检查 settings/local_config.json"), await Start("1001", "1234"));
+        await File.WriteAllTextAsync(settings, "{\"ConnectionType\":2}");
+        Environment.SetEnvironmentVariable(DALLALIN.POS.EMenu.Program.CloudHostVariable, server.BaseUrl);
+        Assert.Equal((1, "启动失败: 店铺未注册"), await Start("1001", "1234", server.Shop.ShopCode));
+        Assert.Equal(server.BaseUrl, BusinessConsts.CloudApiUrl);
         Assert.False(BusinessConsts.UseCloud);
+        Assert.Equal("{\"ConnectionType\":2}", await File.ReadAllTextAsync(settings));
+    }
+
+    private static async Task<(int, string)> Start(params string[] args)
+    {
+        var error = new StringWriter();
+        var stderr = Console.Error;
+        Console.SetError(error);
+        try
+        {
+            return (await DALLALIN.POS.EMenu.Program.Main(args), error.ToString().Trim());
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
     }
 
     [Fact]

@@ -9,7 +9,7 @@ public class LocalConfigTests
     private static readonly string ConfigPath = Path.Combine(TestPlatform.Init(), "settings", "local_config.json");
 
     // As at a fresh start (the setter is private).
-    private static void SetLocalConfig(LocalConfigVModel value) => typeof(ConfigDataCache).GetProperty(nameof(ConfigDataCache.LocalConfig)).SetValue(null, value);
+    internal static void SetLocalConfig(LocalConfigVModel value) => typeof(ConfigDataCache).GetProperty(nameof(ConfigDataCache.LocalConfig)).SetValue(null, value);
 
     [Fact]
     public async Task J1_SavedSettingsLoadBack()
