@@ -113,6 +113,23 @@ public class TimingChargeServiceTests : IDisposable
     }
 
     [Fact]
+    public void J11_WeeklyOffers_TablesListAndMergedItems()
+    {
+        // Monday to Thursday 9 per unit, Friday 6 per unit, weekend ladder 60 min = 18.
+        List<TimeChargeOfferDTO> offers = [Offer(31, 1, null, Hours(1, "00:00", "23:59", 9, 100)), Offer(32, 1, null, Hours(2, "00:00", "23:59", 6, 100)), Offer(33, 2, null, Tier(3, 60, 18))];
+        const string week = "31,31,31,31,32,33,33";
+        // a timer without an offer at the table's list, Fri 22:30 - Sat 01:40: Friday 22:30-23:59
+        // (89 min) = 3 units of 6 = 18, Saturday 100 min: 60 = 18, then 40 (under the tier, once) = 18; 54
+        // (not Monday's offer all through, 7 units of 9 = 63)
+        Assert.Equal(54m, Charge(offers, week, Timer(null, "2025-06-06 22:30", "2025-06-07 01:40")).RealAmount);
+        // Sun 23:00 - Mon 01:10: Sunday 59 min (under the tier, once) = 18, Monday 70 min = 3 units of 9 = 27;
+        // merged 18 | 27, and reading the merged items leaves the 45
+        var service = Charge(offers, "", Timer(week, "2025-06-01 23:00", "2025-06-02 01:10"));
+        Assert.Equal(new[] { 18m, 27m }, service.MergeChargeAmountItems.Select(i => i.RealAmount));
+        Assert.Equal(45m, service.RealAmount);
+    }
+
+    [Fact]
     public void J11_TimerWithoutOffer_UsesTablesOffer()
     {
         // the table's offer 11: 120 min = 2 × 10 = 20

@@ -39,13 +39,14 @@ namespace DALLALIN.POS.EMenu.Business.Services
                         // Adjacent items are merged only when they share the same offer detail and
                         // touch exactly, with the end of one equal to the start of the next. Items
                         // with no detail, such as first-hour, service fee and package items, are
-                        // never merged. The merge adds into the original item objects, so reading
-                        // this property changes ChargeAmountItems as well.
+                        // never merged. The sums go into a copy of the item's own class (hence
+                        // dynamic), so ChargeAmountItems keep their amounts.
                         if(tempItem.OfferDetail != null && item.OfferDetail != null
                             && item.OfferDetail.TimeChargeOfferDetailsId == tempItem.OfferDetail.TimeChargeOfferDetailsId
                             && tempItem.EndTime == item.BeginTime
                             )
                         {
+                            tempItem = ObjectCopyUtil.DeepCloneByEmit((dynamic)tempItem);
                             tempItem.EndTime = item.EndTime;
                             tempItem.AmountOfAfterDiscounted += item.AmountOfAfterDiscounted;
                             tempItem.AmountOfBeforeDiscount += item.AmountOfBeforeDiscount;
@@ -107,7 +108,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
             {
                 // A comma list means one offer per weekday, Monday first and seven entries in all.
                 // The period is split at midnight so each day gets its own weekday's offer.
-                if ((orderTime.TimeChargeOfferId ?? "").Contains(','))
+                if ((string.IsNullOrWhiteSpace(orderTime.TimeChargeOfferId) ? TableType.TimeChargeOfferId ?? "" : orderTime.TimeChargeOfferId).Contains(','))
                 {
                     //分割周几的记录
                     var divideItems = new List<DiningOrderTimerInfo>();
@@ -203,8 +204,6 @@ namespace DALLALIN.POS.EMenu.Business.Services
                     // 如果订单没有折扣优惠券，就取台位的优惠券
                     if (offerId == 0 && !string.IsNullOrEmpty(TableType.TimeChargeOfferId))
                     {
-                        // A table configured with a weekday list falls back to its first entry,
-                        // the Monday offer.
                         offerId = TableType.TimeChargeOfferId.Split(',', StringSplitOptions.RemoveEmptyEntries)[0].ToInt();
                     }
                     var offer = Offers.Find(o => o.Offer.TimeChargeOfferId == offerId);
