@@ -28,6 +28,8 @@ public class PricingJobTests
         var now = DateTime.Now;
         var fish = Order(Priced(2, now), 1)[0];
         Assert.Equal((88m, 88m), (fish.SalePrice, fish.DishSaleAmount));
+        // The normal price scheme ends at 23:59, which holds to its last second.
+        Assert.Equal(88m, Order(Priced(2, now.Date.Add(new TimeSpan(23, 59, 30))), 1)[0].SalePrice);
         // The chicken's sale scheme runs from 2025 on: its price inside, the normal one before.
         var chicken = Order(Priced(1, now), 2)[0];
         Assert.Equal((28m, 56m, 20m), (chicken.SalePrice, chicken.DishSaleAmount, chicken.SpecialPreferentialAmount));

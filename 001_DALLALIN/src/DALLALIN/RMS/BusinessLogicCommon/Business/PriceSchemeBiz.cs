@@ -49,6 +49,6 @@ public static class PriceSchemeBiz
         {
             return true;
         }
-        return b <= e ? b <= time && time <= e : b <= time || time <= e;
+        return b <= e ? b <= time && time < e.Add(TimeSpan.FromMinutes(1)) : b <= time || time < e.Add(TimeSpan.FromMinutes(1));
     }
 }
