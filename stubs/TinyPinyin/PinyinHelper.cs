@@ -1,6 +1,7 @@
 // Stand-in for the TinyPinyin package, which the NuGet registry here does not serve.
 // Only the member that the project calls: the pinyin initial of each Chinese character,
-// worked out from its place in the GB2312 level-1 table (ordered by pinyin).
+// worked out from its place in the GB2312 level-1 table (ordered by pinyin); for level 2 (ordered
+// by radical) it is read from GB2312Level2Initials.txt.
 using System.Text;
 
 namespace TinyPinyin
@@ -13,10 +14,18 @@ namespace TinyPinyin
 
         private static readonly Encoding Gb2312;
 
+        private static readonly Dictionary<char, char> Level2 = new();
+
         static PinyinHelper()
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             Gb2312 = Encoding.GetEncoding("GB2312");
+            using var reader = new StreamReader(typeof(PinyinHelper).Assembly.GetManifestResourceStream("GB2312Level2Initials.txt"));
+            for (var line = reader.ReadLine(); line != null; line = reader.ReadLine())
+            {
+                if (line.StartsWith('#')) continue;
+                foreach (var ch in line[2..]) Level2[ch] = line[0];
+            }
         }
 
         /// <summary>
@@ -42,7 +51,7 @@ namespace TinyPinyin
             {
                 if (code >= Starts[i] && code < Starts[Initials.Length]) return Initials[i];
             }
-            return c;
+            return Level2.TryGetValue(c, out var initial) ? initial : c;
         }
     }
 }

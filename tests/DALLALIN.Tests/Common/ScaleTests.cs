@@ -30,6 +30,10 @@ public class ScaleTests
 
         var ps1x = new byte[] { 1 }.Concat(Encoding.ASCII.GetBytes("ST+001.234kg")).Concat(new byte[] { 3, 4 }).ToArray();
         Assert.Equal(new[] { ps1x }, Feed(SteelyardReadUtil.PS1XReader, 4, ps1x));
+
+        // DH ACS frames, 11 bytes ending "KG", three in a row; the cut tail of one before them clears the buffer.
+        var acs = Encoding.ASCII.GetBytes("ST,+1.234KG");
+        Assert.Equal(new[] { acs, acs, acs }, Feed(SteelyardReadUtil.DHACSReader, (byte)'G', acs[4..], acs, acs, acs));
     }
 
     [Fact]

@@ -10,6 +10,8 @@ public class TextTests
     public void C9_PinyinMasksAndBases()
     {
         Assert.Equal("GBJD", CommonUtil.ToFirstChineseSpell("宫保鸡丁"));
+        // 鲈 is in GB2312's level 2, which is ordered by radical, not by pinyin.
+        Assert.Equal("QZLY", CommonUtil.ToFirstChineseSpell("清蒸鲈鱼"));
         Assert.Equal("138****5678", CommonUtil.MaskPhoneNumber("13812345678"));
         Assert.Equal("ab******ij", CommonUtil.HideMiddleByPercentage("abcdefghij"));
         Assert.Equal("10", CommonUtil.ConvertTo62(62));

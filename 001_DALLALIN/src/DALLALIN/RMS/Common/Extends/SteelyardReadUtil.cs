@@ -108,17 +108,7 @@ namespace DALLALIN.RMS.Common.Extends
                         {
                             weightDataAction.Invoke(lastReadData.ToArray());
                         }
-                        // A trailing 'G' is kept as the first byte of the next frame; for example,
-                        // 11 bytes ending in "KG" are passed on and the buffer restarts holding
-                        // "G".
-                        if (lastReadData.Last() == 'G')
-                        {
-                            lastReadData = lastReadData.TakeLast(1).ToList();
-                        }
-                        else
-                        {
-                            lastReadData.Clear();
-                        }
+                        lastReadData.Clear();
                     }
                     lastReadData.Add(receive);
                 }
