@@ -83,6 +83,10 @@ public class DemoShop
     public JObject FindStaff(string user, string password) =>
         staff.OfType<JObject>().FirstOrDefault(s => s.Value<string>("StaffSerial") == user && s.Value<string>("Password") == password);
 
+    /// <summary>The staff member with this id whose password's MD5 is md5Password, or null.</summary>
+    public JObject FindStaff(int staffId, string md5Password) =>
+        staff.OfType<JObject>().FirstOrDefault(s => s.Value<int>("StaffId") == staffId && string.Equals(SecurityUtil.ToMD5(s.Value<string>("Password")), md5Password, StringComparison.OrdinalIgnoreCase));
+
     /// <summary>
     /// PadGetBaseData's data: {Request: the server's hashes, Response: the sections} as
     /// contractless MessagePack, Zstd-compressed, base64. A section whose hash the client already

@@ -1,7 +1,8 @@
 // Stand-in for the POS server's waiter actions (see Program.cs): tables and orders, ordered dishes,
 // kitchen and dish lines, order discounts and member cards. It keeps in State what these calls
-// open, lock, order and set, and gives it back on later reads; it prices nothing and holds no
-// reservations. Every action it answers is kept in State.Requests with its body.
+// open, lock, order and set, and gives it back on later reads; it prices nothing. Its one
+// reservation is in seed/Reservations.json. Every action it answers is kept in State.Requests
+// with its body.
 using DALLALIN.POS.EMenu.Models.DataModels;
 using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.PadApiRequests;
@@ -17,6 +18,9 @@ public sealed partial class Server
 {
     /// <summary>The shop's tables, as in its base data.</summary>
     private static readonly Lazy<List<DiningTableInfoView>> Tables = new(() => Seed<DiningTableInfoView>("Tables"));
+
+    /// <summary>The shop's reservations, as the app reads them.</summary>
+    private static readonly Lazy<List<BaseReservationVModel>> Reservations = new(() => Seed<BaseReservationVModel>("Reservations"));
 
     /// <summary>A refusal: answers status 0 with its message.</summary>
     private sealed class Refusal(string message) : Exception(message);
@@ -67,11 +71,12 @@ public sealed partial class Server
             case "PadCuttingTable":
                 return Reply(1, Open(new() { q.Value<int>("tableId") }, q.Value<int>("peopleNum"), q.Value<int>("businessTimespanId"), 0, true)[0].OrderId);
             case "PadBookToOrder":
-                var booked = Open(ListOf<int>(q, "tableIds"), 0, 0, 0);
-                booked.ForEach(o => o.BookOrderId = q.Value<int>("bookOrderId"));
+                var reservation = Reservation(q.Value<int>("bookOrderId"));
+                var booked = Open(ListOf<int>(q, "tableIds"), reservation.Order.PeopleNum, reservation.BookInfo.BusinessTimespanId, 0);
+                booked.ForEach(o => o.BookOrderId = reservation.Order.OlOrderId);
                 return Reply(1, booked);
             case "PadGetReservationVModel":
-                throw new Refusal("预订单不存在");
+                return Reply(1, Reservation(q.Value<int>("onlineOrderId")));
             case "PadLockTable":
                 var request = q.ToObject<LockTableRequest>();
                 if (!State.Orders.Values.Any(o => o.WholeBillId == request.WholeBillId))
@@ -253,6 +258,9 @@ public sealed partial class Server
     /// <summary>An ordered dish line of any order, or a refusal.</summary>
     private OrderDishViewModel LineOf(long orderDishId) =>
         State.Dishes.Values.SelectMany(d => d).FirstOrDefault(d => d.OrderDishId == orderDishId) ?? throw new Refusal("菜品不存在");
+
+    /// <summary>The reservation of this online order, or a refusal.</summary>
+    private static BaseReservationVModel Reservation(int olOrderId) => Reservations.Value.Find(r => r.Order.OlOrderId == olOrderId) ?? throw new Refusal("预订单不存在");
 
     private static List<T> ListOf<T>(JObject q, string field) => q[field]?.ToObject<List<T>>() ?? new();
 

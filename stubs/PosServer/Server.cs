@@ -83,22 +83,30 @@ public sealed partial class Server : IDisposable
                     return Reply(0, "用户名或密码错误");
                 }
                 State.Sessions.Add(headers["SessionID"].ToString());
-                return Reply(1, new LoginDataVModel
-                {
-                    LoginInfo = new LoginInfoVModel
-                    {
-                        StaffId = staff.Value<int>("StaffId"),
-                        LoginName = staff.Value<string>("StaffSerial"),
-                        UserName = staff.Value<string>("StaffName"),
-                        MerchantRealHost = BaseUrl,
-                    },
-                });
+                return Reply(1, new LoginDataVModel { LoginInfo = LoginInfoOf(staff) });
+            case "PadCheckUserRole":
+                var role = JObject.Parse(body);
+                return StaffReply(Shop.FindStaff(role.Value<string>("loginName"), role.Value<string>("password")));
+            case "PadCheckUserPassword":
+                var check = JObject.Parse(body);
+                return StaffReply(Shop.FindStaff(check.Value<int>("staffId"), check.Value<string>("md5Password")));
             case "PadGetBaseData":
                 return Reply(1, Shop.BaseData(JsonConvert.DeserializeObject<GetBaseDataRequest>(body) ?? new GetBaseDataRequest()));
             default:
                 return AnswerOrdering(action, headers, body) ?? AnswerSettlement(action, headers, body) ?? Reply(1);
         }
     }
+
+    /// <summary>A staff check's reply: the staff member's login info, or status 0 when no staff member has that login and password.</summary>
+    private object StaffReply(JObject staff) => staff == null ? Reply(0, "用户名或密码错误") : Reply(1, LoginInfoOf(staff));
+
+    private LoginInfoVModel LoginInfoOf(JObject staff) => new()
+    {
+        StaffId = staff.Value<int>("StaffId"),
+        LoginName = staff.Value<string>("StaffSerial"),
+        UserName = staff.Value<string>("StaffName"),
+        MerchantRealHost = BaseUrl,
+    };
 
     public void Dispose()
     {

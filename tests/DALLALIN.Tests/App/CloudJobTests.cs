@@ -43,14 +43,29 @@ public class CloudJobTests
         Assert.Equal("王芳", ROMDataCache.GetMemberCard(8)?.MemberName);
         var ex = await Assert.ThrowsAsync<MessageException>(() => new MemberOnlineApi().GetMemberInfoByCardId(9));
         Assert.Equal("会员卡不存在", ex.Message);
+        Assert.Equal(8, Assert.Single(await new MemberOnlineApi().FindMembers("王", false, 10)).MemberCardId);
 
         Assert.Equal("华星贸易公司", (await new CreditOnlineApi().GetCreditCustomerById(3, 0)).Name);
         Assert.Equal(400, ROMDataCache.GetCreditCustomer(3, 0)?.TotalRemainAmount);
         Assert.Null(await new CreditOnlineApi().GetCreditCustomerById(4, 0));
+        Assert.Equal("GZ003", Assert.Single(await new CreditOnlineApi().FindCreditCustomers("华星", 1, 10)).Serial);
 
         Assert.Equal(50, (await new TicketOnlineApi().GetTickPaymentModel(21)).Amt);
         Assert.Equal("T0021", ROMDataCache.GetTicket(21)?.TicketConsumeNo);
         Assert.Null(await new TicketOnlineApi().GetTickPaymentModel(22));
+    }
+
+    [Fact]
+    public async Task J14_PayVerifyCodeIsAcceptedOnceAndTheCardPasswordChecked()
+    {
+        using var server = await LoggedIn();
+        var api = new MemberOnlineApi();
+        await api.SendConsumePayVerifyCode(8, "13800000008", 1, 12.5m);
+        var code = server.VerifyCodes["13800000008"];
+        Assert.True(await api.ValidConsumePayCode("13800000008", code));
+        Assert.False(await api.ValidConsumePayCode("13800000008", code));
+        Assert.True(await api.VerifyCardPass(8, "666666"));
+        Assert.False(await api.VerifyCardPass(8, "123456"));
     }
 
     [Fact]

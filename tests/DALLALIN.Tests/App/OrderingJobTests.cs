@@ -91,9 +91,11 @@ public class OrderingJobTests
 
         await PosPadApi.CancelTable(cut);
         await PosPadApi.ClearUpTable(1, orderId);
-        var booked = Assert.Single(await PosPadApi.BookToOrder(7, new() { 1 }));
-        Assert.Equal((7, 1), (booked.BookOrderId, booked.DiningTableId));
-        var ex = await Assert.ThrowsAsync<MessageException>(() => PosPadApi.GetReservationVModel(7));
+        var reservation = await PosPadApi.GetReservationVModel(7);
+        Assert.Equal("陈先生", reservation.Order.RealName);
+        var booked = Assert.Single(await PosPadApi.BookToOrder(7, reservation.Tables.Select(t => t.DiningTableId).ToList()));
+        Assert.Equal((7, 1, 6), (booked.BookOrderId, booked.DiningTableId, booked.PeopleNum));
+        var ex = await Assert.ThrowsAsync<MessageException>(() => PosPadApi.GetReservationVModel(8));
         Assert.Equal("预订单不存在", ex.Message);
     }
 

@@ -35,6 +35,10 @@ public class StartupJobTests
         await PosPadApi.Login("1001", "1234");
         Assert.Equal(1, BusinessConsts.CurrentStaffId);
         Assert.Equal(server.BaseUrl, BusinessConsts.MerchantRealHost);
+        Assert.Equal("李经理", (await PosPadApi.CheckUserRole("9001", "8888", 1)).UserName);
+        ex = await Assert.ThrowsAsync<MessageException>(() => PosPadApi.CheckUserPassword(SecurityUtil.ToMD5("wrong")));
+        Assert.Equal("用户名或密码错误", ex.Message);
+        Assert.Equal(0, BusinessConsts.LastCheckedStaffId);
 
         var prompts = new List<string>();
         PosPadApi.AuthorHandler = message =>
