@@ -102,13 +102,18 @@ namespace DALLALIN.POS.EMenu.Business.Services
             TotalMinutes = GetTotalMinutes();
             BeginCalcutlate();
         }
+        /// <summary>
+        /// The timer's own offer ids, or without them the table's.
+        /// </summary>
+        private string OfferIdsOf(DiningOrderTimerInfo timer) => string.IsNullOrWhiteSpace(timer.TimeChargeOfferId) ? TableType.TimeChargeOfferId : timer.TimeChargeOfferId;
+
         private void BeginCalcutlate()
         {           
             foreach (DiningOrderTimerInfo orderTime in OrderTimers)
             {
                 // A comma list means one offer per weekday, Monday first and seven entries in all.
                 // The period is split at midnight so each day gets its own weekday's offer.
-                if ((string.IsNullOrWhiteSpace(orderTime.TimeChargeOfferId) ? TableType.TimeChargeOfferId ?? "" : orderTime.TimeChargeOfferId).Contains(','))
+                if ((OfferIdsOf(orderTime) ?? "").Contains(','))
                 {
                     //分割周几的记录
                     var divideItems = new List<DiningOrderTimerInfo>();
@@ -152,7 +157,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
                         int i = 0;
                         foreach (var timer in timers)
                         {
-                            string optIds = string.IsNullOrWhiteSpace(timer.TimeChargeOfferId) ? TableType.TimeChargeOfferId : timer.TimeChargeOfferId;
+                            string optIds = OfferIdsOf(timer);
                             var arr = String.IsNullOrWhiteSpace(optIds) ? [] : optIds.Trim().Split(',', StringSplitOptions.RemoveEmptyEntries);
                             // A list that does not hold exactly seven ids stops the whole
                             // calculation, leaving the remaining timers uncharged.
