@@ -1,3 +1,5 @@
+using System.Collections.Concurrent;
+
 namespace DALLALIN.POS.EMenu.Models.Enums;
 
 /// <summary>
@@ -28,8 +30,8 @@ public static class DictionaryDataKeys
                 // with the same short name in other namespaces get separate entries.
                 var key = type.ToString();
                 var keys = new List<string>();
-                // The cache is read here without taking the lock, and only the write below is
-                // locked.
+                // The cache is a concurrent map, so this read is safe while another group's list
+                // is written below.
                 if (_fieldsMapping.ContainsKey(key))
                 {
                     // The cached list object itself is returned, so every caller for this type
@@ -71,7 +73,7 @@ public static class DictionaryDataKeys
         /// This map is shared by all BaseKeys subclasses and lives for the life of the process. It
         /// holds one entry per group type once Keys has been read.
         /// </summary>
-        static Dictionary<string, List<string>> _fieldsMapping = new Dictionary<string, List<string>>();
+        static ConcurrentDictionary<string, List<string>> _fieldsMapping = new ConcurrentDictionary<string, List<string>>();
         static object locker = new object();
     }
 

@@ -10,7 +10,6 @@ namespace DALLALIN.POS.EMenu.Models.Enums
     /// <summary>
     /// 第三方支付类型
     /// </summary>
-    [Flags]
     public enum ThirdPaymentType
     {
         /// <summary>

@@ -1,4 +1,5 @@
 using DALLALIN.POS.EMenu.Models.DataModels;
+using DALLALIN.RMS.Common;
 namespace DALLALIN.POS.EMenu.Models.ViewModels;
 
 /// <summary>
@@ -174,8 +175,9 @@ public class ConsumptionAmountShow
             }
 
             // The list is re-sorted by DisplaySort after padding, so the on-screen order does not
-            // depend on which rule picked a line.
-            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).Take(5).ToList();
+            // depend on which rule picked a line. Copies are prefixed, so the stored lines keep
+            // their labels and each read shows the same.
+            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).Take(5).Select(o => o.DeepCloneByEmit()).ToList();
             list.ForEach(delegate (AmountShowInfo o)
             {
                 if (o.ShowLabelPrefix)
@@ -222,7 +224,7 @@ public class ConsumptionAmountShow
                 list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 11));
             }
 
-            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).ToList();
+            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).Select(o => o.DeepCloneByEmit()).ToList();
             list.ForEach(delegate (AmountShowInfo o)
             {
                 if (o.ShowLabelPrefix)

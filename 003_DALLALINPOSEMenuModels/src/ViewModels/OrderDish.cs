@@ -387,7 +387,6 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         public void AddOrderDish(OrderDish orderDishNew)
         {
             // Sums the other dish's quantities and amounts into this one.
-            // orderDishNew.DishRequestList must not be null whenever this dish has requests.
             MergeOrderDishIds.Add(orderDishNew.OrderDishId);
             this.DishNum += orderDishNew.DishNum;
             this.DishReturnCount += orderDishNew.DishReturnCount;
@@ -429,10 +428,16 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
                         temp = request;
                         dishRequestListWithPrint.Add(temp);
                     }
-                    var targer = orderDishNew.DishRequestList.Find(o => o.RequestId == request.RequestId && o.RequestName == request.RequestName);
+                    else
+                    {
+                        temp.RequestNum += request.RequestNum;
+                        temp.ReturnRequestNum += request.ReturnRequestNum;
+                        return;
+                    }
+                    var targer = orderDishNew.DishRequestList?.Find(o => o.RequestId == request.RequestId && o.RequestName == request.RequestName);
                     if (request.RequestId == 0)
                     {
-                        targer = orderDishNew.DishRequestList.Find(o => o.RequestName == request.RequestName);
+                        targer = orderDishNew.DishRequestList?.Find(o => o.RequestName == request.RequestName);
                     }
                     if (targer != null)
                     {

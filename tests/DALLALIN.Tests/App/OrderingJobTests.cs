@@ -136,6 +136,15 @@ public class OrderingJobTests
     }
 
     [Fact]
+    public void J9_ReturnRowsMergeIntoTheirDish()
+    {
+        // A return row without requests, into a dish that has one.
+        var dish = new OrderDish { OrderDishId = 1, DishNum = 3, DishRequestList = new() { new() { RequestId = 5, RequestName = "加辣", RequestNum = 2 } } };
+        dish.MineReturnOrderDish(new() { dish, new OrderDish { OrderDishId = 2, ReturnOrderDishId = 1, DishNum = -1 } });
+        Assert.Equal((2m, 2m), (dish.DishNum, Assert.Single(dish.DishRequestList).RequestNum));
+    }
+
+    [Fact]
     public async Task J10_OrderDiscountsAndMemberCards()
     {
         using var server = await LoggedIn();

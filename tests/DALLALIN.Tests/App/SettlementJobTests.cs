@@ -136,6 +136,16 @@ public class SettlementJobTests
         Assert.Equal("支付面额不能小于实际支付金额。", Assert.Throws<MessageException>(cash.Validate).Message);
     }
 
+    [Fact]
+    public void J12_BillAmountLinesReadTheSameEachTime()
+    {
+        var show = new ConsumptionAmountShow(new ConsumptionInfo { DiscountAmount = 5m, DishSaleAmount = 50m });
+        var settle = show.SettleAmountItems.Select(o => o.LabelName).ToList();
+        Assert.Contains("(-)折扣金额:", settle);
+        Assert.Contains("(-)折扣金额", show.FindOrderAmountItems.Select(o => o.LabelName));
+        Assert.Equal(settle, show.SettleAmountItems.Select(o => o.LabelName));
+    }
+
     [Theory]
     [InlineData(1, 100, 100, 100, 100)]
     [InlineData(2, 0, 0, 0, 0)]
