@@ -19,4 +19,12 @@ public class DateTimeTests
         Assert.Equal("[龙]甲辰2024 正月初一 春节", DateTimeUtil.GetChinaDate(new DateTime(2024, 2, 10)));
         Assert.Equal("立春", DateTimeUtil.GetSolarTerm(new DateTime(2024, 2, 4)));
     }
+
+    [Fact]
+    public void ToGregorianCalendar_CountsTheLeapMonth()
+    {
+        // Lunar 2020 has a leap fourth month: 4-5 comes before it, 5-5 (端午) after it.
+        Assert.Equal(new DateTime(2020, 4, 27), DateTimeUtil.ToGregorianCalendar(new DateTime(2020, 4, 5)));
+        Assert.Equal(new DateTime(2020, 6, 25), DateTimeUtil.ToGregorianCalendar(new DateTime(2020, 5, 5)));
+    }
 }

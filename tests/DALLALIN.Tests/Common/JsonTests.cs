@@ -1,4 +1,6 @@
+using DALLALIN.RMS.Common;
 using DALLALIN.RMS.Common.Json;
+using MySqlConnector;
 using Newtonsoft.Json;
 using static DALLALIN.Tests.Common.ObjectTests;
 using AppJson = DALLALIN.RMS.Common.DefaultJsonSetting;
@@ -23,6 +25,16 @@ public class JsonTests
         Assert.Equal(new DateTime(2024, 2, 10, 8, 30, 0), rms.At);
         Assert.Null(rms.Until);
         Assert.DoesNotContain("Name", JsonConvert.SerializeObject(rms, RmsJson.GetDefaultSetting()));
+    }
+
+    [Fact]
+    public void DateConverters_ReadBackTimestampsAndNullableMySqlDates()
+    {
+        var longTime = new DateTimeConverter(true);
+        var at = new DateTime(2024, 2, 10, 8, 30, 0);
+        Assert.Equal(at, JsonConvert.DeserializeObject<DateTime>(JsonConvert.SerializeObject(at, longTime), longTime));
+        var mysql = JsonConvert.DeserializeObject<MySqlDateTime?>("\"2024-02-10 08:30:00\"", new RMSDateTimeConverter());
+        Assert.Equal(at, mysql.Value.GetDateTime());
     }
 
     [Fact]

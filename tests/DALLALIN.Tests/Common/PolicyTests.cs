@@ -25,10 +25,18 @@ public class PolicyTests
     }
 
     [Fact]
-    public async Task RetryPolicy_DoesNotRetryAMessageException()
+    public async Task RetryPolicies_DoNotRetryAMessageException()
     {
         var attempts = 0;
         await Assert.ThrowsAsync<MessageException>(() => PolicyFactory.CreateRetryPolicy().ExecuteAsync(async () =>
+        {
+            attempts++;
+            throw new MessageException("密码错误");
+        }));
+        Assert.Equal(1, attempts);
+
+        attempts = 0;
+        await Assert.ThrowsAsync<MessageException>(() => PolicyFactory.CreateRetryFallbackPolicy(retryCount: 1).ExecuteAsync(async () =>
         {
             attempts++;
             throw new MessageException("密码错误");

@@ -10,7 +10,7 @@ namespace DALLALIN.RMS.Common;
 
 public static class CommonUtil
 {
-    private static readonly Dictionary<Type, System.Reflection.PropertyInfo[]> _propertyCache = []; // 性能关键点：遍历属性时，使用反射的方法，缓存属性的反射信息
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, System.Reflection.PropertyInfo[]> _propertyCache = new(); // 性能关键点：遍历属性时，使用反射的方法，缓存属性的反射信息
     private static readonly object lockerPropertyCache = new(); // 性能关键点：构建缓存时的锁,使用对象锁，避免锁类型时还去获取类型的Type
 
     public static string DecimalFormat(decimal src)

@@ -54,6 +54,13 @@ public class DateTimeConverter : JsonConverter
 
     public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
     {
+        // A number is a millisecond timestamp as WriteJson writes it with the long-time option;
+        // 0 stands for the dates in or before 1900.
+        if (reader.Value is long ms)
+        {
+            return ms == 0 ? DateTime.MinValue : new DateTime(1970, 1, 1).AddMilliseconds(ms);
+        }
+
         if (objectType == typeof(DateTime))
         {
             // Empty or missing values become DateTime.MinValue rather than throwing.

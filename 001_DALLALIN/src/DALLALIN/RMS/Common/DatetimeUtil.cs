@@ -185,6 +185,7 @@ namespace DALLALIN.RMS.Common
             public ushort vHour;
             public ushort vMinute;
             public ushort vSecond;
+            public ushort vMilliseconds;
         }
         /// <summary>
         /// 调用系统核心库kernel32.dll 中的函数SetLocalTime 设置本地系统时间。
@@ -578,9 +579,11 @@ namespace DALLALIN.RMS.Common
             // makes ToDateTime throw.
             int m = dt.Month;
             int day = dt.Day;
-            if (chinaCal.IsLeapMonth(y, m))
+            // In a year with a leap month, the months from the leap one on count one further.
+            int leapMonth = chinaCal.GetLeapMonth(y);
+            if (leapMonth > 0 && m >= leapMonth)
             {
-                newDt = chinaCal.ToDateTime(y, m - 1, day, 0, 0, 0, 0);
+                newDt = chinaCal.ToDateTime(y, m + 1, day, 0, 0, 0, 0);
             }
             else
             {

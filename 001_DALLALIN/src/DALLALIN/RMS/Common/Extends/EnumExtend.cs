@@ -1,5 +1,6 @@
 using DALLALIN.RMS.Common.Attributes;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -29,7 +30,7 @@ namespace DALLALIN.RMS.Common.Extends
             return GetDescription(a.GetType(), a);
         }
 
-        static Dictionary<string, string> enumDescriptions = new Dictionary<string, string>();
+        static ConcurrentDictionary<string, string> enumDescriptions = new ConcurrentDictionary<string, string>();
         static object locker = new object();
 
         /// <summary>  
@@ -60,7 +61,7 @@ namespace DALLALIN.RMS.Common.Extends
                 lock (locker)
                 {
                     if (!enumDescriptions.ContainsKey(key))
-                        enumDescriptions.Add(key, description);
+                        enumDescriptions.TryAdd(key, description);
                 }
             }
             

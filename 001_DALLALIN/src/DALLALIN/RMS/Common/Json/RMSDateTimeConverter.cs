@@ -91,6 +91,8 @@ namespace DALLALIN.RMS.Common.Json
                 {
                     return null;
                 }
+                else if (objectType == typeof(MySqlDateTime?))
+                { return new MySqlDateTime(TryConvertUtil.ToDateTime(reader.Value, DateTime.MinValue)); }
                 else
                 { return TryConvertUtil.ToDateTime(reader.Value, DateTime.MinValue); }
             }

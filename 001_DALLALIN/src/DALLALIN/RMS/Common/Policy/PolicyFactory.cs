@@ -69,7 +69,7 @@ public static class PolicyFactory
 
         // 重试策略
         var retryPolicy = Polly.Policy
-            .Handle<Exception>()
+            .Handle<Exception>(exceptionPredicate ?? (ex => !(ex is MessageException) && !(ex is OperationCanceledException)))
             .WaitAndRetryAsync(
                 retryCount: retryCount,
                 sleepDurationProvider: retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)),
