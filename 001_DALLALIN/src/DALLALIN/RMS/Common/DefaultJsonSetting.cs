@@ -28,8 +28,9 @@ public static class DefaultJsonSetting
             {
                 if (_setting == null)
                 {
-                    _setting = new JsonSerializerSettings();
-                    SetDefaultSetting(_setting);
+                    var setting = new JsonSerializerSettings();
+                    SetDefaultSetting(setting);
+                    _setting = setting;
                 }
             }
         }

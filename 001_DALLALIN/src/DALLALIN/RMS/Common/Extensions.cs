@@ -13,15 +13,14 @@ public static class Extensions
     {
         if (!typeof(T).IsEnum)
         {
-            // The format string has no placeholder, so the type name never appears in the message.
-            throw new ArgumentException(String.Format("参数不为枚举类型", typeof(T).FullName));
+            throw new ArgumentException(String.Format("参数不为枚举类型: {0}", typeof(T).FullName));
         }
 
         // Wrap-around follows the order of the underlying values, so the last value steps back to
-        // the first. With duplicate underlying values IndexOf finds the first one, which can make
-        // the sequence cycle early.
+        // the first. Members sharing one underlying value are equal, so LastIndexOf steps past
+        // all of them.
         T[] Arr = (T[])Enum.GetValues(src.GetType());
-        int j = Array.IndexOf<T>(Arr, src) + 1;
+        int j = Array.LastIndexOf<T>(Arr, src) + 1;
         return (Arr.Length == j) ? Arr[0] : Arr[j];
     }
 

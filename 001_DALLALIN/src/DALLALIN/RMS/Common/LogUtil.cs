@@ -146,9 +146,9 @@ public static class LogUtil
                 // finished the setup while this one waited.
                 if (_logFactory == null)
                 {
-                    _logFactory = new LogFactory();
+                    var logFactory = new LogFactory();
                     var stream = await FileSystem.OpenAppPackageFileAsync("NLog.config");
-                    _logFactory.Configuration = new XmlLoggingConfiguration(XmlReader.Create(stream));
+                    logFactory.Configuration = new XmlLoggingConfiguration(XmlReader.Create(stream));
                     // The log folder is created before the first write so that file targets in it
                     // do not fail.
                     if (!Directory.Exists(_logDir))
@@ -157,6 +157,7 @@ public static class LogUtil
                     }
 
                     await stream.DisposeAsync();
+                    _logFactory = logFactory;
                 }
             }
             finally

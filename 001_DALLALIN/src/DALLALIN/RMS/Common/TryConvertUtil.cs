@@ -507,8 +507,11 @@ namespace DALLALIN.RMS.Common
         /// <returns> 固定几位字符串</returns>
         public static string CutDoubleWithN(double d, int n)
         {
-            // Works the same way on the text of d, e.g. 2.999 with n 2 gives "2.99".
+            // Works the same way on the text of d, e.g. 2.999 with n 2 gives "2.99". Exponent text,
+            // such as 1.5E-05 for 0.000015, is written out in plain digits first.
             string s1 = d.ToString();
+            if (s1.Contains("E"))
+                s1 = d.ToString("0.##############################");
             int i = s1.IndexOf(".");
             if (i == -1 || s1.Length < i + n + 1)
             {

@@ -23,11 +23,12 @@ namespace DALLALIN.RMS.Common.DebounceThrottle
                 _cancellationTokenSource?.Cancel();
 
                 _cancellationTokenSource = new CancellationTokenSource();
+                var token = _cancellationTokenSource.Token;
                 // This is a one-shot timer: it fires once after the delay because the period is
                 // Infinite, and the action then runs on a thread-pool thread.
                 _timer = new System.Threading.Timer(_ =>
                 {
-                    if (!_cancellationTokenSource.Token.IsCancellationRequested)
+                    if (!token.IsCancellationRequested)
                     {
                         action();
                     }
@@ -40,19 +41,21 @@ namespace DALLALIN.RMS.Common.DebounceThrottle
             if (asyncAction == null)
                 throw new ArgumentNullException(nameof(asyncAction));
 
+            CancellationToken token;
             lock (_lockObject)
             {
                 _cancellationTokenSource?.Cancel();
                 _cancellationTokenSource = new CancellationTokenSource();
+                token = _cancellationTokenSource.Token;
             }
 
             try
             {
                 // When a newer call cancels this token, the delay throws TaskCanceledException and
                 // the older action is skipped without any error.
-                await Task.Delay(_delayMilliseconds, _cancellationTokenSource.Token);
+                await Task.Delay(_delayMilliseconds, token);
                 
-                if (!_cancellationTokenSource.Token.IsCancellationRequested)
+                if (!token.IsCancellationRequested)
                 {
                     await asyncAction();
                 }

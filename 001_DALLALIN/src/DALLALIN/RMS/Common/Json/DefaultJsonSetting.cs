@@ -24,8 +24,9 @@ namespace DALLALIN.RMS.Common.Json
                 {
                     if (_setting == null)
                     {
-                        _setting = new JsonSerializerSettings();
-                        SetDefaultSetting(_setting);
+                        var setting = new JsonSerializerSettings();
+                        SetDefaultSetting(setting);
+                        _setting = setting;
                     }
                 }
             }
