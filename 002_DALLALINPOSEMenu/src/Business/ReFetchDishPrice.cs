@@ -87,7 +87,7 @@ namespace DALLALIN.POS.EMenu.Business
                 // or by dish and unit (DataType 2 or 3).
                 var orderedScheme = lsFixedPriceScheme
                                     .Where(s => s.FixedPriceScheme.ValidBeginDate.Date <= timeDate
-                                                && timeDate <= s.FixedPriceScheme.ValidEndDate.Date
+                                                && timeDate.Date <= s.FixedPriceScheme.ValidEndDate.Date
                                                 && s.FixedPriceSchemeTimespans.Exists(z =>
                                                     timeDate.TimeOfDay >= z.BeginTime && timeDate.TimeOfDay <= z.EndTime)
                                                 && (s.FixedPriceScheme.UsePeriod == 1

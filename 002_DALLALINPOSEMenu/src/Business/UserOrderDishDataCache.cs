@@ -42,9 +42,9 @@ namespace DALLALIN.POS.EMenu.Business
         {
             get
             {
-                // Counts every entry, set-meal children included, so a set meal with two children
-                // counts as three.
-                return Dishes.Count;
+                // Sums every entry's quantity, set-meal children included, so two sets of a meal
+                // with one child each count as four.
+                return Dishes.Sum(t => t.DishNum);
             }
         }
 

@@ -130,6 +130,8 @@ public class CloudJobTests
         Assert.Contains($"[NetCoreAudio] playing {file}", console.ToString());
         Assert.Equal(mp3, File.ReadAllBytes(file));
         Assert.Equal(phrase, Assert.Single(http.CallLog).Request.Url.QueryParams.FirstOrDefault("text"));
+        http.SimulateTimeout();
+        Assert.Equal("连接服务器异常！", (await Assert.ThrowsAsync<MessageException>(() => new CommonOnlineApi().CreateTTS(phrase))).Message);
     }
 
     [Fact]

@@ -47,6 +47,23 @@ public class PricingJobTests
 
         // 1.37 jin of shrimp at 68 is 93.16, rounded to the jiao as the shop's small-amount rule says.
         Assert.Equal(93.2m, Order(Priced(5, now), 1.37m)[0].DishSaleAmount);
+
+        // A fixed price scheme on the fish that ends today still holds today.
+        var scheme = new FixedPriceSchemeModel
+        {
+            FixedPriceScheme = new() { ValidBeginDate = now.Date, ValidEndDate = now.Date, UsePeriod = 1 },
+            FixedPriceSchemeTimespans = new() { new() { BeginTime = TimeSpan.Zero, EndTime = TimeSpan.FromDays(1) } },
+            FixedPriceSchemeDetails = new() { new() { DataType = 2, DishId = 2, UnitId = fish.DishPortionsId } },
+        };
+        ConfigDataCache.FixedPriceSchemes.Add(scheme);
+        try
+        {
+            Assert.True(ReFetchDishPrice.CreateInstance(null, 1).ExistsDish(2, fish.DishPortionsId, fish.DishTypeId));
+        }
+        finally
+        {
+            ConfigDataCache.FixedPriceSchemes.Remove(scheme);
+        }
     }
 
     [Fact]
@@ -60,7 +77,8 @@ public class PricingJobTests
         var rice = UserOrderDishDataCache.AddDishes(Order(Priced(3, now), 1));
         rice[0].DishNum = 3;
         UserOrderDishDataCache.UpdateTempOrderDish(rice);
-        Assert.Equal((5, 88m + 100m + 6m), (UserOrderDishDataCache.Dishes.Count, UserOrderDishDataCache.TotalAmount));
+        // Five lines: the fish, the package with its chicken and two rice, and three rice.
+        Assert.Equal((5, 8m, 88m + 100m + 6m), (UserOrderDishDataCache.Dishes.Count, UserOrderDishDataCache.TotalDishCount, UserOrderDishDataCache.TotalAmount));
         Assert.Equal(new[] { rice[0].OrderDishId }, UserOrderDishDataCache.RemoveTmepOrderDishData(rice[0].OrderDishId));
         UserOrderDishDataCache.RefreshPrice(Card, 1);
         Assert.Equal(78m + 100m, UserOrderDishDataCache.TotalAmount);

@@ -123,6 +123,9 @@ public class SettlementJobTests
         var read = MessagePackSerializer.Deserialize<List<IPaymentItem>>(MessagePackSerializer.Serialize(items, options), options);
         Assert.Equal(PaymentClasses.Select(c => c.Class), read.Select(i => i.GetType()));
         Assert.Equal(items.Select(i => (i.Amount, i.PatternInfo.ThirdPaymentType)), read.Select(i => (i.Amount, i.PatternInfo.ThirdPaymentType)));
+        // A null item keeps its place in the list.
+        read = MessagePackSerializer.Deserialize<List<IPaymentItem>>(MessagePackSerializer.Serialize(new List<IPaymentItem> { null, items[0] }, options), options);
+        Assert.Equal(new[] { null, typeof(CashPaymentItem) }, read.Select(i => i?.GetType()));
     }
 
     [Fact]
@@ -153,6 +156,8 @@ public class SettlementJobTests
         Assert.Equal(member, Paid(new MemberCardPaymentItem()).CreatePaymentInfo().SaleIncome);
         var ticket = new TickPaymentModel { SoldAmt = 45m };
         Assert.Equal(voucher, Paid(new VoucherPaymentItem { Ticket = ticket }).CreatePaymentInfo().SaleIncome);
+        // A group-buy payment whose ticket did not load has no principal.
+        Assert.Equal(0m, Paid(new GrouponPaymentItem { TicketId = 21 }).CreatePaymentInfo().PrincipalAmount);
         ConfigDataCache.PaymentTypes.Add(new PaymentPatternInfoView { PaymentPatternId = 900 + property, PaymentProperty = property });
         Assert.Equal(timesTicket, VoucherPaymentItem.CalcTimesTicketSaleIncome(900 + property, ticket, 3, 100m));
     }

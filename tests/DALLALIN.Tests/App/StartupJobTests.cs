@@ -2,9 +2,12 @@ using DALLALIN.POS.EMenu.Business;
 using DALLALIN.POS.EMenu.Business.Apis;
 using DALLALIN.POS.EMenu.Business.Tasks;
 using DALLALIN.POS.EMenu.Models.Enums;
+using DALLALIN.POS.EMenu.Models.PadApiResponses;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
 using DALLALIN.RMS.Common.EventsManager;
+using System.Reflection;
+using PosServer;
 
 namespace DALLALIN.Tests.App;
 
@@ -93,6 +96,43 @@ public class StartupJobTests
         finally
         {
             JobManager.Stop();
+        }
+    }
+
+    [Fact]
+    public async Task J6_SetMealRowsMissingFromTheCacheAreLeftOut()
+    {
+        using var server = await Shop.Start();
+        await PosPadApi.Login("1001", "1234");
+        // The stand-in's base data gets a set meal on dish 2 without unit ids. Its group 1 holds
+        // dish 9 and package-dish row 9, neither in the cache, beside rows that are; there is no
+        // group 9.
+        var data = (GetBaseDataVModel)typeof(DemoShop).GetField("baseData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server.Shop);
+        ResPackageDishView Row(int dishId, int packageDishId) => new() { DishId = dishId, PackageDishId = packageDishId };
+        data.DishPackageGroups.Add(new DishPackageGroupInfoView { DishPackageGroupId = 1, PackageId = 2 });
+        data.AllPackageList.Add(new ResPackageView
+        {
+            DishId = 2,
+            PackageGroupList =
+            {
+                new() { PackageGroupId = 1, PackageGroupMustDishList = { Row(1, 1), Row(9, 1), Row(1, 9) }, PackageGroupNotMustDishList = { Row(3, 2), Row(9, 2) } },
+                new() { PackageGroupId = 9 },
+            },
+        });
+        ConfigDataCache.BaseDataRequest.AllPackageListHashCode = ConfigDataCache.BaseDataRequest.DishPackageGroupsHashCode = 0;
+        try
+        {
+            await new RefreshConfigCacheDataJob().RefreshCache();
+            var package = ConfigDataCache.AllPackageList.Single(p => p.Dish.DishId == 2);
+            Assert.Empty(package.PortionsList);
+            var group = Assert.Single(package.PackageGroupList);
+            Assert.Equal(new[] { 1 }, group.PackageGroupMustDishList.Select(d => d.Dish.DishId));
+            Assert.Equal(new[] { 3 }, group.PackageGroupNotMustDishList.Select(d => d.Dish.DishId));
+        }
+        finally
+        {
+            // The next load takes the demo shop's own set meals again.
+            ConfigDataCache.BaseDataRequest.AllPackageListHashCode = ConfigDataCache.BaseDataRequest.DishPackageGroupsHashCode = 0;
         }
     }
 }

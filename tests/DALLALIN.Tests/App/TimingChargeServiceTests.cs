@@ -67,6 +67,9 @@ public class TimingChargeServiceTests : IDisposable
         // 18:30-18:40 (part unit, full price) = 6.40; 17.80
         var offer = Offer(23, 1, null, Hours(1, "10:00", "17:59", 5, 100), Hours(2, "18:00", "23:59", 8, 80));
         Assert.Equal(17.80m, Charge([offer], "", Timer("23", "17:30", "18:40")).RealAmount);
+        // a unit of 0 is taken as 30 min, as the service fee takes it: the same 17.80
+        offer = Offer(23, 1, o => o.TimeMinuteUnit = 0, Hours(1, "10:00", "17:59", 5, 100), Hours(2, "18:00", "23:59", 8, 80));
+        Assert.Equal(17.80m, Charge([offer], "", Timer("23", "17:30", "18:40")).RealAmount);
     }
 
     [Fact]

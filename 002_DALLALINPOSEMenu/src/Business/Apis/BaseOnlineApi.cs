@@ -191,6 +191,10 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                                            .PostAsync(content)
                                            .ReceiveJson<ActionResult>();
                         LogRequest(apiUrl, result);
+                        if (result == null)
+                        {
+                            return null;
+                        }
                         if (result.status != 1)
                         {
                             throw new MessageException(result.data.ToStr());
@@ -239,6 +243,10 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                                            .PostAsync(content)
                                            .ReceiveJson<ActionResult>();
                         LogRequest(apiUrl, result);
+                        if (result == null)
+                        {
+                            return null;
+                        }
                         if (result.status != 1)
                         {
                             throw new MessageException(result.data.ToStr());
@@ -594,7 +602,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         /// GET against the AI service for the current shop code. The parameters are turned into the
         /// query string in the same way as GetRomData.
         /// </summary>
-        protected Task<ActionResult> GetAIData(BusinessRequest requestModel, int timeout = -1)
+        protected async Task<ActionResult> GetAIData(BusinessRequest requestModel, int timeout = -1)
         {
             var apiUrl = $"https://ai.example/{BusinessConsts.ShopCode}/Api/{requestModel.MethodName}";
             try
@@ -617,7 +625,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 {
                     deviceName = AndroidHelper.GetDeviceName();
                 }
-                var result = apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
+                var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                          .WithHeader("mac", Mac)
                                          .WithHeader("machine", CLR.CommonUtil.EncodeBase64(Encoding.UTF8, deviceName))
                                          .WithHeader("ajax", true)

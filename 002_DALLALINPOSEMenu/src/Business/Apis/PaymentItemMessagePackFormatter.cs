@@ -15,6 +15,10 @@ namespace DALLALIN.POS.EMenu.Business.Apis
     {
         public IPaymentItem Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
         {
+            if (reader.TryReadNil())
+            {
+                return null;
+            }
             // The header count is read only to step past it. Data whose array holds more than the
             // name and body is not checked, and any extra elements are left unread.
             var length = reader.ReadArrayHeader();
@@ -72,10 +76,13 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         /// </summary>
         public void Serialize(ref MessagePackWriter writer, IPaymentItem value, MessagePackSerializerOptions options)
         {
-            // A value that matches none of the listed classes, including null, writes nothing at
-            // all. The stream is then short one element for whatever array or field holds this
-            // item.
-            if (value is CashPaymentItem cash)
+            // A null item is written as nil, and a class not listed here throws, as Deserialize
+            // does for an unknown tag, so the stream is never short one element.
+            if (value == null)
+            {
+                writer.WriteNil();
+            }
+            else if (value is CashPaymentItem cash)
             {
                 // The fixed header of 2 must match what Deserialize expects: a tag string followed
                 // by exactly one body.
@@ -178,6 +185,10 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 writer.WriteArrayHeader(2);
                 writer.Write(nameof(GrouponPaymentItem));
                 MessagePackSerializer.Serialize(ref writer, grouponPaymentItem, options);
+            }
+            else
+            {
+                throw new NotSupportedException($"Unknown type: {value.GetType().Name}");
             }
         }
     }

@@ -1010,7 +1010,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 }
                 catch
                 {
-                    return default;
+                    throw;
                 }
             }
             else
@@ -1038,7 +1038,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 }
                 catch
                 {
-                    return default;
+                    throw;
                 }
             }
             return resultData;

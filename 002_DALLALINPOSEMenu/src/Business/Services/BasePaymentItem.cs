@@ -1030,9 +1030,9 @@ public class GrouponPaymentItem : BasePaymentItem
 		// The ticket pattern is stored only when a ticket id is present, and it is written as 0
 		// otherwise.
 		item.TicketPattern = this.TicketId > 0 ? this.TicketPattern : 0;
-		// With a ticket id, the principal is the ticket's sold amount, which needs Ticket to be
-		// loaded. Without one, the principal is the paid amount.
-		item.PrincipalAmount = TicketId > 0 ? Ticket.SoldAmt : Amount;
+		// With a ticket id, the principal is the ticket's sold amount, 0 when the ticket did not
+		// load (as the sales income above). Without one, the principal is the paid amount.
+		item.PrincipalAmount = TicketId > 0 ? (this.Ticket == null ? 0 : this.Ticket.SoldAmt) : Amount;
 		return item;
 	}
 
@@ -1041,11 +1041,11 @@ public class GrouponPaymentItem : BasePaymentItem
 	/// </summary>
 	public void CalcSaleIncome()
 	{
-		// Ticket must be non-null for property 4. Any other property than 4, 1 or 2 leaves
-		// SaleIncome unchanged.
+		// A ticket that did not load gives 0 for property 4. Any other property than 4, 1 or 2
+		// leaves SaleIncome unchanged.
 		if (PatternInfo.PaymentProperty == 4)
 		{
-			SaleIncome = Ticket.SoldAmt;
+			SaleIncome = Ticket == null ? 0 : Ticket.SoldAmt;
 		}
 		else if (PatternInfo.PaymentProperty == 1)
 		{

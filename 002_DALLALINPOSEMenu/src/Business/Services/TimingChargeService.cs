@@ -388,6 +388,12 @@ namespace DALLALIN.POS.EMenu.Business.Services
             if (offer.Offer.TimeChargeType == 1)
             {
                 // 1为递增表方式
+                // A non-positive unit becomes 30 minutes here too, as for the service fee above;
+                // with 0 the start would never move on.
+                if (offer.Offer.TimeMinuteUnit <= 0)
+                {
+                    offer.Offer.TimeMinuteUnit = 30;
+                }
                 while (beginTime < endTime)
                 {
                     minutes = offer.Offer.TimeMinuteUnit;

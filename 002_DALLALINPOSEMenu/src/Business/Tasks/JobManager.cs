@@ -64,9 +64,9 @@ namespace DALLALIN.POS.EMenu.Business.Tasks
                         {
                             try
                             {
-                                // Not awaited: the loop only starts each job, so exceptions thrown
-                                // after the first await are not caught here.
-                                job.Run();
+                                // Not awaited: the loop only starts each job. Exceptions thrown
+                                // after the first await are logged when the job's task fails.
+                                job.Run().ContinueWith(t => LogUtil.Error("执行job错误", t.Exception.InnerException), TaskContinuationOptions.OnlyOnFaulted);
                             }
                             catch (Exception ex)
                             {

@@ -368,7 +368,7 @@ public class RefreshConfigCacheDataJob : BaseJob
                 }).Where(p => p != null).ToList()
               };
             }).Where(t => t != null).ToList(),
-            PortionsList = package.UnitIds.Select(u => ConfigDataCache.Units.Find(m => m.DishPortionsId == u))?.ToList() ?? new List<DishPortionsInfoView>(),
+            PortionsList = package.UnitIds?.Select(u => ConfigDataCache.Units.Find(m => m.DishPortionsId == u)).ToList() ?? new List<DishPortionsInfoView>(),
             PackageGroupList = package.PackageGroupList.
             Select(pg =>
             {
@@ -423,7 +423,7 @@ public class RefreshConfigCacheDataJob : BaseJob
                       };
                     }).Where(p => p != null).ToList()
                   };
-                }).ToList(),
+                }).Where(t => t != null).ToList(),
                 PackageGroupNotMustDishList = pg.PackageGroupNotMustDishList.
                 Select(t =>
                 {
@@ -467,9 +467,9 @@ public class RefreshConfigCacheDataJob : BaseJob
                       };
                     }).Where(p => p != null).ToList()
                   };
-                }).ToList()
+                }).Where(t => t != null).ToList()
               };
-            }).ToList()
+            }).Where(pg => pg != null).ToList()
           });
         }
       }
