@@ -34,6 +34,8 @@ namespace DALLALIN.RMS.Common
         {
             if (_client != null && _client.Connected) { return true; }
             CancellationTokenSource cts = new CancellationTokenSource();
+            // A client whose connection dropped is closed before it is replaced.
+            _client?.Dispose();
             _client = new TcpClient();
 
             // The task is not awaited; the loop below polls Connected every 20 ms until timeOut
@@ -122,8 +124,8 @@ namespace DALLALIN.RMS.Common
 
               
 
-                // Replies are read in 1024-byte chunks; a completely full chunk is taken to mean
-                // more data follows, so the loop keeps reading.
+                // Replies are read in 1024-byte chunks; a completely full chunk with more bytes
+                // waiting after it means more data follows, so the loop keeps reading.
                 if (nRet == data.Length) {
                    
                     List<byte> backData = null;
@@ -134,8 +136,8 @@ namespace DALLALIN.RMS.Common
                         
                         var backBytes = new byte[len];
                         _client.Client.ReceiveTimeout = receiveTimeout;
-                         // Blocks up to receiveTimeout; a timeout throws and the whole call
-                         // returns null, discarding any bytes already gathered.
+                         // Blocks up to receiveTimeout; a timeout throws, the connection is
+                         // closed and the whole call returns null.
                          nRet = _client.Client.Receive(backBytes, SocketFlags.None);
                         if (nRet > 0)
                         {
@@ -150,7 +152,7 @@ namespace DALLALIN.RMS.Common
                             {
                                 
                                 Thread.Sleep(10);
-                                continue;
+                                if (_client.Client.Available > 0) { continue; }
 
                             }
 
@@ -159,7 +161,7 @@ namespace DALLALIN.RMS.Common
 
                         // Reached after a short read, or when Receive returns 0; if nothing has
                         // arrived yet, backData is still null here.
-                        if (backData.Count != 0) { break; }
+                        if (backData == null || backData.Count != 0) { break; }
                         Thread.Sleep(10);
 
 
@@ -183,6 +185,8 @@ namespace DALLALIN.RMS.Common
             catch (Exception ex)
             {
                 LogUtil.Error("发送数据错误", ex);
+                // A reply that comes after the timeout must not be read as the next request's reply.
+                this.Close();
 
             }
             return null;

@@ -40,6 +40,8 @@ public class TcpSocketAsynchClient
         }
 
         var cts = new CancellationTokenSource();
+        // A client whose connection dropped is closed before it is replaced.
+        _client?.Dispose();
         _client = new TcpClient();
         // Not awaited on purpose: progress is observed through Connected in the loop below.
         _client.ConnectAsync(_host, _port, cts.Token);
@@ -149,15 +151,14 @@ public class TcpSocketAsynchClient
             {
                 List<byte> bufferList = null;
                 var receiveToal = 1024;
-                // Reads until a chunk arrives that does not fill the buffer; a reply that is an
-                // exact multiple of 1024 bytes waits for the next read and may end in the receive
-                // timeout.
+                // Reads until a chunk arrives that does not fill the buffer, or a full chunk with
+                // nothing more waiting after it.
                 while (_client.Connected)//替代停止
                 {
                     byte[] buffer = new byte[receiveToal];
                     _client.Client.ReceiveTimeout = receiveTimeout; //接收反馈的超时 ，接收超时，则可能程序卡死 return 终止或Continue循环执行
                     // Blocks for at most receiveTimeout ms; on timeout a SocketException is
-                    // thrown, caught below, and null is returned.
+                    // thrown, caught below, the connection is closed and null is returned.
                     int n = _client.Client.Receive(buffer, SocketFlags.None);
                     if (n > 0)
                     {
@@ -173,13 +174,14 @@ public class TcpSocketAsynchClient
                         if (n >= receiveToal)
                         {
                             Thread.Sleep(10);
-                            continue;
+                            if (_client.Client.Available > 0)
+                                continue;
                         }
                     }
 
-                    // When the peer closes first, Receive returns 0 and bufferList is still null,
-                    // which throws here; the catch then returns null.
-                    if (bufferList.Count != 0)
+                    // When the peer closes first, Receive returns 0 and bufferList is still null:
+                    // null is returned.
+                    if (bufferList == null || bufferList.Count != 0)
                         break;
                     Thread.Sleep(10);
                 }
@@ -192,6 +194,8 @@ public class TcpSocketAsynchClient
         catch (Exception ex)
         {
             LogUtil.Error($"发送数据错误",ex);
+            // A reply that comes after the timeout must not be read as the next request's reply.
+            Close();
             return null;
         }
     }
