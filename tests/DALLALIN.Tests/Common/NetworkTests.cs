@@ -41,4 +41,19 @@ public class NetworkTests
         Assert.Equal(new[] { "10.1.1.1", "192.168.5.1" }, ips);
         Assert.Equal(new[] { "192.168.5.1", "10.1.1.1" }, effective);
     }
+
+    [Fact]
+    public void C15_GetSegmentIPWithNoAdapterIsEmpty()
+    {
+        // A network namespace of the thread's own holds only loopback, which GetIPs leaves out.
+        string segment = null;
+        var thread = new Thread(() =>
+        {
+            if (unshare(0x40000000 | 0x00020000) != 0 || mount("none", "/", null, 16384 | 262144, 0) != 0 || mount("sysfs", "/sys", "sysfs", 0, 0) != 0) return;
+            Record.Exception(() => segment = NetWorkUtil.GetSegmentIP("192.168.5.9"));
+        });
+        thread.Start();
+        thread.Join();
+        Assert.Equal("", segment);
+    }
 }

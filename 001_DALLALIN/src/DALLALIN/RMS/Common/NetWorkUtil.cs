@@ -150,8 +150,7 @@ namespace DALLALIN.RMS.Common
 
         public static string GetSegmentIP(string ip)
         {
-            // This is called outside the try, and the fallback returns ips[0], so it throws when
-            // no adapter qualifies.
+            // The fallback is the first local IP, or empty when no adapter qualifies.
             List<string> ips = GetIPs();
             try
             {
@@ -171,7 +170,7 @@ namespace DALLALIN.RMS.Common
             {
 
             }
-            return ips[0];
+            return ips.FirstOrDefault() ?? string.Empty;
         }
 
         public static List<string> GetIPs()
@@ -349,7 +348,7 @@ namespace DALLALIN.RMS.Common
                 ptr = Marshal.AllocHGlobal(100);
                 // The call starts with a 100-byte guess. 111 is the buffer-overflow result, after
                 // which pOutBufLen holds the size needed and the call is repeated once. The
-                // unmanaged buffer is never freed on any path.
+                // unmanaged buffer is freed after the adapter list has been walked.
                 if (GetAdaptersAddresses(0, 0, 0, ptr, ref pOutBufLen) == 111)
                 {
                     Marshal.FreeHGlobal(ptr);
@@ -383,6 +382,7 @@ namespace DALLALIN.RMS.Common
                     }
                     pIpAdapterAddress = ipAdapterAddr.Next;
                 }
+                Marshal.FreeHGlobal(ptr);
             }
             catch { }
             return mac;
