@@ -195,9 +195,10 @@ namespace DALLALIN.RMS.Common.Extends
                     }
 
                     // The 64-byte buffer is reused for every read; only the first length bytes are
-                    // copied out before they go to SelfReadStream.
+                    // copied out before they go to SelfReadStream. Once the port has closed, the
+                    // outer loop opens it again.
                     byte[] bytes = new byte[64];
-                    while (!_cancellationToken.IsCancellationRequested)
+                    while (!_cancellationToken.IsCancellationRequested && IsOpen)
                     {
                         try
                         {
@@ -323,7 +324,7 @@ namespace DALLALIN.RMS.Common.Extends
         /// </summary>
         public void FlushInput()
         {
-            _serialPort?.BaseStream?.Flush();
+            _serialPort?.DiscardInBuffer();
         }
 
         /// <summary>

@@ -182,12 +182,14 @@ namespace DALLALIN.RMS.Common.Extends
         public void Close()
         {
             // Closing runs on a separate thread so the caller is not blocked; ClosePortEvent is
-            // raised from that thread.
-            Thread j1 = new Thread(close);
+            // raised from that thread. The thread closes the port open now, not one a later Open
+            // makes.
+            var port = sp;
+            Thread j1 = new Thread(() => close(port));
             j1.Start();
         }
 
-        private void close()
+        private void close(SerialPort sp)
         {
             if (sp == null)
             {
