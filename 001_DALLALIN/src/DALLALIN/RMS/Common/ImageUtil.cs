@@ -127,9 +127,9 @@ public class ImageUtil
     {
         var width = bmp.Width;
         var height = bmp.Height;
-        // This allows one bit per pixel plus 1000 bytes for headers. Each 24-row band uses 6
-        // header and line-feed bytes, so a very tall image can exceed the slack.
-        byte[] data = new byte[width * height / 8 + 1000];
+        // ESC 3 0 takes 3 bytes; each 24-row band, the last one partial, takes 3 bytes a column
+        // plus 6 header and line-feed bytes.
+        byte[] data = new byte[(height + 23) / 24 * (width * 3 + 6) + 3];
 
         var k = 0;
 

@@ -261,8 +261,9 @@ public class ImageUtil
                 scanLine.Length);
         }
 
-        // The palette is assigned after writing the bits, and bits are never unlocked here; entry
-        // 0 is black and entry 1 white.
+        bmp.UnlockBits(bitMapData);
+        // The palette is assigned after writing and unlocking the bits; entry 0 is black and
+        // entry 1 white.
         bmp.Palette = GetPalette();
         return bmp;
     }
@@ -429,8 +430,9 @@ public class ImageUtil
 
     public static async Task<string> GetLocalImgForBase64AndAutoDown(string imgUrl)
     {
-        // The text after the last slash is used as the file name, including any query string.
-        var name = imgUrl.Substring(imgUrl.LastIndexOf("/") + 1);
+        // The text after the last slash of the path, without any query string, is the file name.
+        var path = imgUrl.Split('?')[0];
+        var name = path.Substring(path.LastIndexOf("/") + 1);
         var imgFielPath = GetLocalImgFullName(name);
         if (!File.Exists(imgFielPath))
         {
