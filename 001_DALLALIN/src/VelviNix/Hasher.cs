@@ -12,9 +12,8 @@ namespace VelviNix
     {
         public static string Md5(byte[] bytes)
         {
-            var md = MD5.Create();
-            // The MD5 instance is not disposed. The result is always 16 bytes, which gives 32 hex
-            // characters.
+            using var md = MD5.Create();
+            // The result is always 16 bytes, which gives 32 hex characters.
             var result = md.ComputeHash(bytes);
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < result.Length; i++)

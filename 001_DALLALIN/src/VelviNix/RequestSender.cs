@@ -71,7 +71,7 @@ namespace VelviNix
                 return string.Empty;
             }
 
-            return "{" + b.Select(c => string.Format("\"{0}\":\"{1}\"", c.Key, c.Value)).JoinString(",") + "}";
+            return JsonConvert.SerializeObject(b);
         }
 
         private void CheckSign(Dictionary<string, object> keyValues, string key)
