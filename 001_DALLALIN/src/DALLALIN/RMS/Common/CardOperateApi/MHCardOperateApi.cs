@@ -101,6 +101,7 @@ namespace DALLALIN.RMS.Common.CardOperateApi
                 else
                 {
                     LogUtil.Error($"读卡器初始化失败，返回结果：<{_mifare_handle}>");
+                    _mifare_handle = 0;
                     return new Tuple<bool, string>(false, "读卡器初始化失败");
                 }
             }
@@ -114,6 +115,10 @@ namespace DALLALIN.RMS.Common.CardOperateApi
         public override Tuple<bool,string> IsEmptyCard(out bool isDeviceOk)
         {
             isDeviceOk = false;
+            if (_isUsing)
+            {
+                return new Tuple<bool, string>(false, "正在读卡，请稍后重试！");
+            }
 
             var  result = new Tuple<bool, string>(false,"读卡失败");
             try

@@ -120,8 +120,10 @@ namespace DALLALIN.RMS.Common.CardOperateApi
                 // 0~62区，进行初始化处理
                 for (int i = 0; i < 16; i++)
                 {
-                    Mwrf32.rf_load_key(handle, 0, i, key);
-                    Mwrf32.rf_authentication(handle, 0, i);
+                    if (Mwrf32.rf_load_key(handle, 0, i, key) != 0 || Mwrf32.rf_authentication(handle, 0, i) != 0)
+                    {
+                        return new Tuple<int, string>(-1, $"验证{i}扇区密码失败");
+                    }
                     for (int j = 0; j < 4; j++)
                     {
                         //写卡
@@ -136,7 +138,10 @@ namespace DALLALIN.RMS.Common.CardOperateApi
                             merchantCode = merchantCode.PadLeft(6, '0');
                             string str = merchantCode;
                             Array.Copy(Encoding.Default.GetBytes(str), 0, test_block_2, 4, str.Length);
-                            Mwrf32.rf_write(handle, i * 4 + j, test_block_2);
+                            if (Mwrf32.rf_write(handle, i * 4 + j, test_block_2) != 0)
+                            {
+                                return new Tuple<int, string>(-1, "写卡失败");
+                            }
                             byte[] buffer = new byte[16];
                             Mwrf32.rf_read(handle, i * 4 + j, buffer);
                         }
@@ -171,7 +176,10 @@ namespace DALLALIN.RMS.Common.CardOperateApi
                                         encryptedArrayBytes[x * 4 + y] = decryptMatrix[x, y];
                                     }
                                 }
-                                Mwrf32.rf_write(handle, i * 4 + j, encryptedArrayBytes);
+                                if (Mwrf32.rf_write(handle, i * 4 + j, encryptedArrayBytes) != 0)
+                                {
+                                    return new Tuple<int, string>(-1, "写卡失败");
+                                }
                                 byte[] buffer = new byte[16];
                                 Mwrf32.rf_read(handle, i * 4 + j, buffer);
                             }
@@ -199,14 +207,20 @@ namespace DALLALIN.RMS.Common.CardOperateApi
                                         encryptedArrayBytes[x * 4 + y] = decryptMatrix[x, y];
                                     }
                                 }
-                                Mwrf32.rf_write(handle, i * 4 + j, encryptedArrayBytes);
+                                if (Mwrf32.rf_write(handle, i * 4 + j, encryptedArrayBytes) != 0)
+                                {
+                                    return new Tuple<int, string>(-1, "写卡失败");
+                                }
                                 byte[] buffer = new byte[16];
                                 Mwrf32.rf_read(handle, i * 4 + j, buffer);
                             }
                         }
                     }
 
-                    Mwrf32.rf_changeb3(handle, i, CardKeys.card_key_a, 0, 0, 0, 1, 0, CardKeys.card_key_b);
+                    if (Mwrf32.rf_changeb3(handle, i, CardKeys.card_key_a, 0, 0, 0, 1, 0, CardKeys.card_key_b) != 0)
+                    {
+                        return new Tuple<int, string>(-1, $"写入{i}扇区密钥失败");
+                    }
                 }
             }
             else
@@ -308,7 +322,7 @@ namespace DALLALIN.RMS.Common.CardOperateApi
             if (result == 0)
             {
                 //step2.需要验证才能读卡号
-                result = Mwrf32.rf_authentication(handle, 0, sector);
+                result = Mwrf32.rf_authentication(handle, mode, sector);
                 if (result == 0)
                 {
                     //step3:读卡号
@@ -360,7 +374,7 @@ namespace DALLALIN.RMS.Common.CardOperateApi
             if (result == 0)
             {
                 //step2.需要验证才能读卡号
-                result = Mwrf32.rf_authentication(handle, 0, sector);
+                result = Mwrf32.rf_authentication(handle, mode, sector);
                 if (result == 0)
                 {
                     //step3:读卡号
