@@ -225,9 +225,11 @@ namespace DALLALIN.RMS.Common.Platforms
         private static string GetManagementFirstValue(string root, string field, string condition)
         {
             string value = "";
-            ManagementClass mc = new ManagementClass(root);
+            using ManagementClass mc = new ManagementClass(root);
+            using ManagementObjectCollection moc = mc.GetInstances();
 
-            foreach (ManagementObject mo in mc.GetInstances())
+            foreach (ManagementObject mo in moc)
+            using (mo)
             {
                 if (mo[condition].ToString() == "True")
                 {
@@ -255,9 +257,11 @@ namespace DALLALIN.RMS.Common.Platforms
         private static string GetManagementFirstValue(string root, string field)
         {
             string value = "";
-            ManagementClass mc = new ManagementClass(root);
+            using ManagementClass mc = new ManagementClass(root);
+            using ManagementObjectCollection moc = mc.GetInstances();
 
-            foreach (ManagementObject mo in mc.GetInstances())
+            foreach (ManagementObject mo in moc)
+            using (mo)
             {
                 if (value == "")
                 {
