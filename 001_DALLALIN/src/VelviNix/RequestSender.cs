@@ -71,7 +71,7 @@ namespace VelviNix
                 return string.Empty;
             }
 
-            return JsonConvert.SerializeObject(b);
+            return "{" + b.Select(c => string.Format("{0}:{1}", JsonConvert.ToString(c.Key), JsonConvert.ToString(c.Value ?? ""))).JoinString(",") + "}";
         }
 
         private void CheckSign(Dictionary<string, object> keyValues, string key)

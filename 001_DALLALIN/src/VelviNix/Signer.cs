@@ -42,7 +42,7 @@ namespace VelviNix
         //AES加密
         public static byte[] AESEncrypt(string plainText, string strKey)
         {
-            using Aes aes = Aes.Create();
+            Aes aes = Aes.Create();
             byte[] bPlain = Encoding.UTF8.GetBytes(plainText);
 
             aes.Key = Encoding.UTF8.GetBytes(strKey);

@@ -24,9 +24,9 @@ namespace App.Crypto
 
         public byte[] HexToBytes(string hex)
         {
-            int len = hex.Length / 2;
-            byte[] r = new byte[len];
-            for (int i = 0; i <len; i++)
+            int len = hex.Length / 2 / 4;
+            byte[] r = new byte[len * 4];
+            for (int i = 0; i <len * 4; i++)
             {
                 r[i] = HexPairToByte(hex[i * 2], hex[i * 2 + 1]);
             }

@@ -39,9 +39,9 @@ namespace DALLALIN.RMS.Common.Utils
         /// <returns>一个N个字节的密钥</returns>
         public byte[] ParseKey(string hexStr)
         {
-            int count = hexStr.Length / 2;
-            byte[] output = new byte[count];//密钥的值
-            for (int j = 0; j < count; j++)//每两个16进制字符组合成一个字节
+            int count = hexStr.Length / 2 / 4;
+            byte[] output = new byte[count * 4];//密钥的值
+            for (int j = 0; j < count * 4; j++)//每两个16进制字符组合成一个字节
             {
                 output[j] = InterpretChars(hexStr[j * 2], hexStr[j * 2 + 1]);//将表示成字符串的密钥，组合成类似 "A1=0xAD"这样
             }
