@@ -38,10 +38,11 @@ public class JsonTests
     }
 
     [Fact]
-    public void LongJsonConverter_WritesLargeValuesAsStrings()
+    public void LongJsonConverter_WritesLargeValuesAsStringsAndReadsThemBack()
     {
         Assert.Equal("5", JsonConvert.SerializeObject(5L, new LongJsonConverter()));
         Assert.Equal("\"5000000000\"", JsonConvert.SerializeObject(5000000000L, new LongJsonConverter()));
         Assert.Equal("\"18446744073709551615\"", JsonConvert.SerializeObject(ulong.MaxValue, new LongJsonConverter()));
+        Assert.Equal(5000000000L, JsonConvert.DeserializeObject<long>("\"5000000000\"", new LongJsonConverter()));
     }
 }

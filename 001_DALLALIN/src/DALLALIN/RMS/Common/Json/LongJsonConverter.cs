@@ -7,8 +7,8 @@ namespace DALLALIN.RMS.Common.Json
 {
     /// <summary>
     /// Writes 64-bit integers as JSON strings when they fall outside the int range, e.g. 5 is
-    /// written as 5 and 5000000000 as "5000000000". ReadJson is unsupported, so this converter is
-    /// for writing only.
+    /// written as 5 and 5000000000 as "5000000000". CanRead is false, so this converter is
+    /// for writing only and reading takes the serializer's own path.
     /// </summary>
     public class LongJsonConverter : JsonConverter
     {
@@ -23,6 +23,8 @@ namespace DALLALIN.RMS.Common.Json
                 || objectType == typeof(ulong)
                 || objectType == typeof(ulong?);
         }
+
+        public override bool CanRead => false;
 
         /// <summary>
         /// 读取JSON
