@@ -28,11 +28,12 @@ public class NetworkTests
     {
         // One thread moves into a network (and mount) namespace of its own, with two linked
         // adapters: 10.1.1.1 listed before 192.168.5.1. The machine's own adapters are not touched.
+        // The kernel marks a veth pair up a moment after "ip link set", so the shell waits (5 s at most).
         List<string> ips = null, effective = null;
         var thread = new Thread(() =>
         {
             if (unshare(0x40000000 | 0x00020000) != 0 || mount("none", "/", null, 16384 | 262144, 0) != 0 || mount("sysfs", "/sys", "sysfs", 0, 0) != 0) return;
-            Process.Start("sh", "-c \"ip link add vx1 type veth peer name vx2 && ip addr add 10.1.1.1/24 dev vx2 && ip addr add 192.168.5.1/24 dev vx1 && ip link set vx1 up && ip link set vx2 up\"")!.WaitForExit();
+            Process.Start("sh", "-c \"ip link add vx1 type veth peer name vx2 && ip addr add 10.1.1.1/24 dev vx2 && ip addr add 192.168.5.1/24 dev vx1 && ip link set vx1 up && ip link set vx2 up && for i in $(seq 100); do grep -qx up /sys/class/net/vx1/operstate && grep -qx up /sys/class/net/vx2/operstate && break; sleep 0.05; done\"")!.WaitForExit();
             ips = NetWorkUtil.GetIPs();
             effective = NetWorkUtil.GetEffectiveIps();
         });
