@@ -38,7 +38,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         private static readonly JsonSerializerSettings settleDataSerial = new JsonSerializerSettings()
         {
             TypeNameHandling = TypeNameHandling.All,
-            SerializationBinder = new SettleDataVModelSerializationBiner()
+            SerializationBinder = new SettleDataVModelSerializationBinder()
         };
 
         /// <summary>

@@ -26,10 +26,10 @@ public class NamespaceMigration
 /// Lets Newtonsoft.Json read settlement data whose embedded type names point at older assemblies
 /// and namespaces, by mapping them onto the current model types.
 /// </summary>
-public class SettleDataVModelSerializationBiner : DefaultSerializationBinder
+public class SettleDataVModelSerializationBinder : DefaultSerializationBinder
 {
     private readonly NamespaceMigration[] _migrations;
-    public SettleDataVModelSerializationBiner()
+    public SettleDataVModelSerializationBinder()
     {
         _migrations =
         [
