@@ -25,7 +25,7 @@ public static class DbConnectHelper
         if (string.IsNullOrWhiteSpace(connectionString) || !(await CheckDbIsOK(connectionString)).Item1)
         {
             // 进行广播寻找数据库
-            var connectionStrings = await DisconvertConnectionString(3000);
+            var connectionStrings = await DiscoverConnectionStrings(3000);
             var notExistsResult = string.Empty;
             if (!string.IsNullOrWhiteSpace(notExistsResult))
             {
@@ -69,14 +69,14 @@ public static class DbConnectHelper
     /// 无线扫描数据库
     /// </summary>
     /// <param name="timeout">超时时间</param>
-    private static async Task<List<string>> DisconvertConnectionString(int timeout)
+    private static async Task<List<string>> DiscoverConnectionStrings(int timeout)
     {
         List<string> conStrings = new List<string>();
         var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
         using (UdpClient listener = new UdpClient(0))
         {
             var serverIpEndPoint = new IPEndPoint(IPAddress.Any, 0);
-            var source_port = ((IPEndPoint)listener.Client.LocalEndPoint).Port;
+            var sourcePort = ((IPEndPoint)listener.Client.LocalEndPoint).Port;
             List<string> ipAddresses = new List<string>();
             var address = AndroidHelper.GetIPAddress();
             if (!string.IsNullOrWhiteSpace(address))
@@ -87,10 +87,10 @@ public static class DbConnectHelper
                 {
                     string ipStr = ipAddress.Split('.', StringSplitOptions.None)[0] + "." + ipAddress.Split('.', StringSplitOptions.None)[1] + "." + ipAddress.Split('.', StringSplitOptions.None)[2] + ".255";
 
-                    Task.Factory.StartNew(async d =>
+                    Task.Factory.StartNew(async state =>
                     {
-                        await StartBroadcast(d.ToStr());
-                    }, ipStr + "," + source_port.ToString());
+                        await StartBroadcast(state.ToStr());
+                    }, ipStr + "," + sourcePort.ToString());
                 }
                 catch
                 {
@@ -107,15 +107,15 @@ public static class DbConnectHelper
                         var data = await listener.ReceiveAsync().WaitAsync(TimeSpan.FromMilliseconds(timeout));
                         var bytes = data.Buffer;
                         var fromAddress = data.RemoteEndPoint;
-                        var temp = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
-                        var tables2 = new List<string>() { "DALLALIN11", "DALLALIN12", "DALLALIN13", "DALLALIN14", "DALLALIN15", "DALLALIN16", "DALLALIN17", "DALLALIN18", "DALLALIN19", "DALLALIN20" };
-                        if (tables2.Exists(t => temp.StartsWith(t)))
+                        var reply = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
+                        var databaseNames = new List<string>() { "DALLALIN11", "DALLALIN12", "DALLALIN13", "DALLALIN14", "DALLALIN15", "DALLALIN16", "DALLALIN17", "DALLALIN18", "DALLALIN19", "DALLALIN20" };
+                        if (databaseNames.Exists(t => reply.StartsWith(t)))
                         {
-                            conStrings.Add(temp);
+                            conStrings.Add(reply);
                         }
                         else
                         {
-                            temp = string.Empty;
+                            reply = string.Empty;
                             continue;
                         }
                     }
@@ -158,11 +158,11 @@ public static class DbConnectHelper
     private static int startPort = 5670;
     private static int endPort = 5679;
 
-    private static async Task StartBroadcast(object obj)
+    private static async Task StartBroadcast(object state)
     {
         try
         {
-            var split = Convert.ToString(obj).Split(',', StringSplitOptions.None);
+            var split = Convert.ToString(state).Split(',', StringSplitOptions.None);
             var port = split[1];
             var ipStr = split[0];
             var ipStart = ipStr.Substring(0, ipStr.LastIndexOf("."));
@@ -208,8 +208,7 @@ public static class DbConnectHelper
     /// </summary>
     public static async Task<string> GetSettingConnectionString()
     {
-        string filePath = "";
-        filePath = Path.Combine(Microsoft.Maui.Storage.FileSystem.AppDataDirectory, "settings", "database.config");
+        string filePath = Path.Combine(Microsoft.Maui.Storage.FileSystem.AppDataDirectory, "settings", "database.config");
         if (File.Exists(filePath))
         {
             return await File.ReadAllTextAsync(filePath);
@@ -222,8 +221,7 @@ public static class DbConnectHelper
     /// </summary>
     public static void DeleteSettingConnectionString()
     {
-        string filePath = "";
-        filePath = Path.Combine(Microsoft.Maui.Storage.FileSystem.AppDataDirectory, "settings", "database.config");
+        string filePath = Path.Combine(Microsoft.Maui.Storage.FileSystem.AppDataDirectory, "settings", "database.config");
         if (File.Exists(filePath))
         {
             File.Delete(filePath);
