@@ -13,7 +13,7 @@ namespace DALLALIN.POS.EMenu.Business.Tasks
         /// <summary>
         /// 间隔，单位秒
         /// </summary>
-        public int Ticket { get; set; }
+        public int Interval { get; set; }
         /// <summary>
         /// Skips a call while the previous run has not finished, since the caller does not await
         /// Run.
@@ -28,7 +28,7 @@ namespace DALLALIN.POS.EMenu.Business.Tasks
         {
             // Uses local time, so a clock change can delay or hasten the next run.
             var totalSeconds = (DateTime.Now - LastRunTime).TotalSeconds;
-            if (totalSeconds >= Ticket)
+            if (totalSeconds >= Interval)
             {
                 return true;
             }

@@ -14,5 +14,5 @@ public interface IJob
     /// <summary>
     /// An integer value that every job must expose and allow to be set.
     /// </summary>
-    int Ticket { get; set; }
+    int Interval { get; set; }
 }

@@ -81,7 +81,7 @@ namespace DALLALIN.POS.EMenu.Business.Tasks
                         }
 
                         // Jobs are polled once a second; the actual interval is decided by each
-                        // job's Ticket.
+                        // job's Interval.
                         Thread.Sleep(1000);
                     }
                 });
@@ -101,7 +101,7 @@ namespace DALLALIN.POS.EMenu.Business.Tasks
 
         private static void AddJob(IJob job, int interval)
         {
-            job.Ticket = interval;
+            job.Interval = interval;
             // A job that is not a BaseJob is added as null.
             _jobs.Add(job as BaseJob);
         }
