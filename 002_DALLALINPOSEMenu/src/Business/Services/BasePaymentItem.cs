@@ -228,46 +228,46 @@ public abstract class BasePaymentItem : IPaymentItem
 		Type type = null;
 		if (patternType == PaymentPatternType.ThirdParyDocking)
 		{
-			if (thirdPaymentType == 2)
+			if (thirdPaymentType == (int)ThirdPaymentType.WXPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.WxPayPaymentItem");
 			}
-			else if (thirdPaymentType == 1)
+			else if (thirdPaymentType == (int)ThirdPaymentType.AliPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.AliPayPaymentItem");
 			}
-			else if (thirdPaymentType is 3 or 15)
+			else if (thirdPaymentType is (int)ThirdPaymentType.MTPay or (int)ThirdPaymentType.DYQPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.GrouponPaymentItem");
 			}
-			else if (thirdPaymentType is 8)
+			else if (thirdPaymentType is (int)ThirdPaymentType.MTTakeoutPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.MTTakeoutPaymentItem");
 			}
-			else if (thirdPaymentType is 16)
+			else if (thirdPaymentType is (int)ThirdPaymentType.DyTakeoutPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.DyTakeoutPaymentItem");
 			}
-			else if (thirdPaymentType is 11)
+			else if (thirdPaymentType is (int)ThirdPaymentType.WeMallTakeoutPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.WeMallTakeoutPaymentItem");
 			}
-			else if (thirdPaymentType is 9)
+			else if (thirdPaymentType is (int)ThirdPaymentType.ElmTakeoutPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.ElmTakeoutPaymentItem");
 			}
-			else if (thirdPaymentType is 100)
+			else if (thirdPaymentType is (int)ThirdPaymentType.CustomPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.ThirdCustomPaymentItem");
 			}
 
 			// Codes 12 and 13 are checked after the chain above, as separate ifs. Nothing in the
 			// chain matches them, so they only set the type here.
-			if (thirdPaymentType is 12)
+			if (thirdPaymentType is (int)ThirdPaymentType.UnionPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.UnionPayPaymentItem");
 			}
-			if (thirdPaymentType is 13)
+			if (thirdPaymentType is (int)ThirdPaymentType.CrossMemberPay)
 			{
 				type = Type.GetType("DALLALIN.POS.EMenu.Business.Services.CrossMerCardPaymentItem");
 			}
@@ -510,7 +510,7 @@ public class ThirdCustomPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 100)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.CustomPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -527,7 +527,7 @@ public class MTTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 8)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.MTTakeoutPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -545,7 +545,7 @@ public class DyTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 16)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.DyTakeoutPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -562,7 +562,7 @@ public class ElmTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 9)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.ElmTakeoutPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -580,7 +580,7 @@ public class WeMallTakeoutPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != 11)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.WeMallTakeoutPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -853,7 +853,7 @@ public class AliPayPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 		if (PatternType != PaymentPatternType.ThirdParyDocking ||
-			PatternInfo.ThirdPaymentType != 1)
+			PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.AliPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -874,7 +874,7 @@ public class WxPayPaymentItem : BasePaymentItem
 		base.Validate();
 
 		if (PatternType != PaymentPatternType.ThirdParyDocking ||
-			PatternInfo.ThirdPaymentType != 2)
+			PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.WXPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -895,7 +895,7 @@ public class UnionPayPaymentItem : BasePaymentItem
 		base.Validate();
 
 		if (PatternType != PaymentPatternType.ThirdParyDocking ||
-			PatternInfo.ThirdPaymentType != 12)
+			PatternInfo.ThirdPaymentType != (int)ThirdPaymentType.UnionPay)
 		{
 			throw new MessageException("付款错误！");
 		}
@@ -936,7 +936,7 @@ public class GrouponPaymentItem : BasePaymentItem
 	{
 		base.Validate();
 
-		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType is not 3 and not 15)
+		if (PatternType != PaymentPatternType.ThirdParyDocking || PatternInfo.ThirdPaymentType is not (int)ThirdPaymentType.MTPay and not (int)ThirdPaymentType.DYQPay)
 		{
 			throw new MessageException("付款错误！");
 		}
