@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using DALLALIN.POS.EMenu.Models.DataModels;
+using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
 
@@ -385,7 +386,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
             }
             #endregion
             //计费方式： 0 次 1 按表 2 阶梯 3 包段
-            if (offer.Offer.TimeChargeType == 1)
+            if (offer.Offer.TimeChargeType == (int)TimeChargeType.TimeRange)
             {
                 // 1为递增表方式
                 // A non-positive unit becomes 30 minutes here too, as for the service fee above;
@@ -455,7 +456,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
                     }
                 }
             }
-            else if (offer.Offer.TimeChargeType == 2)
+            else if (offer.Offer.TimeChargeType == (int)TimeChargeType.Bench)
             {
                 //阶梯式计费                
                 minutes = (int)(endTime - beginTime).TotalMinutes;
@@ -504,7 +505,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
                     minutes = (int)(endTime - beginTime).TotalMinutes;
                 }
             }
-            else if (offer.Offer.TimeChargeType == 3)
+            else if (offer.Offer.TimeChargeType == (int)TimeChargeType.Package)
             {
                 // 包段式
                 TimingChargePackageConfig packageConfig = JsonConvert.DeserializeObject<TimingChargePackageConfig>(offer.Offer.PackageSetting);
