@@ -233,14 +233,14 @@ namespace DALLALIN.POS.EMenu.Business
                     && mainDish.PriceType != DishCurrentPriceTypeEnums.SpecialPriceType)
                 {
                     mainDish.SalePrice = _useSpecialPrice ? dishUnitModel.CurrentPrice.CurrentPrice : dishUnitModel.NormalPrice.CurrentPrice;
-                    mainDish.PriceType = _useSpecialPrice ? (int)dishUnitModel.PriceType : 0;
+                    mainDish.PriceType = _useSpecialPrice ? dishUnitModel.PriceType : DishCurrentPriceTypeEnums.NormalPriceType;
                     mainDish.PriceOfferId = dishUnitModel.CurrentPrice.SchemeId;
 
                     // A false result means this dish would push the table past the special-offer
                     // limit, so the special price is dropped.
                     if (!specialOrderDishConfig.AddSpecialDish(mainDish))
                     {
-                        mainDish.PriceType = 0;
+                        mainDish.PriceType = DishCurrentPriceTypeEnums.NormalPriceType;
                         mainDish.SalePrice = dishUnitModel.NormalPrice.CurrentPrice;
                         // Fallback after the special-offer cap is reached: the normal price
                         // applies and the member discount is granted again. Discount is recomputed
