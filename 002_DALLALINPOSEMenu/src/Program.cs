@@ -2,6 +2,7 @@ using DALLALIN.POS.EMenu.Business;
 using DALLALIN.POS.EMenu.Business.Apis;
 using DALLALIN.POS.EMenu.Business.Tasks;
 using DALLALIN.POS.EMenu.Client.Data;
+using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.ViewModels;
 using DALLALIN.RMS.Common;
 using DALLALIN.RMS.Common.EventsManager;
@@ -32,11 +33,11 @@ public static class Program
             await ConfigDataCache.LoadLocalConfig();
             Console.WriteLine($"本地配置: 连接方式 {ConfigDataCache.LocalConfig.ConnectionType}");
 
-            if (ConfigDataCache.LocalConfig.ConnectionType == 0)
+            if (ConfigDataCache.LocalConfig.ConnectionType == (int)ClientConnectionType.None)
             {
                 throw new MessageException("未设置连接方式：请检查 settings/local_config.json");
             }
-            if (ConfigDataCache.LocalConfig.ConnectionType == 1)
+            if (ConfigDataCache.LocalConfig.ConnectionType == (int)ClientConnectionType.WAL)
             {
                 if (!await DbConnectHelper.CheckDBConnection())
                 {

@@ -141,7 +141,7 @@ public class BusinessConsts
     {
         //如果为云端服务，则此时WebApiUrl应为空
 
-        if (ConfigDataCache.LocalConfig.ConnectionType==1)
+        if (ConfigDataCache.LocalConfig.ConnectionType == (int)ClientConnectionType.WAL)
         {
             var dataService = new BasicDataBusiness();
             WebApiUrl = await dataService.GetWebApiUrl();

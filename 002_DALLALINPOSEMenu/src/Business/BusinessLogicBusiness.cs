@@ -492,7 +492,7 @@ namespace DALLALIN.POS.EMenu.Business
                 if (scheme == null || scheme.PriceScheme == null) return false;
                 // Only coupon type 1 with IsDoubleDiscount set allows a second discount. A missing
                 // scheme means no.
-                return scheme.PriceScheme.CouponType == 1 && scheme.PriceScheme.IsDoubleDiscount;
+                return scheme.PriceScheme.CouponType == (int)MemberCouponType.Discount && scheme.PriceScheme.IsDoubleDiscount;
             }
 
             return false;

@@ -4,6 +4,7 @@ using System.Linq;
 using DALLALIN.POS.EMenu.Models.DataModels;
 using DALLALIN.POS.EMenu.Models.Enums;
 using DALLALIN.POS.EMenu.Models.ViewModels;
+using DALLALIN.RMS.BusinessLogicCommon.Enums;
 using DALLALIN.RMS.Common;
 
 namespace DALLALIN.POS.EMenu.Business
@@ -70,7 +71,7 @@ namespace DALLALIN.POS.EMenu.Business
             {
                 // Entries with TeaType 1 are left out; dishes sharing a DishId are summed, e.g.
                 // two lines of 1 and 2 give 3.
-                return Dishes.Where(t => t.TeaType != 1).GroupBy(g => g.DishId).ToDictionary(k => k.Key, v => v.Sum(s => s.DishNum));
+                return Dishes.Where(t => t.TeaType != TeaTypeEnums.PayTea).GroupBy(g => g.DishId).ToDictionary(k => k.Key, v => v.Sum(s => s.DishNum));
             }
         }
 
@@ -83,7 +84,7 @@ namespace DALLALIN.POS.EMenu.Business
             {
                 // Same filter as above, then split per portion id, so one dish with two portions
                 // yields two inner entries.
-                return Dishes.Where(t => t.TeaType != 1).GroupBy(g => g.DishId).ToDictionary(k => k.Key, v => v.GroupBy(g => g.DishPortionsId).ToDictionary(k => k.Key, vk => vk.Sum(d => d.DishNum)));
+                return Dishes.Where(t => t.TeaType != TeaTypeEnums.PayTea).GroupBy(g => g.DishId).ToDictionary(k => k.Key, v => v.GroupBy(g => g.DishPortionsId).ToDictionary(k => k.Key, vk => vk.Sum(d => d.DishNum)));
             }
         }
 
@@ -117,7 +118,7 @@ namespace DALLALIN.POS.EMenu.Business
                 else
                 {
                     // Without clearTea, only TeaType 1 entries stay in the list.
-                    _dishes?.RemoveAll(t => t.TeaType != 1);
+                    _dishes?.RemoveAll(t => t.TeaType != TeaTypeEnums.PayTea);
                 }
             }
         }
@@ -155,7 +156,7 @@ namespace DALLALIN.POS.EMenu.Business
                 {
                     // A lone entry with DishProperty 1 gets its ids and counts reset here, and
                     // again in the loop below.
-                    if (dishes.Count(o => o.DishProperty == 1) == dishes.Count)
+                    if (dishes.Count(o => o.DishProperty == (int)DishPropertyType.NormalDish) == dishes.Count)
                     {
                         dishes[0].OrderDishId = SnowFlakeUtil.GetId();
                         dishes[0].DishNum = dishes[0].RealDishNum;

@@ -503,7 +503,7 @@ public class RefreshConfigCacheDataJob : BaseJob
 
     // This is overwritten on every run with the value of key "api_run_flag" under data type 0, or
     // with an empty string if the key is not found.
-    BusinessConsts.Mac = ConfigDataCache.ConfigDatas?.Find(t => t.DataType == 0 && t.DataKey == "api_run_flag")?.DataValue ?? "";
+    BusinessConsts.Mac = ConfigDataCache.ConfigDatas?.Find(t => t.DataType == (int)DictionaryDataTypeEnums.System && t.DataKey == "api_run_flag")?.DataValue ?? "";
     var swEnd = Stopwatch.GetElapsedTime(sw).TotalMilliseconds;
     LogUtil.Info($"刷新数据耗时:{swEnd}ms");
   }
