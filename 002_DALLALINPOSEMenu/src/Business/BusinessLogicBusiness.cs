@@ -378,9 +378,9 @@ namespace DALLALIN.POS.EMenu.Business
                 int counter = 0;
 
                 var money = 0.0m;
-                var orgPriceMoney = (decimal)0;
-                var memberPriceMoney = (decimal)0;
-                var specialPriceMoney = (decimal)0;
+                var orgPriceMoney = 0m;
+                var memberPriceMoney = 0m;
+                var specialPriceMoney = 0m;
                 var dishSaleAmount = mainDish.DishNum * mainDish.SalePrice;
                 var dishOrgSaleAmount = mainDish.DishNum * mainDish.DishPriceOrg;
                 var dishMemberAmount = mainDish.DishNum * mainDish.MemberPrice;

@@ -183,8 +183,7 @@ namespace DALLALIN.POS.EMenu.Business
         /// </summary>
         public static async Task LoadLocalConfig()
         {
-            var localConfigPath = "";
-            localConfigPath = Path.Combine(FileSystem.AppDataDirectory, "settings", "local_config.json");
+            var localConfigPath = Path.Combine(FileSystem.AppDataDirectory, "settings", "local_config.json");
             if (File.Exists(localConfigPath))
             {
                 try

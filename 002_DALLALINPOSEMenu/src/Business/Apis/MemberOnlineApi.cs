@@ -46,7 +46,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 			string returnData = (string)await PostRomData(businessRequest, -1, useAppResponse: false, autoTryAgain: true);
 			if (!string.IsNullOrWhiteSpace(returnData))
 			{
-				return returnData.ToString();
+				return returnData;
 			}
 			return null;
 		}
@@ -125,7 +125,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 				List<MemberCardViewModel> list = JsonConvert.DeserializeObject<List<MemberCardViewModel>>(data);
 				// Each card has its null fields made empty before it is cloned, so the cache never
 				// holds those nulls.
-				list.ForEach(delegate (MemberCardViewModel o)
+				list.ForEach(o =>
 				{
 					o.ConvertNullToEmpty();
 					ROMDataCache.SetMemberCard(o.DeepCloneByEmit());

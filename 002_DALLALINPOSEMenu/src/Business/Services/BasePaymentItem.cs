@@ -989,8 +989,7 @@ public class GrouponPaymentItem : BasePaymentItem
 			if (Ticket == null)
 			{
 				// TicketId is cast to uint for the online lookup.
-				var model = await new TicketOnlineApi().GetTickPaymentModel((uint)TicketId);
-				Ticket = model;
+				Ticket = await new TicketOnlineApi().GetTickPaymentModel((uint)TicketId);
 			}
 		}
 		catch (Exception ex)
