@@ -91,38 +91,38 @@ namespace DALLALIN.POS.EMenu.Business
         public static bool IsRegistered()
         {
             // An unloaded Configs or a missing entry both mean not registered.
-            var s = Configs?.Find(o => o.Key == IsRegisteredKey);
+            var config = Configs?.Find(o => o.Key == IsRegisteredKey);
 
-            if (s == null)
+            if (config == null)
             {
                 return false;
             }
 
-            return TryConvertUtil.ToBool(s.Value);
+            return TryConvertUtil.ToBool(config.Value);
         }
 
         /// <summary>门店代码</summary>
         public static string GetShopCode()
         {
-            var s = Configs?.Find(o => o.Key == ShopCodeKey);
-            if (s == null)
+            var config = Configs?.Find(o => o.Key == ShopCodeKey);
+            if (config == null)
             {
                 return string.Empty;
             }
 
-            return s.Value;
+            return config.Value;
         }
 
         /// <summary>商户代码</summary>
         public static string GetMerchantCode()
         {
-            var ShopCode = GetShopCode();
+            var shopCode = GetShopCode();
             // The merchant code is the first 10 characters of a 14-character shop code, e.g.
             // "12345678901234" gives "1234567890". Any other length, including an empty code,
             // gives an empty string.
-            if (ShopCode.Length == 14)
+            if (shopCode.Length == 14)
             {
-                return ShopCode.Substring(0, 10);
+                return shopCode.Substring(0, 10);
             }
 
             return string.Empty;
@@ -130,39 +130,39 @@ namespace DALLALIN.POS.EMenu.Business
 
         public static int GetShopOrg()
         {
-            var s = Configs?.Find(o => o.Key == ShopOrgKey);
+            var config = Configs?.Find(o => o.Key == ShopOrgKey);
             // A missing entry or a value that does not parse both give 0.
-            return TryConvertUtil.ToInt(s?.Value, 0);
+            return TryConvertUtil.ToInt(config?.Value, 0);
         }
 
         /// <summary>门店名</summary>
         public static string GetShopName()
         {
-            var s = Configs?.Find(o => o.Key == ShopNameKey);
-            if (s == null)
+            var config = Configs?.Find(o => o.Key == ShopNameKey);
+            if (config == null)
             {
                 return string.Empty;
             }
 
-            return s.Value;
+            return config.Value;
         }
 
         /// <summary>门店Key</summary>
         public static string GetShopKey()
         {
-            var s = Configs?.Find(o => o.Key == ShopKeyKey);
-            if (s == null)
+            var config = Configs?.Find(o => o.Key == ShopKeyKey);
+            if (config == null)
             {
                 return string.Empty;
             }
 
-            return s.Value;
+            return config.Value;
         }
 
         public static BaseDataInitializedType GetBaseDataInitialized()
         {
-            var s = Configs?.Find(o => o.Key == BaseDataInitializedKey);
-            if (s == null)
+            var config = Configs?.Find(o => o.Key == BaseDataInitializedKey);
+            if (config == null)
             {
                 // No entry means NoData.
                 return BaseDataInitializedType.NoData;
@@ -170,7 +170,7 @@ namespace DALLALIN.POS.EMenu.Business
 
             // The cast accepts any int, so a stored number outside the enum's defined values
             // passes through as it is, and an unparsable value becomes 0.
-            return (BaseDataInitializedType)TryConvertUtil.ToInt(s.Value, 0);
+            return (BaseDataInitializedType)TryConvertUtil.ToInt(config.Value, 0);
         }
 
         public static LocalConfigVModel LocalConfig { get; private set; }
