@@ -57,9 +57,9 @@ namespace DALLALIN.POS.EMenu.Business.Infrastructure
                     {
                         // Stripping can leave nothing, e.g. "/?" becomes empty, which is skipped
                         // below.
-                        foreach (var s in filterStrings)
+                        foreach (var filter in filterStrings)
                         {
-                            txt = txt.Replace(s, "");
+                            txt = txt.Replace(filter, "");
                         }
                         if (string.IsNullOrWhiteSpace(txt))
                         {
@@ -69,33 +69,32 @@ namespace DALLALIN.POS.EMenu.Business.Infrastructure
                         // Only ASCII commas split phrases; "Table 5,your order is ready" gives two
                         // clips, and ",," yields no empty phrase.
                         var txts = txt.Split([','], StringSplitOptions.RemoveEmptyEntries);
-                        foreach (var s in txts)
+                        foreach (var phrase in txts)
                         {
                             // A failure on one phrase is swallowed so the remaining phrases still
                             // get fetched.
                             try
                             {
-                                var p = string.Empty;
-                                p = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoPlayVoice", $"{s}.mp3");
+                                var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoPlayVoice", $"{phrase}.mp3");
                                 // A phrase already cached is reused without calling the service.
-                                if (File.Exists(p))
+                                if (File.Exists(path))
                                 {
                                     continue;
                                 }
-                                var s1 = await new CommonOnlineApi().CreateTTS(s);
-                                if (string.IsNullOrWhiteSpace(s1))
+                                var clipJson = await new CommonOnlineApi().CreateTTS(phrase);
+                                if (string.IsNullOrWhiteSpace(clipJson))
                                 {
                                     await Task.Delay(100);
                                     continue;
                                 }
                                 // The service result is a JSON byte array holding the clip bytes.
-                                var data = JsonConvert.DeserializeObject<byte[]>(s1);
+                                var data = JsonConvert.DeserializeObject<byte[]>(clipJson);
 
-                                if (!Directory.Exists(Path.GetDirectoryName(p)))
+                                if (!Directory.Exists(Path.GetDirectoryName(path)))
                                 {
-                                    Directory.CreateDirectory(Path.GetDirectoryName(p));
+                                    Directory.CreateDirectory(Path.GetDirectoryName(path));
                                 }
-                                await File.WriteAllBytesAsync(p, data);
+                                await File.WriteAllBytesAsync(path, data);
                             }
                             catch {
                             }
@@ -103,12 +102,12 @@ namespace DALLALIN.POS.EMenu.Business.Infrastructure
                         // Only phrases whose file exists are played, in original order; failed
                         // phrases are silently left out.
                         List<string> paths = [];
-                        foreach (var s in txts)
+                        foreach (var phrase in txts)
                         {
-                            var p = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoPlayVoice", $"{s}.mp3");
-                            if (File.Exists(p))
+                            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoPlayVoice", $"{phrase}.mp3");
+                            if (File.Exists(path))
                             {
-                                paths.Add(p);
+                                paths.Add(path);
                             }
                         }
                         await SoundPlayUtil.PlayMP3(paths);
