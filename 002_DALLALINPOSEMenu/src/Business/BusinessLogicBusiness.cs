@@ -221,13 +221,13 @@ namespace DALLALIN.POS.EMenu.Business
         /// 点一个商品
         /// </summary>
         public static OrderDishViewModel OrderOneDish(DishPriceModel model,
-            DishUnitModel p, decimal dishNum, int createdBy)
+            DishUnitModel dishUnit, decimal dishNum, int createdBy)
         {
             var orderDish = new OrderDishViewModel
             {
                 CreatedOn = DateTime.MinValue,
                 DishRequestList = new(),
-                DishPortions = p.PortionsName,
+                DishPortions = dishUnit.PortionsName,
                 DishReminderDate = DateTime.MinValue,
                 OrderDishStatus = (int)DishCookingStatusEnums.UnCooking,
                 DishSerial = model.Dish.DishSerial,
@@ -243,7 +243,7 @@ namespace DALLALIN.POS.EMenu.Business
             };
             // The rounding rule is chosen from the order dish being built, so its DishProperty and
             // IsConfirmWeight have to be set before this call.
-            DishPriceLogicBiz.OrderOneDish(orderDish, model, p, dishNum,
+            DishPriceLogicBiz.OrderOneDish(orderDish, model, dishUnit, dishNum,
                 GetOrderDishWeightRoundRule(orderDish), IsAllowRateDiscount, ConfigDataCache.GetConfigIntValue("CookingNotUseCanRateDiscount", DictionaryDataTypeEnums.点菜设置) == 1);
 
             return orderDish;
@@ -253,9 +253,9 @@ namespace DALLALIN.POS.EMenu.Business
         /// 点一个商品
         /// </summary>
         public static OrderDishViewModel OrderOneDish(DishPriceModel model,
-            DishUnitModel p, decimal dishNum)
+            DishUnitModel dishUnit, decimal dishNum)
         {
-            return OrderOneDish(model, p, dishNum, BusinessConsts.CurrentStaffId);
+            return OrderOneDish(model, dishUnit, dishNum, BusinessConsts.CurrentStaffId);
         }
 
         /// <summary>
