@@ -155,7 +155,7 @@ namespace DALLALIN.POS.EMenu.Business.Services
                     foreach (long key in dictTimers.Keys)
                     {
                         List<DiningOrderTimerInfo> timers = dictTimers[key];
-                        int i = 0;
+                        int lastOfferId = 0;
                         foreach (var timer in timers)
                         {
                             string optIds = OfferIdsOf(timer);
@@ -174,11 +174,11 @@ namespace DALLALIN.POS.EMenu.Business.Services
                             {
                                 continue;
                             }
-                            // i holds the previous day's offer id: a day with another offer starts
+                            // lastOfferId holds the previous day's offer id: a day with another offer starts
                             // a new segment, the same offer extends the stay.
-                            if (dayOfferId != i)
+                            if (dayOfferId != lastOfferId)
                             {
-                                i = dayOfferId;
+                                lastOfferId = dayOfferId;
                                 mergeOptTimers.Add(timer);
                                 continue;
                             }
