@@ -232,7 +232,7 @@ namespace DALLALIN.POS.EMenu.Business
         /// <param name="orderDishId"></param>
         public static List<long> RemoveTmepOrderDishData(long orderDishId)
         {
-            var errDishIds = new List<long>();
+            var removedDishIds = new List<long>();
             if (orderDishId > 0)
             {
                 var dish = Dishes.Find(o => o.OrderDishId == orderDishId);
@@ -247,29 +247,29 @@ namespace DALLALIN.POS.EMenu.Business
                     //主商品，仅删除主商品，即将子商品商品id求交返回
                     if (dish.IsMainPackage || dish.IsMultiMain)
                     {
-                        List<OrderDishViewModel> childDisehes = new List<OrderDishViewModel>();
+                        List<OrderDishViewModel> childDishes = new List<OrderDishViewModel>();
                         if (dish.IsMainPackage)
                         {
-                            childDisehes = Dishes.GetPackageChildDishes(dish.OrderDishId);
+                            childDishes = Dishes.GetPackageChildDishes(dish.OrderDishId);
                         }
                         else
                         {
-                            childDisehes = Dishes.GetMultiDishChildDishes(dish.OrderDishId);
+                            childDishes = Dishes.GetMultiDishChildDishes(dish.OrderDishId);
                         }
-                        foreach (var child in childDisehes)
+                        foreach (var child in childDishes)
                         {
                             // Children go first and their ids go into the result ahead of the main
                             // dish's id.
                             Dishes.Remove(child);
-                            errDishIds.Add(child.OrderDishId);
+                            removedDishIds.Add(child.OrderDishId);
                         }
                     }
                     Dishes.Remove(dish);
-                    errDishIds.Add(dish.OrderDishId);
+                    removedDishIds.Add(dish.OrderDishId);
                 }
             }
             // An id of zero or less, or an unknown id, returns an empty list.
-            return errDishIds;
+            return removedDishIds;
         }
 
         /// <summary>
