@@ -167,12 +167,12 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             {
                 // This must stay in the same format as the device header built in BuildRequest,
                 // because both requests identify the terminal the same way.
-                string phone = $"AppSign=newPad;DeviceId={GetDeviceId()};IP=;";
-                phone += $"DeviceType=1";
+                string deviceInfo = $"AppSign=newPad;DeviceId={GetDeviceId()};IP=;";
+                deviceInfo += $"DeviceType=1";
                 var request = (webApiUrl + "/PadApi/CheckIsOk")
                     .WithHeader("shop-key", EncodingShopKey())
                     .WithHeader("operator", BusinessConsts.CurrentStaffId)
-                    .WithHeader("Cyterel-Header", phone)
+                    .WithHeader("Cyterel-Header", deviceInfo)
                     .WithHeader("SessionID", BusinessConsts.SessionID)
                     .WithTimeout(timeout > 0 ? timeout : RequestTimeout);
 
@@ -912,8 +912,8 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         /// <returns></returns>
         private static IFlurlRequest BuildRequest(string action, int timeout = 0, bool useCloud = false, string apiUrl = null)
         {
-            string phone = $"AppSign=newPad;DeviceId={GetDeviceId()};IP=;";
-            phone += $"DeviceType=1";
+            string deviceInfo = $"AppSign=newPad;DeviceId={GetDeviceId()};IP=;";
+            deviceInfo += $"DeviceType=1";
             string requestUrl = string.Empty;
             // The global cloud setting or a per-call useCloud flag selects the cloud route, which
             // puts ShopCode in the path. apiUrl, when given, replaces only the base URL.
@@ -944,7 +944,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             var request = requestUrl
                 .WithHeader("shop-key", EncodingShopKey())
                 .WithHeader("operator", BusinessConsts.CurrentStaffId)
-                .WithHeader("Cyterel-Header", phone)
+                .WithHeader("Cyterel-Header", deviceInfo)
                 .WithHeader("SessionID", BusinessConsts.SessionID)
                 .WithTimeout(timeout > 0 ? timeout : RequestTimeout);
 
