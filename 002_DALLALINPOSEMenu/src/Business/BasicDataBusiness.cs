@@ -45,12 +45,12 @@ namespace DALLALIN.POS.EMenu.Business
             {
                 var uri = new Uri(url);
                 testUrls.Add($"{uri.Host}:{uri.Port}");
-                var testTask = Task.Factory.StartNew(async obj =>
+                var testTask = Task.Factory.StartNew(async state =>
                 {
-                    var isOk = await PosPadApi.CheckApiIsOk(obj.ToStr(), 2);
+                    var isOk = await PosPadApi.CheckApiIsOk(state.ToStr(), 2);
                     if (isOk)
                     {
-                        res = obj.ToStr();
+                        res = state.ToStr();
                     }
                 }, url);
                 testTasks.Add(testTask.Unwrap());

@@ -37,12 +37,12 @@ namespace DALLALIN.POS.EMenu.Business
 
         public static ReFetchDishPrice CreateInstance(MemberCardViewModel card, int diningTableTypeId, bool useSpecialPrice = true)
         {
-            ReFetchDishPrice obj = new ReFetchDishPrice(card, diningTableTypeId, useSpecialPrice);
+            ReFetchDishPrice instance = new ReFetchDishPrice(card, diningTableTypeId, useSpecialPrice);
 
             // The price type must be resolved first, because the price list lookup depends on it.
-            obj._priceType = BusinessLogicBusiness.GetTableTypeDishPriceType(diningTableTypeId);
-            obj.priceDishes = BusinessLogicBusiness.FindDishPriceViewList(card, obj._priceType, RMSDateTime.Now, 0, obj._diningTableTypeId, 0);
-            return obj;
+            instance._priceType = BusinessLogicBusiness.GetTableTypeDishPriceType(diningTableTypeId);
+            instance.priceDishes = BusinessLogicBusiness.FindDishPriceViewList(card, instance._priceType, RMSDateTime.Now, 0, instance._diningTableTypeId, 0);
+            return instance;
         }
 
         public void ReFetch(List<OrderDishViewModel> listDishes)

@@ -30,9 +30,9 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         /// <summary>
         /// Lets a result be used directly as its data text; null data gives an empty string.
         /// </summary>
-        public static implicit operator string(ActionResult d)
+        public static implicit operator string(ActionResult result)
         {
-            return d.GetDataString();
+            return result.GetDataString();
         }
     }
 }

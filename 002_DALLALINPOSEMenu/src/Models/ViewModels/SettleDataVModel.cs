@@ -175,8 +175,8 @@ public class SettleDataVModel
         /// 处理TicketData=NULL的场景——重新查询一次
         if (needQueryTicketIds.Count > 0)
         {
-            var _ticketApi = new DALLALIN.POS.EMenu.Business.Apis.TicketOnlineApi();
-            var tickets = await _ticketApi.GetTickPaymentModels(needQueryTicketIds).ConfigureAwait(false);
+            var ticketApi = new DALLALIN.POS.EMenu.Business.Apis.TicketOnlineApi();
+            var tickets = await ticketApi.GetTickPaymentModels(needQueryTicketIds).ConfigureAwait(false);
             exchangeDishMoneyTickets.ForEach(o =>
             {
                 if (o.TicketData == null)
