@@ -56,10 +56,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             try
             {
                 timeout = timeout > 0 ? timeout : TIME_OUT;
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 // The device name is sent Base64-encoded from UTF-8, so a non-ASCII name still
                 // forms a valid header value. The same encoding is used for the machine header in
@@ -108,10 +105,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 // Example: parameters {a: 5, b: "x y"} give the body "a=5&b=x+y".
                 string paramContent = BuilderBodyParams(BuildContent(requestModel));
                 byte[] data = Encoding.UTF8.GetBytes(paramContent);
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 using (var ms = new System.IO.MemoryStream(data))
                 {
@@ -173,10 +167,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 {
                     using (var content = new StreamContent(ms))
                     {
-                        var deviceName = string.Empty;
-                        {
-                            deviceName = AndroidHelper.GetDeviceName();
-                        }
+                        var deviceName = AndroidHelper.GetDeviceName();
 
                         var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                            .WithHeader("mac", Mac)
@@ -222,10 +213,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 using (var ms = new System.IO.MemoryStream(data))
                 {
@@ -273,10 +261,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             var apiUrl = $"https://rom.example//app_posapi/RegisterMerchantApi/{requestModel.MethodName}";
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 var paramContent = BuilderBodyParams(BuildContent(requestModel));
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
@@ -331,10 +316,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
             var apiUrl = $"https://rom.example/{shopCode}/app_posapi/api/{requestModel.MethodName}";
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 var paramContent = BuilderBodyParams(BuildContent(requestModel));
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                 .WithHeader("mac", Mac)
@@ -385,10 +367,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
         {
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 timeout = timeout > 0 ? timeout : TIME_OUT;
                 var result = await url.WithHeader("X-Requested-With", "XMLHttpRequest")
                                       .WithHeader("mac", Mac)
@@ -458,10 +437,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 apiUrl = urlBuilder.ToString();
 
                 ///获取当前操作的机器名
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                          .WithHeader("mac", Mac)
                                          .WithHeader("machine", CLR.CommonUtil.EncodeBase64(Encoding.UTF8, deviceName))
@@ -520,10 +496,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                     memoryStream = new System.IO.MemoryStream();
                 }
 
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                    .WithHeader("mac", Mac)
@@ -566,10 +539,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 var content = BuildContent(data);
 
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
@@ -621,10 +591,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 }
                 apiUrl = urlBuilder.ToString();
                 ///获取当前操作的机器名
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                          .WithHeader("mac", Mac)
                                          .WithHeader("machine", CLR.CommonUtil.EncodeBase64(Encoding.UTF8, deviceName))
@@ -667,10 +634,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
                 apiUrl = urlBuilder.ToString();
 
                 ///获取当前操作的机器名
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
                 var result = await apiUrl.WithHeader("X-Requested-With", "XMLHttpRequest")
                                          .WithHeader("mac", Mac)
                                          .WithHeader("machine", CLR.CommonUtil.EncodeBase64(Encoding.UTF8, deviceName))
@@ -771,10 +735,7 @@ namespace DALLALIN.POS.EMenu.Business.Apis
 
             try
             {
-                var deviceName = string.Empty;
-                {
-                    deviceName = AndroidHelper.GetDeviceName();
-                }
+                var deviceName = AndroidHelper.GetDeviceName();
 
                 using (var ms = new System.IO.MemoryStream(data))
                 {
