@@ -10,7 +10,7 @@ public class ConsumptionInfo : BaseTableInfo
 {
     /// <summary>
     /// Amount fields are kept in private backing fields. Each public getter passes the stored value
-    /// through emmmmm.tommmmmde, while GetEncodeAmount returns the stored value unchanged.
+    /// through AmountCodec.ToDecodedAmount, while GetEncodeAmount returns the stored value unchanged.
     /// </summary>
     private decimal _saleIncome;
     private decimal _needPayAmount;
@@ -190,8 +190,8 @@ public class ConsumptionInfo : BaseTableInfo
 
     public decimal SaleIncome
     {
-        // The setter stores the value as given; only the getter applies emmmmm.tommmmmde.
-        get { return emmmmm.tommmmmde(_saleIncome); }
+        // The setter stores the value as given; only the getter applies AmountCodec.ToDecodedAmount.
+        get { return AmountCodec.ToDecodedAmount(_saleIncome); }
         set { _saleIncome = value; }
     }
 
@@ -206,55 +206,55 @@ public class ConsumptionInfo : BaseTableInfo
 
     public decimal NeedPayAmount
     {
-        get { return emmmmm.tommmmmde(_needPayAmount); }
+        get { return AmountCodec.ToDecodedAmount(_needPayAmount); }
         set { _needPayAmount = value; }
     }
 
     public decimal ConsumptionAmount
     {
-        get { return emmmmm.tommmmmde(_consumptionAmount); }
+        get { return AmountCodec.ToDecodedAmount(_consumptionAmount); }
         set { _consumptionAmount = value; }
     }
 
     public decimal PreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_preferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_preferentialAmount); }
         set { _preferentialAmount = value; }
     }
 
     public decimal PresentAmount
     {
-        get { return emmmmm.tommmmmde(_presentAmount); }
+        get { return AmountCodec.ToDecodedAmount(_presentAmount); }
         set { _presentAmount = value; }
     }
 
     public decimal SpecialPreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_specialPreferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_specialPreferentialAmount); }
         set { _specialPreferentialAmount = value; }
     }
 
     public decimal MemberPreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_memberPreferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_memberPreferentialAmount); }
         set { _memberPreferentialAmount = value; }
     }
 
     public decimal DishSaleAmount
     {
-        get { return emmmmm.tommmmmde(_dishSaleAmount); }
+        get { return AmountCodec.ToDecodedAmount(_dishSaleAmount); }
         set { _dishSaleAmount = value; }
     }
 
     public decimal DiscountAmount
     {
-        get { return emmmmm.tommmmmde(_discountAmount); }
+        get { return AmountCodec.ToDecodedAmount(_discountAmount); }
         set { _discountAmount = value; }
     }
 
     public decimal DishOrgSaleAmount
     {
-        get { return emmmmm.tommmmmde(_dishOrgSaleAmount); }
+        get { return AmountCodec.ToDecodedAmount(_dishOrgSaleAmount); }
         set { _dishOrgSaleAmount = value; }
     }
 
@@ -285,19 +285,19 @@ public class ConsumptionInfo : BaseTableInfo
 
     public decimal OriginalPayMoney
     {
-        get { return emmmmm.tommmmmde(_originalPayMoney); }
+        get { return AmountCodec.ToDecodedAmount(_originalPayMoney); }
         set { _originalPayMoney = value; }
     }
 
     public decimal Money
     {
-        get { return emmmmm.tommmmmde(_money); }
+        get { return AmountCodec.ToDecodedAmount(_money); }
         set { _money = value; }
     }
 
     public decimal InvoiceMoney
     {
-        get { return emmmmm.tommmmmde(_invoiceMoney); }
+        get { return AmountCodec.ToDecodedAmount(_invoiceMoney); }
         set { _invoiceMoney = value; }
     }
 

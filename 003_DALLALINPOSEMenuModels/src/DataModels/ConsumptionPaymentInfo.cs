@@ -10,7 +10,7 @@ namespace DALLALIN.POS.EMenu.Models.DataModels;
 public class ConsumptionPaymentInfo : BaseTableInfo
 {
     /// <summary>
-    /// Only these four amounts go through emmmmm.tommmmmde. ChangeMoney is a plain property.
+    /// Only these four amounts go through AmountCodec.ToDecodedAmount. ChangeMoney is a plain property.
     /// </summary>
     private decimal _paymentMoney;
     private decimal _actuallyPayMoney;
@@ -47,14 +47,14 @@ public class ConsumptionPaymentInfo : BaseTableInfo
     public decimal PaymentMoney
     {
         // The stored value is returned unchanged by GetEncodeAmount("payment_money"), and passed
-        // through emmmmm.tommmmmde here.
-        get { return emmmmm.tommmmmde(_paymentMoney); }
+        // through AmountCodec.ToDecodedAmount here.
+        get { return AmountCodec.ToDecodedAmount(_paymentMoney); }
         set { _paymentMoney = value; }
     }
 
     public decimal ActuallyPayMoney
     {
-        get { return emmmmm.tommmmmde(_actuallyPayMoney); }
+        get { return AmountCodec.ToDecodedAmount(_actuallyPayMoney); }
         set { _actuallyPayMoney = value; }
     }
 
@@ -89,13 +89,13 @@ public class ConsumptionPaymentInfo : BaseTableInfo
 
     public decimal SaleIncome
     {
-        get { return emmmmm.tommmmmde(_saleIncome); }
+        get { return AmountCodec.ToDecodedAmount(_saleIncome); }
         set { _saleIncome = value; }
     }
 
     public decimal PrincipalAmount
     {
-        get { return emmmmm.tommmmmde(_principalAmount); }
+        get { return AmountCodec.ToDecodedAmount(_principalAmount); }
         set { _principalAmount = value; }
     }
 

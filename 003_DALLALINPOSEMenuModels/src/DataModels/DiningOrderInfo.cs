@@ -239,55 +239,55 @@ public class DiningOrderInfo : BaseTableInfo
     public decimal NeedPayAmount
     {
         // GetEncodeAmount("need_pay_amount") returns the stored value, not this getter's result.
-        get { return emmmmm.tommmmmde(_needPayAmount); }
+        get { return AmountCodec.ToDecodedAmount(_needPayAmount); }
         set { _needPayAmount = value; }
     }
 
     public decimal ConsumptionAmount
     {
-        get { return emmmmm.tommmmmde(_consumptionAmount); }
+        get { return AmountCodec.ToDecodedAmount(_consumptionAmount); }
         set { _consumptionAmount = value; }
     }
 
     public decimal PreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_preferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_preferentialAmount); }
         set { _preferentialAmount = value; }
     }
 
     public decimal PresentAmount
     {
-        get { return emmmmm.tommmmmde(_presentAmount); }
+        get { return AmountCodec.ToDecodedAmount(_presentAmount); }
         set { _presentAmount = value; }
     }
 
     public decimal SpecialPreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_specialPreferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_specialPreferentialAmount); }
         set { _specialPreferentialAmount = value; }
     }
 
     public decimal MemberPreferentialAmount
     {
-        get { return emmmmm.tommmmmde(_memberPreferentialAmount); }
+        get { return AmountCodec.ToDecodedAmount(_memberPreferentialAmount); }
         set { _memberPreferentialAmount = value; }
     }
 
     public decimal DishSaleAmount
     {
-        get { return emmmmm.tommmmmde(_dishSaleAmount); }
+        get { return AmountCodec.ToDecodedAmount(_dishSaleAmount); }
         set { _dishSaleAmount = value; }
     }
 
     public decimal DiscountAmount
     {
-        get { return emmmmm.tommmmmde(_discountAmount); }
+        get { return AmountCodec.ToDecodedAmount(_discountAmount); }
         set { _discountAmount = value; }
     }
 
     public decimal DishOrgSaleAmount
     {
-        get { return emmmmm.tommmmmde(_dishOrgSaleAmount); }
+        get { return AmountCodec.ToDecodedAmount(_dishOrgSaleAmount); }
         set { _dishOrgSaleAmount = value; }
     }
 }

@@ -6,7 +6,7 @@ namespace DALLALIN.POS.EMenu.Models.DataModels;
 
 /// <summary>
 /// One ordered dish line. The money fields below are held in private backing fields. Each getter
-/// returns the stored value passed through emmmmm.tommmmmde, while each setter stores its input
+/// returns the stored value passed through AmountCodec.ToDecodedAmount, while each setter stores its input
 /// unchanged, so a value read back may differ from the one just written.
 /// </summary>
 public class OrderDishInfo : BaseTableInfo, IOrderDishData
@@ -193,14 +193,14 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
 
     /// <summary>
     /// Every amount property below follows this same pattern: the getter converts through
-    /// emmmmm.tommmmmde and the setter stores raw. A value copied from one line's getter into
+    /// AmountCodec.ToDecodedAmount and the setter stores raw. A value copied from one line's getter into
     /// another line's setter therefore goes through the conversion once more on each copy.
     /// </summary>
     public decimal SpecialPrice
     {
         get
         {
-            return emmmmm.tommmmmde(_specialPrice);
+            return AmountCodec.ToDecodedAmount(_specialPrice);
         }
         set
         {
@@ -212,7 +212,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_specialAmount);
+            return AmountCodec.ToDecodedAmount(_specialAmount);
         }
         set
         {
@@ -224,7 +224,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_presentAmount);
+            return AmountCodec.ToDecodedAmount(_presentAmount);
         }
         set
         {
@@ -236,7 +236,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_specialPreferentialAmount);
+            return AmountCodec.ToDecodedAmount(_specialPreferentialAmount);
         }
         set
         {
@@ -248,7 +248,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_normalDiscountAmount);
+            return AmountCodec.ToDecodedAmount(_normalDiscountAmount);
         }
         set
         {
@@ -260,7 +260,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_memberPrice);
+            return AmountCodec.ToDecodedAmount(_memberPrice);
         }
         set
         {
@@ -272,7 +272,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_memberPreferentialAmount);
+            return AmountCodec.ToDecodedAmount(_memberPreferentialAmount);
         }
         set
         {
@@ -284,7 +284,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_memberDiscountAmount);
+            return AmountCodec.ToDecodedAmount(_memberDiscountAmount);
         }
         set
         {
@@ -296,7 +296,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_memberAmount);
+            return AmountCodec.ToDecodedAmount(_memberAmount);
         }
         set
         {
@@ -308,7 +308,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_dishSaleAmount);
+            return AmountCodec.ToDecodedAmount(_dishSaleAmount);
         }
         set
         {
@@ -320,7 +320,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_dishPriceOrg);
+            return AmountCodec.ToDecodedAmount(_dishPriceOrg);
         }
         set
         {
@@ -336,7 +336,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_dishPrice);
+            return AmountCodec.ToDecodedAmount(_dishPrice);
         }
         set
         {
@@ -348,7 +348,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_actualCookingPrice);
+            return AmountCodec.ToDecodedAmount(_actualCookingPrice);
         }
         set
         {
@@ -360,7 +360,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_bargainedPreferentialAmount);
+            return AmountCodec.ToDecodedAmount(_bargainedPreferentialAmount);
         }
         set
         {
@@ -372,7 +372,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_afterDiscountAmount);
+            return AmountCodec.ToDecodedAmount(_afterDiscountAmount);
         }
         set
         {
@@ -384,7 +384,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_afterDiscountPrice);
+            return AmountCodec.ToDecodedAmount(_afterDiscountPrice);
         }
         set
         {
@@ -396,7 +396,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_cookingPrice);
+            return AmountCodec.ToDecodedAmount(_cookingPrice);
         }
         set
         {
@@ -408,7 +408,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_discountAmount);
+            return AmountCodec.ToDecodedAmount(_discountAmount);
         }
         set
         {
@@ -420,7 +420,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_dishOrgSaleAmount);
+            return AmountCodec.ToDecodedAmount(_dishOrgSaleAmount);
         }
         set
         {
@@ -432,7 +432,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_salePrice);
+            return AmountCodec.ToDecodedAmount(_salePrice);
         }
         set
         {
@@ -444,7 +444,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_actualIncome);
+            return AmountCodec.ToDecodedAmount(_actualIncome);
         }
         set
         {
@@ -460,7 +460,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_falseIncome);
+            return AmountCodec.ToDecodedAmount(_falseIncome);
         }
         set
         {
@@ -472,7 +472,7 @@ public class OrderDishInfo : BaseTableInfo, IOrderDishData
     {
         get
         {
-            return emmmmm.tommmmmde(_serviceFee);
+            return AmountCodec.ToDecodedAmount(_serviceFee);
         }
         set
         {
