@@ -11,73 +11,73 @@ namespace App.Crypto
 
         public byte[,] HexToMatrix(string hex)
         {
-            byte[,] r = new byte[4, 4];
+            byte[,] output = new byte[4, 4];
             for (int i = 0; i < 4;i++)
             {
                 for (int j = 0; j<4; j++)
                 {
-                    r[i, j] = HexPairToByte(hex[i*2*4+j*2], hex[i * 2 * 4 + j * 2 + 1]);
+                    output[i, j] = HexPairToByte(hex[i*2*4+j*2], hex[i * 2 * 4 + j * 2 + 1]);
                 }
             }
-            return r;
+            return output;
         }
 
         public byte[] HexToBytes(string hex)
         {
             int len = hex.Length / 2 / 4;
-            byte[] r = new byte[len * 4];
+            byte[] output = new byte[len * 4];
             for (int i = 0; i <len * 4; i++)
             {
-                r[i] = HexPairToByte(hex[i * 2], hex[i * 2 + 1]);
+                output[i] = HexPairToByte(hex[i * 2], hex[i * 2 + 1]);
             }
-            return r;
+            return output;
         }
 
-        public byte HexPairToByte(char n, char o)
+        public byte HexPairToByte(char high, char low)
         {
-            int p = n;
-            int s = o;
-            var bs=(byte)(p - (p < 58 ? 48 : p < 97 ? 55 : 87));
-            var t = (byte)(s - (s < 58 ? 48 : s < 97 ? 55 : 87));
-            return (byte)((byte)(bs << 4) | t);
+            int highCode = high;
+            int lowCode = low;
+            var highNibble=(byte)(highCode - (highCode < 58 ? 48 : highCode < 97 ? 55 : 87));
+            var lowNibble = (byte)(lowCode - (lowCode < 58 ? 48 : lowCode < 97 ? 55 : 87));
+            return (byte)((byte)(highNibble << 4) | lowNibble);
         }
 
-        public static byte[] AesEncrypt(string n, string o)
+        public static byte[] AesEncrypt(string str, string key)
         {
-            if (string.IsNullOrEmpty(n))
+            if (string.IsNullOrEmpty(str))
             {
                 return null;
             }
 
-            byte[] s = Encoding.UTF8.GetBytes(n);
-            using (RijndaelManaged t = new RijndaelManaged
+            byte[] toEncryptArray = Encoding.UTF8.GetBytes(str);
+            using (RijndaelManaged rijndaelManaged = new RijndaelManaged
             {
-                Key = Encoding.UTF8.GetBytes(o),
+                Key = Encoding.UTF8.GetBytes(key),
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             })
             {
-                ICryptoTransform t2 = t.CreateEncryptor();
-                return t2.TransformFinalBlock(s, 0, s.Length);
+                ICryptoTransform cTransform = rijndaelManaged.CreateEncryptor();
+                return cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             }
         }
 
-        public static string AesDecrypt(byte[] n, string o)
+        public static string AesDecrypt(byte[] encryptArray, string key)
         {
-            if (n == null || n.Length == 0)
+            if (encryptArray == null || encryptArray.Length == 0)
             {
                 return null;
             }
 
             using(RijndaelManaged rijndaelManaged = new RijndaelManaged
             {
-                Key = Encoding.UTF8.GetBytes(o),
+                Key = Encoding.UTF8.GetBytes(key),
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             })
             {
-                ICryptoTransform t = rijndaelManaged.CreateDecryptor();
-                byte[] bytes = t.TransformFinalBlock(n, 0, n.Length);
+                ICryptoTransform cTransform = rijndaelManaged.CreateDecryptor();
+                byte[] bytes = cTransform.TransformFinalBlock(encryptArray, 0, encryptArray.Length);
                 return Encoding.UTF8.GetString(bytes);
             }
             
