@@ -27,7 +27,6 @@ namespace App.Crypto
                 properties = type.GetProperties();
                 cacheProperties[type] = properties;
             }
-            PropertyInfo[] properties2 = properties;
 
 
             // With no names to ignore, the cached array itself is returned, so callers must not
@@ -40,9 +39,7 @@ namespace App.Crypto
 
             // The names are compared with ==, so matching is case-sensitive: "Sign" would not
             // exclude a property named "sign".
-            properties2 = properties.Where(p => !ignorePropertiesList.Exists(t => t == p.Name)).ToArray();
-
-            return properties2;
+            return properties.Where(p => !ignorePropertiesList.Exists(t => t == p.Name)).ToArray();
         }
 
     }
