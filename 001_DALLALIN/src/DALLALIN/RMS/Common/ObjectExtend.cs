@@ -203,38 +203,38 @@ public static class ObjectExtend
         string str = self.ToStr();
         if (!string.IsNullOrEmpty(str))
         {
-            string[] array = str.Split(',');
-            if (array.Length == 1 && double.TryParse(array[0], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result))
+            string[] parts = str.Split(',');
+            if (parts.Length == 1 && double.TryParse(parts[0], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double uniform))
             {
                 // A single value scales by the common rate. With two values the first is
                 // horizontal and scales by width, the second vertical and scales by height.
-                thickness = new Thickness(result * AndroidHelper.GetCommonRate());
+                thickness = new Thickness(uniform * AndroidHelper.GetCommonRate());
                 return true;
             }
 
-            if (array.Length == 2 && double.TryParse(array[0], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result2) && double.TryParse(array[1],
-                    NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out double result3))
+            if (parts.Length == 2 && double.TryParse(parts[0], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double horizontal) && double.TryParse(parts[1],
+                    NumberStyles.Number, CultureInfo.InvariantCulture, out double vertical))
             {
-                thickness = new Thickness(result2 * AndroidHelper.GetWidthRate(),
-                    result3 * AndroidHelper.GetHeightRate());
+                thickness = new Thickness(horizontal * AndroidHelper.GetWidthRate(),
+                    vertical * AndroidHelper.GetHeightRate());
                 return true;
             }
 
             // The four values are left, top, right, bottom: left and right scale by width, top and
             // bottom by height. Counts of 3, or more than 4, fail.
-            if (array.Length == 4 && double.TryParse(array[0], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result4) && double.TryParse(array[1],
-                    NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out double result5) &&
-                double.TryParse(array[2], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result6) && double.TryParse(array[3],
-                    NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out double result7))
+            if (parts.Length == 4 && double.TryParse(parts[0], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double left) && double.TryParse(parts[1],
+                    NumberStyles.Number, CultureInfo.InvariantCulture, out double top) &&
+                double.TryParse(parts[2], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double right) && double.TryParse(parts[3],
+                    NumberStyles.Number, CultureInfo.InvariantCulture, out double bottom))
             {
-                thickness = new Thickness(result4 * AndroidHelper.GetWidthRate(),
-                    result5 * AndroidHelper.GetHeightRate(),
-                    result6 * AndroidHelper.GetWidthRate(),
-                    result7 * AndroidHelper.GetHeightRate());
+                thickness = new Thickness(left * AndroidHelper.GetWidthRate(),
+                    top * AndroidHelper.GetHeightRate(),
+                    right * AndroidHelper.GetWidthRate(),
+                    bottom * AndroidHelper.GetHeightRate());
                 return true;
             }
         }
@@ -284,7 +284,7 @@ public static class ObjectExtend
         {
             if (float.TryParse(str, out ret))
             {
-                ret = (float)((double)ret * AndroidHelper.GetCommonRate());
+                ret = (float)(ret * AndroidHelper.GetCommonRate());
                 return true;
             }
         }
@@ -300,7 +300,7 @@ public static class ObjectExtend
         {
             if (Point.TryParse(str, out ret))
             {
-                ret = ret = new Point(ret.X * AndroidHelper.GetWidthRate(), ret.Y * AndroidHelper.GetHeightRate());
+                ret = new Point(ret.X * AndroidHelper.GetWidthRate(), ret.Y * AndroidHelper.GetHeightRate());
                 return true;
             }
         }
@@ -348,27 +348,27 @@ public static class ObjectExtend
         string str = self.ToStr();
         if (!string.IsNullOrEmpty(str))
         {
-            string[] array = str.Split(',');
-            if (array.Length == 1 && double.TryParse(array[0], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result))
+            string[] parts = str.Split(',');
+            if (parts.Length == 1 && double.TryParse(parts[0], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double uniform))
             {
-                ret = new CornerRadius(result * AndroidHelper.GetCommonRate());
+                ret = new CornerRadius(uniform * AndroidHelper.GetCommonRate());
                 return true;
             }
 
-            if (array.Length == 4 && double.TryParse(array[0], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result2) && double.TryParse(array[1],
-                    NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out double result3) &&
-                double.TryParse(array[2], NumberStyles.Number,
-                    (IFormatProvider)CultureInfo.InvariantCulture, out double result4) && double.TryParse(array[3],
-                    NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out double result5))
+            if (parts.Length == 4 && double.TryParse(parts[0], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double topLeft) && double.TryParse(parts[1],
+                    NumberStyles.Number, CultureInfo.InvariantCulture, out double topRight) &&
+                double.TryParse(parts[2], NumberStyles.Number,
+                    CultureInfo.InvariantCulture, out double bottomLeft) && double.TryParse(parts[3],
+                    NumberStyles.Number, CultureInfo.InvariantCulture, out double bottomRight))
             {
                 // The four corners alternate between the width rate and the height rate in
                 // argument order: first and third by width, second and fourth by height.
-                ret = new CornerRadius(result2 * AndroidHelper.GetWidthRate(),
-                    result3 * AndroidHelper.GetHeightRate(),
-                    result4 * AndroidHelper.GetWidthRate(),
-                    result5 * AndroidHelper.GetHeightRate());
+                ret = new CornerRadius(topLeft * AndroidHelper.GetWidthRate(),
+                    topRight * AndroidHelper.GetHeightRate(),
+                    bottomLeft * AndroidHelper.GetWidthRate(),
+                    bottomRight * AndroidHelper.GetHeightRate());
                 return true;
             }
         }
