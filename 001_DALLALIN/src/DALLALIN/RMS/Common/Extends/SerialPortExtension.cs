@@ -23,7 +23,7 @@ namespace DALLALIN.RMS.Common.Extends
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public delegate void SerialPortEventHandler(object sender, global::DALLALIN.RMS.Common.Extends.SerialPortEventArgs e);
+        public delegate void SerialPortEventHandler(object sender, SerialPortEventArgs e);
 
         /// <summary>
         /// 委托一个只带一个string参数的，用来接收串口提示异常使用
@@ -58,7 +58,7 @@ namespace DALLALIN.RMS.Common.Extends
         /// 就会触发3次，每次2个字符，此时接收到的字符串只有2个字符
         /// 所以这一点需要注意，接收字符串需要用循环接收
         /// </summary>
-        private void Port_DataHandle(object a, SerialPortEventArgs b)
+        private void Port_DataHandle(object sender, SerialPortEventArgs e)
         {
             if (sp == null)
             {
@@ -69,7 +69,7 @@ namespace DALLALIN.RMS.Common.Extends
             // than one read loop.
             lock (thisLock)
             {
-                ReceiveDataEvent?.Invoke(this, b);
+                ReceiveDataEvent?.Invoke(this, e);
             }
         }
 
@@ -113,7 +113,7 @@ namespace DALLALIN.RMS.Common.Extends
 
         public bool Open(string portName, string baudRate, Action<byte[], Action<byte[]>> selfReadStream = null, CancellationTokenSource cancellationToken = null)
         {
-            var temp = new SerialPortEventArgs();
+            var eventArgs = new SerialPortEventArgs();
 
             try
             {
@@ -131,19 +131,19 @@ namespace DALLALIN.RMS.Common.Extends
                 sp.OnConnectError += Port_ConnectErrHandle;
                 // The port may still be opening at this point, so this value can be false even
                 // when a later reconnect succeeds.
-                temp.IsOpend = sp.IsOpen;
+                eventArgs.IsOpend = sp.IsOpen;
             }
             catch (Exception)
             {
-                temp.IsOpend = false;
+                eventArgs.IsOpend = false;
             }
 
             if (OpenPortEvent != null)
             {
-                OpenPortEvent(this, temp);
+                OpenPortEvent(this, eventArgs);
             }
 
-            return temp.IsOpend;
+            return eventArgs.IsOpend;
         }
 
         private void Port_ConnectErrHandle(object sender, string errMsg)
@@ -185,8 +185,8 @@ namespace DALLALIN.RMS.Common.Extends
             // raised from that thread. The thread closes the port open now, not one a later Open
             // makes.
             var port = sp;
-            Thread j1 = new Thread(() => close(port));
-            j1.Start();
+            Thread closeThread = new Thread(() => close(port));
+            closeThread.Start();
         }
 
         private void close(SerialPort sp)
@@ -196,8 +196,8 @@ namespace DALLALIN.RMS.Common.Extends
                 return;
             }
 
-            var temp = new SerialPortEventArgs();
-            temp.IsOpend = false;
+            var eventArgs = new SerialPortEventArgs();
+            eventArgs.IsOpend = false;
             try
             {
                 sp?.Close();
@@ -207,12 +207,12 @@ namespace DALLALIN.RMS.Common.Extends
             {
                 // IsOpend stays true when close throws, so listeners know the port may still be
                 // held.
-                temp.IsOpend = true;
+                eventArgs.IsOpend = true;
             }
 
             if (ClosePortEvent != null)
             {
-                ClosePortEvent(this, temp);
+                ClosePortEvent(this, eventArgs);
             }
         }
     }
