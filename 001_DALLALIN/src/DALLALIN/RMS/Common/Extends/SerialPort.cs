@@ -84,25 +84,25 @@ namespace DALLALIN.RMS.Common.Extends
         /// OSX - ls /dev/cu.*</param>
         /// <param name="baudrate">波特率</param>
         /// <param name="selfReadStream">自主读取数据(自动读取与该属性只是回发机制不同)</param>
-        /// <param name="_cancellationToken">取消token</param>
-        public static SerialPort CreateSerialPort(string device, int baudrate, bool autoReceive = false, Action<byte[], Action<byte[]>> selfReadStream = null, CancellationTokenSource _cancellationToken = null)
+        /// <param name="cancellationToken">取消token</param>
+        public static SerialPort CreateSerialPort(string device, int baudrate, bool autoReceive = false, Action<byte[], Action<byte[]>> selfReadStream = null, CancellationTokenSource cancellationToken = null)
         {
-            SerialPort serialPort1 = new SerialPort();
-            serialPort1._device = device;
-            serialPort1._baudrate = baudrate;
-            serialPort1.SelfReadStream = selfReadStream;
-            serialPort1._cancellationToken = _cancellationToken;
+            SerialPort serialPort = new SerialPort();
+            serialPort._device = device;
+            serialPort._baudrate = baudrate;
+            serialPort.SelfReadStream = selfReadStream;
+            serialPort._cancellationToken = cancellationToken;
             // CreateReceive is started without awaiting, so the factory returns while the read
             // loop keeps running in the background until the token is cancelled.
             if (autoReceive)
             {
-                serialPort1.CreateReceive();
+                serialPort.CreateReceive();
             }
             else
             {
-                serialPort1.CreateStreamReceive();
+                serialPort.CreateStreamReceive();
             }
-            return serialPort1;
+            return serialPort;
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace DALLALIN.RMS.Common.Extends
                             CreateStreamReceive();
                             await Task.Delay(1000);
                         }
-                        catch (Exception ex2)
+                        catch (Exception readError)
                         {
-                            LogUtil.Error("读取串口数据错误", ex2);
+                            LogUtil.Error("读取串口数据错误", readError);
                             // On a read error, subscribers get an event with an empty byte array
                             // so they can tell it apart from real data.
                             OnReceived?.Invoke(this, new SerialPortEventArgs { ReceivedBytes = Array.Empty<byte>() });
