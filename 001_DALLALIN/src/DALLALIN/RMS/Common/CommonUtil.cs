@@ -156,12 +156,12 @@ public static class CommonUtil
         var infos = s.Split('.');
         if (infos.Length > 1)
         {
-            var s2 = infos[1];
-            if (s2.Length == 1)
+            var fraction = infos[1];
+            if (fraction.Length == 1)
             {
                 return s.PadRight(s.Length + 1, '0').ToDecimal();
             }
-            else if (s2.Length >= 2 && s2.Length <= 4)
+            else if (fraction.Length >= 2 && fraction.Length <= 4)
             {
                 return s.ToDecimal();
             }
@@ -542,7 +542,7 @@ public static class CommonUtil
     }
 
     private static string _convert62Keys = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-    private static int _convert6Exponent = _convert62Keys.Length;
+    private static int _convert62Exponent = _convert62Keys.Length;
 
     /// <summary>
     /// 10进制转换62进制
@@ -556,9 +556,9 @@ public static class CommonUtil
         {
             // value must not be negative, since a negative remainder would index before the
             // alphabet. The do-while makes 0 give "0". Example: 62 gives "10".
-            long mod = value % _convert6Exponent;
+            long mod = value % _convert62Exponent;
             result = _convert62Keys[(int)mod] + result;
-            value = (value - mod) / _convert6Exponent;
+            value = (value - mod) / _convert62Exponent;
         } while (value > 0);
         return result;
     }
@@ -575,7 +575,7 @@ public static class CommonUtil
         {
             // The most significant digit comes first, so "10" gives 62.
             int exponent = value.Length - i - 1;
-            result += _convert62Keys.IndexOf(value[i]) * Power(_convert6Exponent, exponent);
+            result += _convert62Keys.IndexOf(value[i]) * Power(_convert62Exponent, exponent);
         }
         return result;
     }
@@ -734,16 +734,16 @@ public static class CommonUtil
     {
         // Minutes are truncated, so anything under a minute reads "刚刚". Example: 125 minutes gives
         // "2小时5分钟". A future time gives negative minutes.
-        var num = (int)(RMSDateTime.Now - time).TotalMinutes;
-        if (num == 0)
+        var totalMinutes = (int)(RMSDateTime.Now - time).TotalMinutes;
+        if (totalMinutes == 0)
             return "刚刚";
 
-        var hour = num / 60;
+        var hour = totalMinutes / 60;
         //maxHour有值，则小时数超过maxHour从小时改为显示+小时
         if (maxHour > 0 && hour > maxHour)
             return $"{maxHour}+小时";
 
-        var minute = num % 60;
+        var minute = totalMinutes % 60;
         return (hour > 0 ? $"{hour}小时" : "") + $"{minute}分钟";
     }
 
