@@ -27,7 +27,7 @@ namespace DALLALIN.RMS.Common
         /// 解析系统Dll库获取网卡物理地址
         /// </summary>
         [DllImport("NETAPI32.DLL", EntryPoint = "Netbios")]
-        internal static extern char Netbios(ref NetbiosControlBlock p0);
+        internal static extern char Netbios(ref NetbiosControlBlock ncb);
         /// <summary>
         /// 解析系统Dll库获取网卡物理地址
         /// </summary>
@@ -274,9 +274,9 @@ namespace DALLALIN.RMS.Common
                 // freed before the return code is checked, so it is released on both paths.
                 ncb.ncb_command = (byte)NetbiosConstants.NCBENUM;
 
-                int num = Marshal.SizeOf(typeof(LanaEnumeration));
-                ncb.ncb_buffer = Marshal.AllocHGlobal(num);
-                ncb.ncb_length = (ushort)num;
+                int bufferSize = Marshal.SizeOf(typeof(LanaEnumeration));
+                ncb.ncb_buffer = Marshal.AllocHGlobal(bufferSize);
+                ncb.ncb_length = (ushort)bufferSize;
 
                 char retcode = Netbios(ref ncb);
                 LanaEnumeration lana_Enum = (LanaEnumeration)Marshal.PtrToStructure(ncb.ncb_buffer, typeof(LanaEnumeration));
@@ -303,15 +303,15 @@ namespace DALLALIN.RMS.Common
                     // A call name starting with '*' (42) asks for the local adapter's own status.
                     ncb.ncb_callname[0] = 42;
 
-                    var intPtr1 = Marshal.SizeOf(typeof(AdapterStatus));
-                    var intPtr2 = Marshal.SizeOf(typeof(NameBufferEntry)) * (int)NetbiosConstants.NUM_NAMEBUF;
+                    var statusSize = Marshal.SizeOf(typeof(AdapterStatus));
+                    var nameBuffersSize = Marshal.SizeOf(typeof(NameBufferEntry)) * (int)NetbiosConstants.NUM_NAMEBUF;
 
                     // The buffer holds the status header plus 30 name entries, matching the layout
                     // the adapter-status command writes.
-                    num = intPtr1 + intPtr2;
+                    bufferSize = statusSize + nameBuffersSize;
 
-                    ncb.ncb_buffer = Marshal.AllocHGlobal(num);
-                    ncb.ncb_length = (ushort)num;
+                    ncb.ncb_buffer = Marshal.AllocHGlobal(bufferSize);
+                    ncb.ncb_length = (ushort)bufferSize;
 
                     char retcode2 = Netbios(ref ncb);
                     AdapterStatusInfo adapterStatus = default;
