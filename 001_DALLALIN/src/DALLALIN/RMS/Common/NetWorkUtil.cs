@@ -663,7 +663,7 @@ namespace DALLALIN.RMS.Common
         internal struct AdapterStatusInfo
         {
             public AdapterStatus adapt;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)NetbiosConstants.NUM_NAMEBUF)]
             public NameBufferEntry[] NameBuff;
         }
 
@@ -699,7 +699,7 @@ namespace DALLALIN.RMS.Common
 
         internal struct NameBufferEntry
         {
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)NetbiosConstants.NCBNAMSZ)]
             public byte[] name;
             public byte name_num;
             public byte name_flags;
