@@ -133,7 +133,7 @@ namespace DALLALIN.RMS.Common
 
         public static byte ToTinyInt(object value)
         {
-            return ToTinyInt(value, (byte)0);
+            return ToTinyInt(value, 0);
         }
 
         #endregion
@@ -261,7 +261,7 @@ namespace DALLALIN.RMS.Common
 
         public static short ToSmallInt(object value)
         {
-            return ToSmallInt(value, (short)0);
+            return ToSmallInt(value, 0);
         }
         #endregion
 
@@ -428,10 +428,10 @@ namespace DALLALIN.RMS.Common
 
             if (value is Dictionary<string, object>)
             {
-                var obj = value as Dictionary<string, object>;
+                var dateParts = value as Dictionary<string, object>;
                 // All seven keys must be present and each must hold a boxed int. A missing key or
                 // a long value throws instead of giving defValue.
-                return new DateTime((int)obj["Year"], (int)obj["Month"], (int)obj["Day"], (int)obj["Hour"], (int)obj["Minute"], (int)obj["Second"], (int)obj["Millisecond"]);
+                return new DateTime((int)dateParts["Year"], (int)dateParts["Month"], (int)dateParts["Day"], (int)dateParts["Hour"], (int)dateParts["Minute"], (int)dateParts["Second"], (int)dateParts["Millisecond"]);
             }
             else
             {
@@ -481,11 +481,11 @@ namespace DALLALIN.RMS.Common
             // Cuts the text instead of rounding: 3.14159m with n 2 gives "3.14", and with n 0
             // gives "3". When there is no point, or fewer than n digits after it, F formatting
             // pads: 5m with n 2 gives "5.00", and 3.1m with n 3 gives "3.100".
-            string s1 = d.ToString();
-            int i = s1.IndexOf(".");
-            if (i == -1 || s1.Length < i + n + 1)
+            string text = d.ToString();
+            int i = text.IndexOf(".");
+            if (i == -1 || text.Length < i + n + 1)
             {
-                s1 = string.Format("{0:F" + n.ToString() + "}", d);
+                text = string.Format("{0:F" + n.ToString() + "}", d);
             }
             else
             {
@@ -494,9 +494,9 @@ namespace DALLALIN.RMS.Common
                 {
                     j = i + n + 1;
                 }
-                s1 = s1.Substring(0, j);
+                text = text.Substring(0, j);
             }
-            return s1;
+            return text;
         }
 
         /// <summary>
@@ -509,13 +509,13 @@ namespace DALLALIN.RMS.Common
         {
             // Works the same way on the text of d, e.g. 2.999 with n 2 gives "2.99". Exponent text,
             // such as 1.5E-05 for 0.000015, is written out in plain digits first.
-            string s1 = d.ToString();
-            if (s1.Contains("E"))
-                s1 = d.ToString("0.##############################");
-            int i = s1.IndexOf(".");
-            if (i == -1 || s1.Length < i + n + 1)
+            string text = d.ToString();
+            if (text.Contains("E"))
+                text = d.ToString("0.##############################");
+            int i = text.IndexOf(".");
+            if (i == -1 || text.Length < i + n + 1)
             {
-                s1 = string.Format("{0:F" + n.ToString() + "}", d);
+                text = string.Format("{0:F" + n.ToString() + "}", d);
             }
             else
             {
@@ -524,9 +524,9 @@ namespace DALLALIN.RMS.Common
                 {
                     j = i + n + 1;
                 }
-                s1 = s1.Substring(0, j);
+                text = text.Substring(0, j);
             }
-            return s1;
+            return text;
         }
         #endregion
 
