@@ -245,8 +245,7 @@ namespace DALLALIN.RMS.Common
             // The epoch is shifted to local time first, so the result is local wall time. At
             // UTC+8, 0 gives 1970-01-01 08:00.
             System.DateTime time = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0));
-            System.DateTime dt = time.AddSeconds(second);
-            return dt;
+            return time.AddSeconds(second);
         }
         /// <summary>
         /// 将时间戳转换为本地日期类型
@@ -485,8 +484,8 @@ namespace DALLALIN.RMS.Common
                 // since 1900, plus that term's minute offset from JQData. Only the day of year is
                 // compared, so the time of day in dt has no effect. The loop keeps going after a
                 // match, so a later term falling on the same day replaces an earlier one.
-                double num = 525948.76 * (y - 1900) + JQData[i - 1];
-                DateTime newDate = baseDateAndTime.AddMinutes(num);
+                double minutes = 525948.76 * (y - 1900) + JQData[i - 1];
+                DateTime newDate = baseDateAndTime.AddMinutes(minutes);
                 if (newDate.DayOfYear == dt.DayOfYear)
                 {
                     strReturn = JQ[i - 1];
