@@ -109,7 +109,7 @@ namespace DALLALIN.RMS.Common
             try
             {
 
-                var aa = System.Text.Encoding.ASCII.GetString(data);
+                var asciiText = System.Text.Encoding.ASCII.GetString(data);
 
                 if (_client == null || _client.Connected == false)
                 {

@@ -131,7 +131,7 @@ public class TcpSocketAsynchClient
         {
             // Throws when data is null, before the null check below; the exception is caught and
             // logged, and null is returned.
-            string Hex2Str = Encoding.ASCII.GetString(data);
+            string asciiText = Encoding.ASCII.GetString(data);
             
             if (_client == null || !_client.Connected)
             {
@@ -150,12 +150,12 @@ public class TcpSocketAsynchClient
             if (index == data.Length)
             {
                 List<byte> bufferList = null;
-                var receiveToal = 1024;
+                var chunkSize = 1024;
                 // Reads until a chunk arrives that does not fill the buffer, or a full chunk with
                 // nothing more waiting after it.
                 while (_client.Connected)//替代停止
                 {
-                    byte[] buffer = new byte[receiveToal];
+                    byte[] buffer = new byte[chunkSize];
                     _client.Client.ReceiveTimeout = receiveTimeout; //接收反馈的超时 ，接收超时，则可能程序卡死 return 终止或Continue循环执行
                     // Blocks for at most receiveTimeout ms; on timeout a SocketException is
                     // thrown, caught below, the connection is closed and null is returned.
@@ -171,7 +171,7 @@ public class TcpSocketAsynchClient
                             bufferList.Add(buffer[i]);
                         }
                         //缓冲区被接满了那么说明正在连续收数据
-                        if (n >= receiveToal)
+                        if (n >= chunkSize)
                         {
                             Thread.Sleep(10);
                             if (_client.Client.Available > 0)
