@@ -70,20 +70,20 @@ namespace DALLALIN.RMS.Common.Log
         {
             // Remove before add so that calling this repeatedly never leaves duplicate appenders
             // writing each line twice.
-            Logger LogbizRouot = (Logger)_bizLoger.Logger;
-            LogbizRouot.RemoveAllAppenders();
+            Logger bizRoot = (Logger)_bizLogger.Logger;
+            bizRoot.RemoveAllAppenders();
 
             IAppender bizInfoLog = CreateBizInfoAppender();
-            LogbizRouot.AddAppender(bizInfoLog);
+            bizRoot.AddAppender(bizInfoLog);
         }
 
         private static void SetPrintLogger()
         {
-            Logger LogbizRouot = (Logger)_printLoger.Logger;
-            LogbizRouot.RemoveAllAppenders();
+            Logger printRoot = (Logger)_printLogger.Logger;
+            printRoot.RemoveAllAppenders();
 
-            IAppender bizInfoLog = CreateInfoPrintAppender();
-            LogbizRouot.AddAppender(bizInfoLog);
+            IAppender printInfoLog = CreateInfoPrintAppender();
+            printRoot.AddAppender(printInfoLog);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "ErrorLog",
@@ -169,7 +169,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "InfoLog",
@@ -199,7 +199,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "WarnLog",
@@ -227,7 +227,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "TraceLog",
@@ -258,7 +258,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "BizInfologger",
@@ -286,7 +286,7 @@ namespace DALLALIN.RMS.Common.Log
             var ap = new RollingFileAppender
             {
                 AppendToFile = true,
-                File = LogLogFilePath(),
+                File = LogFilePath(),
                 ImmediateFlush = true,
                 LockingModel = new FileAppender.MinimalLock(),
                 Name = "PrintInfologger",
@@ -315,7 +315,7 @@ namespace DALLALIN.RMS.Common.Log
         /// goes two levels up, POS and PrintCenter one level up, and ServiceMonitor and Other stay
         /// local.
         /// </summary>
-        private static string LogLogFilePath()
+        private static string LogFilePath()
         {
             switch (_systemType)
             {
@@ -342,8 +342,8 @@ namespace DALLALIN.RMS.Common.Log
         /// exist before the config is applied. They pick up the configured levels afterwards.
         /// </summary>
         private static readonly ILog _log = LogManager.GetLogger(typeof(LogUtil));
-        private static readonly ILog _bizLoger = LogManager.GetLogger("Biz");
-        private static readonly ILog _printLoger = LogManager.GetLogger("Print");
+        private static readonly ILog _bizLogger = LogManager.GetLogger("Biz");
+        private static readonly ILog _printLogger = LogManager.GetLogger("Print");
 
         /// <summary>
         /// The "Biz" logger has additivity off so its lines do not also reach root appenders.
@@ -551,7 +551,7 @@ namespace DALLALIN.RMS.Common.Log
                 {
                     message = "【" + module + "】" + message;
                 }
-                _bizLoger.Info(message);
+                _bizLogger.Info(message);
             }
         }
 
@@ -582,7 +582,7 @@ namespace DALLALIN.RMS.Common.Log
 
                 try
                 {
-                    _printLoger.Info(message);
+                    _printLogger.Info(message);
                 }
                 catch (Exception)
                 {
@@ -602,8 +602,7 @@ namespace DALLALIN.RMS.Common.Log
         /// </summary>
         private static string CreateRecord(string msg, string logType, string exceptionTxt = "")
         {
-            var temp = msg + exceptionTxt;
-            return temp;
+            return msg + exceptionTxt;
         }
     }
 }
