@@ -19,9 +19,9 @@ public static class Extensions
         // Wrap-around follows the order of the underlying values, so the last value steps back to
         // the first. Members sharing one underlying value are equal, so LastIndexOf steps past
         // all of them.
-        T[] Arr = (T[])Enum.GetValues(src.GetType());
-        int j = Array.LastIndexOf<T>(Arr, src) + 1;
-        return (Arr.Length == j) ? Arr[0] : Arr[j];
+        T[] values = (T[])Enum.GetValues(src.GetType());
+        int nextIndex = Array.LastIndexOf<T>(values, src) + 1;
+        return (values.Length == nextIndex) ? values[0] : values[nextIndex];
     }
 
     /// <summary>

@@ -11,11 +11,11 @@ namespace DALLALIN.RMS.Common;
         public static DataTable ToDataTable<T>(this List<T> list) where T : class, new()
         {
             // 通过反射获取T的类型
-            var t = typeof(T);
+            var type = typeof(T);
             // Columns come from the public properties of T in descriptor order, and each row reads
             // the same indexes, so column order and value order always match.
-            var properties = TypeDescriptor.GetProperties(t);
-            var dataTable = new DataTable(t.Name);
+            var properties = TypeDescriptor.GetProperties(type);
+            var dataTable = new DataTable(type.Name);
             // 添加列
             for (var i = 0; i < properties.Count; i++)
             {
@@ -28,11 +28,11 @@ namespace DALLALIN.RMS.Common;
             // The model buffer is reused for every item; Rows.Add copies the values, so
             // overwriting it next round leaves earlier rows unchanged. An empty list gives a table
             // with columns and no rows.
-            foreach (var t1 in list)
+            foreach (var item in list)
             {
                 for (var i = 0; i < model.Length; i++)
                 {
-                    model[i] = properties[i].GetValue(t1);
+                    model[i] = properties[i].GetValue(item);
                 }
                 dataTable.Rows.Add(model);
             }
