@@ -38,13 +38,12 @@ namespace DALLALIN.RMS.Common
                 zipFile = GetZipFullName();
                 // Files that no longer exist are skipped silently, so the archive can be empty
                 // while the method still returns true.
-                using (ZipOutputStream s = new ZipOutputStream(File.Create(zipFile)))
+                using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipFile)))
                 {
-                    s.SetLevel(6);
+                    zipStream.SetLevel(6);
                     foreach (FileInfo item in files)
                     {
                         Crc32 objCrc32 = new Crc32();
-                        string fileName = item.FullName;
                         
 
                         if (item.Exists)
@@ -66,15 +65,15 @@ namespace DALLALIN.RMS.Common
                                 objCrc32.Reset();
                                 objCrc32.Update(buffer);
                                 entry.Crc = objCrc32.Value;
-                                s.PutNextEntry(entry);
-                                s.Write(buffer, 0, buffer.Length);
+                                zipStream.PutNextEntry(entry);
+                                zipStream.Write(buffer, 0, buffer.Length);
                             }
                         }
                     }
 
                     // Finish writes the central directory; without it the archive cannot be read.
-                    s.Finish();
-                    s.Close();
+                    zipStream.Finish();
+                    zipStream.Close();
                 }
                 return true;
             }
@@ -100,9 +99,9 @@ namespace DALLALIN.RMS.Common
             {
                 byte[] result = null;
                 var outputStream = new MemoryStream();
-                using (ZipOutputStream s = new ZipOutputStream(outputStream))
+                using (ZipOutputStream zipStream = new ZipOutputStream(outputStream))
                 {
-                    s.SetLevel(6);
+                    zipStream.SetLevel(6);
 
                     Crc32 objCrc32 = new Crc32();
                     string fileName = file.FullName;
@@ -123,15 +122,15 @@ namespace DALLALIN.RMS.Common
                             objCrc32.Reset();
                             objCrc32.Update(buffer);
                             entry.Crc = objCrc32.Value;
-                            s.PutNextEntry(entry);
-                            s.Write(buffer, 0, buffer.Length);
+                            zipStream.PutNextEntry(entry);
+                            zipStream.Write(buffer, 0, buffer.Length);
                         }
                     }
                     // Finish must run before ToArray, otherwise the central directory is missing
                     // from the returned bytes.
-                    s.Finish();
+                    zipStream.Finish();
                     result = outputStream.ToArray();
-                    s.Close();
+                    zipStream.Close();
                 }
 
 
