@@ -64,23 +64,23 @@ public class ImageUtil
         float ww = destWidth;
 
         //缩放比,为表较精确的变形、用宽高比较大的比值做为缩放值。采集宽高为2的n次方时、才能有效压缩
-        int num = 1;
+        int sampleSize = 1;
         // Square images never scale. Integer division truncates, so 1500 px wide gives 1500/704 =
         // 2. Android rounds InSampleSize down to a power of two.
         if (width > height && width > ww)
         {
             //如果宽度大的话根据宽度固定大小缩放
-            num = (int)(width / ww);
+            sampleSize = (int)(width / ww);
         }
         else if (width < height && height > hh)
         {
             //如果高度高的话根据高度固定大小缩放
-            num = (int)(height / hh);
+            sampleSize = (int)(height / hh);
         }
 
-        if (num <= 0)
-            num = 1;
-        newOpts.InSampleSize = num;
+        if (sampleSize <= 0)
+            sampleSize = 1;
+        newOpts.InSampleSize = sampleSize;
 
         // This returns null when the bytes are not a decodable image, so the Compress call would
         // throw.
@@ -113,8 +113,8 @@ public class ImageUtil
             return new byte[0];
         }
 
-        var flag = IsImageExists(imgName, out var fullName);
-        if (!flag)
+        var imageExists = IsImageExists(imgName, out var fullName);
+        if (!imageExists)
             return new byte[0];
 
         using (var img = await BitmapFactory.DecodeFileAsync(fullName))
