@@ -91,7 +91,7 @@ namespace DALLALIN.RMS.Common
                     // The same token ends the polling loop and cancels the delay below once
                     // MAX_PLAY_TIME has passed.
                     CancellationTokenSource cts = new CancellationTokenSource(TimeSpan.FromMilliseconds(MAX_PLAY_TIME));
-                    Task task2 = Task.Run(async () =>
+                    Task pollTask = Task.Run(async () =>
                     {
                         while (player.Playing)
                         {
@@ -107,7 +107,7 @@ namespace DALLALIN.RMS.Common
                     // the wait and does not stop the player.
                     await Task.WhenAny(
                         Task.Delay(MAX_PLAY_TIME, cts.Token), // 最大等待时间
-                        task2
+                        pollTask
                     );
                 }
                 else
