@@ -42,15 +42,15 @@ namespace DALLALIN.RMS.Common.Json
         {
             // Null becomes "" before the conversion calls below.
             if (value == null) { value = ""; }
-            var temp32 = TryConvertUtil.ToInt(value);
-            var temp64 = TryConvertUtil.ToBigInt(value);
-            if (temp32 == temp64)//如果是32位的数字
+            var intValue = TryConvertUtil.ToInt(value);
+            var longValue = TryConvertUtil.ToBigInt(value);
+            if (intValue == longValue)//如果是32位的数字
             {
                 writer.WriteValue(value);
             }
             else
             {
-                writer.WriteValue(value is ulong ? value.ToString() : temp64.ToString());
+                writer.WriteValue(value is ulong ? value.ToString() : longValue.ToString());
             }
         }
     }

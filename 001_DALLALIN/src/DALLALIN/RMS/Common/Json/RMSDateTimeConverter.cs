@@ -51,8 +51,8 @@ namespace DALLALIN.RMS.Common.Json
                     {
                         // GetDateTime throws for invalid MySQL dates such as zero dates; those are
                         // written as "0001-01-01".
-                        var temp = ((MySqlDateTime)value).GetDateTime();
-                        writer.WriteValue(temp.ToString("yyyy-MM-dd HH:mm:ss"));
+                        var dateTime = ((MySqlDateTime)value).GetDateTime();
+                        writer.WriteValue(dateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                     }
                     catch
                     {
