@@ -22,12 +22,12 @@ namespace DALLALIN.RMS.Common.Extends
         /// 获取枚举描述描述
         /// </summary>
         /// <returns></returns>
-        public static string GetDescription(this Enum a)
+        public static string GetDescription(this Enum self)
         {
-            if (a == null)
+            if (self == null)
                 return string.Empty;
             
-            return GetDescription(a.GetType(), a);
+            return GetDescription(self.GetType(), self);
         }
 
         static ConcurrentDictionary<string, string> enumDescriptions = new ConcurrentDictionary<string, string>();
@@ -46,17 +46,16 @@ namespace DALLALIN.RMS.Common.Extends
             if (enumDescriptions.TryGetValue(key, out var descriptionResponse)) {
                 return descriptionResponse;
             }
-            var type = enumType;
 
             string description = null;
-            var fd = type.GetField(enumValue.ToString());
+            var fd = enumType.GetField(enumValue.ToString());
             // A value with no named field, such as a combined flags value or an undefined number,
             // returns empty and is not cached, so the lookup repeats each time.
             if (fd != null)
             {
-                var aa = System.Attribute.GetCustomAttribute(fd, typeof(System.ComponentModel.DescriptionAttribute)) as System.ComponentModel.DescriptionAttribute;
+                var descriptionAttribute = System.Attribute.GetCustomAttribute(fd, typeof(System.ComponentModel.DescriptionAttribute)) as System.ComponentModel.DescriptionAttribute;
                 // A member without DescriptionAttribute is cached as an empty string.
-                description = aa?.Description ?? string.Empty;
+                description = descriptionAttribute?.Description ?? string.Empty;
 
                 lock (locker)
                 {
