@@ -25,14 +25,14 @@ namespace DALLALIN.RMS.Common.Extends
         private static Expression<Func<T, bool>> Binary<T>(this Expression<Func<T, bool>> first,
                                                             Expression<Func<T, bool>> second, Func<Expression, Expression, BinaryExpression> merge)
         {
-            var m = Expression.Parameter(typeof(T));
+            var parameter = Expression.Parameter(typeof(T));
 
-            var pFirst = new ParameterReplacer(first.Parameters[0], m).Visit(first.Body);
+            var pFirst = new ParameterReplacer(first.Parameters[0], parameter).Visit(first.Body);
 
-            var pSecond = new ParameterReplacer(second.Parameters[0], m).Visit(second.Body);
+            var pSecond = new ParameterReplacer(second.Parameters[0], parameter).Visit(second.Body);
 
             //组合调用merge方法，并返回最新的表达式
-            return Expression.Lambda<Func<T, bool>>(merge(pFirst, pSecond), m);
+            return Expression.Lambda<Func<T, bool>>(merge(pFirst, pSecond), parameter);
         }
 
         private class ParameterReplacer : ExpressionVisitor
