@@ -11,10 +11,9 @@ namespace DALLALIN.RMS.Common.AsyncLocalTask
             get => _asyncLocal.Value == null ? default : _asyncLocal.Value.Value;
             set
             {
-                ref var hodler = ref _asyncLocal;
-                if(hodler.Value == null)
+                if(_asyncLocal.Value == null)
                 {
-                    hodler.Value = new ValueHolder<T>();
+                    _asyncLocal.Value = new ValueHolder<T>();
                 }
                 _asyncLocal.Value.Value = value;
             }
