@@ -12,7 +12,7 @@ public interface IJob
     Task Execute();
 
     /// <summary>
-    /// An integer value that every job must expose and allow to be set.
+    /// 间隔，单位秒
     /// </summary>
     int Interval { get; set; }
 }
