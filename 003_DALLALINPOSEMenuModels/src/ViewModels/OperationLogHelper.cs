@@ -57,117 +57,115 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
                 Functions = new List<LogFunction>()
             };
 
-            // The cast to int and back to the enum gives the same value; only GetDescription
-            // supplies the display text.
             LogFunction bill = new LogFunction
             {
                 ID = (int)POSLogFunctionType.Bill,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.Bill).GetDescription(),
+                Name = POSLogFunctionType.Bill.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.OpenTable,
-                Name= ((POSLogOperationType)(int)POSLogOperationType.OpenTable).GetDescription()
+                Name= POSLogOperationType.OpenTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.TableHeading,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.TableHeading).GetDescription()
+                Name = POSLogOperationType.TableHeading.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CombineTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CombineTable).GetDescription()
+                Name = POSLogOperationType.CombineTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.AddTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.AddTable).GetDescription()
+                Name = POSLogOperationType.AddTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.SplitTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.SplitTable).GetDescription()
+                Name = POSLogOperationType.SplitTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ChangeTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ChangeTable).GetDescription()
+                Name = POSLogOperationType.ChangeTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CancelTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CancelTable).GetDescription()
+                Name = POSLogOperationType.CancelTable.GetDescription()
             });
             bill.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CancelOrder,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CancelOrder).GetDescription()
+                Name = POSLogOperationType.CancelOrder.GetDescription()
             });
             posModule.Functions.Add(bill);
 
             LogFunction dish = new LogFunction
             {
                 ID = (int)POSLogFunctionType.Dish,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.Dish).GetDescription(),
+                Name = POSLogFunctionType.Dish.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.OrderDishes,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.OrderDishes).GetDescription()
+                Name = POSLogOperationType.OrderDishes.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.PresentDishes,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.PresentDishes).GetDescription()
+                Name = POSLogOperationType.PresentDishes.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CancelDishes,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CancelDishes).GetDescription()
+                Name = POSLogOperationType.CancelDishes.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DishTransferTable,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DishTransferTable).GetDescription()
+                Name = POSLogOperationType.DishTransferTable.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ChangeDishPrice,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ChangeDishPrice).GetDescription()
+                Name = POSLogOperationType.ChangeDishPrice.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.RetuenOrder,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.RetuenOrder).GetDescription()
+                Name = POSLogOperationType.RetuenOrder.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DishWeight,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DishWeight).GetDescription()
+                Name = POSLogOperationType.DishWeight.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ReminderDish,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ReminderDish).GetDescription()
+                Name = POSLogOperationType.ReminderDish.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DelOnlineOrder,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DelOnlineOrder).GetDescription()
+                Name = POSLogOperationType.DelOnlineOrder.GetDescription()
             });
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.WaitCallUp,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.WaitCallUp).GetDescription()
+                Name = POSLogOperationType.WaitCallUp.GetDescription()
             });
 
             dish.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CrossDish,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CrossDish).GetDescription()
+                Name = POSLogOperationType.CrossDish.GetDescription()
             });
             posModule.Functions.Add(dish);
 
@@ -176,46 +174,46 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             LogFunction payment = new LogFunction
             {
                 ID = (int)POSLogFunctionType.Payment,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.Payment).GetDescription(),
+                Name = POSLogFunctionType.Payment.GetDescription(),
                 ParentModuleId= (int)LogModuleType.POS,
                 Operations = new List<LogOperation>()
             };
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.PaymentDiscount,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.PaymentDiscount).GetDescription()
+                Name = POSLogOperationType.PaymentDiscount.GetDescription()
             });
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.Prepay,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.Prepay).GetDescription()
+                Name = POSLogOperationType.Prepay.GetDescription()
             });
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.UndoPrepay,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.UndoPrepay).GetDescription()
+                Name = POSLogOperationType.UndoPrepay.GetDescription()
             });
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.PayTheBill,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.PayTheBill).GetDescription()
+                Name = POSLogOperationType.PayTheBill.GetDescription()
             });
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.MemberConsumption,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.MemberConsumption).GetDescription()
+                Name = POSLogOperationType.MemberConsumption.GetDescription()
             });
 
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ManulCutAmount,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ManulCutAmount).GetDescription()
+                Name = POSLogOperationType.ManulCutAmount.GetDescription()
             });
 
             payment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.RefundAmount,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.RefundAmount).GetDescription()
+                Name = POSLogOperationType.RefundAmount.GetDescription()
             });
 
             posModule.Functions.Add(payment);
@@ -223,46 +221,46 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             LogFunction saleOut = new LogFunction
             {
                 ID = (int)POSLogFunctionType.SaleOut,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.SaleOut).GetDescription(),
+                Name = POSLogFunctionType.SaleOut.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             saleOut.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.SaleOut,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.SaleOut).GetDescription()
+                Name = POSLogOperationType.SaleOut.GetDescription()
             });
             saleOut.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.CancelSaleOut,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.CancelSaleOut).GetDescription()
+                Name = POSLogOperationType.CancelSaleOut.GetDescription()
             });
             saleOut.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ClearSaleOut,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ClearSaleOut).GetDescription()
+                Name = POSLogOperationType.ClearSaleOut.GetDescription()
             });
             posModule.Functions.Add(saleOut);
 
             LogFunction life = new LogFunction
             {
                 ID = (int)POSLogFunctionType.Daysettlement,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.Daysettlement).GetDescription(),
+                Name = POSLogFunctionType.Daysettlement.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             life.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DaySettlement,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DaySettlement).GetDescription()
+                Name = POSLogOperationType.DaySettlement.GetDescription()
             });
             life.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ReDaySettlement,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ReDaySettlement).GetDescription()
+                Name = POSLogOperationType.ReDaySettlement.GetDescription()
             });
             life.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.BatchDaySettlement,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.BatchDaySettlement).GetDescription()
+                Name = POSLogOperationType.BatchDaySettlement.GetDescription()
             });
             posModule.Functions.Add(life);
 
@@ -270,26 +268,26 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             LogFunction rePayment = new LogFunction
             {
                 ID = (int)POSLogFunctionType.RePayment,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.RePayment).GetDescription(),
+                Name = POSLogFunctionType.RePayment.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             rePayment.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.RePayment,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.RePayment).GetDescription()
+                Name = POSLogOperationType.RePayment.GetDescription()
             });
             posModule.Functions.Add(rePayment);
 
             LogFunction shiftExchange = new LogFunction
             {
                 ID = (int)POSLogFunctionType.ShiftExchange,
-                Name = ((POSLogFunctionType)(int)POSLogFunctionType.ShiftExchange).GetDescription(),
+                Name = POSLogFunctionType.ShiftExchange.GetDescription(),
                 Operations = new List<LogOperation>()
             };
             shiftExchange.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.ShiftExchange,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.ShiftExchange).GetDescription()
+                Name = POSLogOperationType.ShiftExchange.GetDescription()
             });
             posModule.Functions.Add(shiftExchange);
 
@@ -303,18 +301,18 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             login.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.Login,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.Login).GetDescription()
+                Name = POSLogOperationType.Login.GetDescription()
             });
            
             login.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.Logout,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.Logout).GetDescription()
+                Name = POSLogOperationType.Logout.GetDescription()
             });
             login.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.Logoff,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.Logoff).GetDescription()
+                Name = POSLogOperationType.Logoff.GetDescription()
             });
             posModule.Functions.Add(login);
 
@@ -328,12 +326,12 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             other.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DeleteOfflineData,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DeleteOfflineData).GetDescription()
+                Name = POSLogOperationType.DeleteOfflineData.GetDescription()
             });
             other.Operations.Add(new LogOperation
             {
                 ID = (int)POSLogOperationType.DeleteOnlineData,
-                Name = ((POSLogOperationType)(int)POSLogOperationType.DeleteOnlineData).GetDescription()
+                Name = POSLogOperationType.DeleteOnlineData.GetDescription()
             });
             posModule.Functions.Add(other);
             // Only one module is ever added, so the lookup below always finds this posModule.
