@@ -66,7 +66,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
                 if (ExistsPaid)
                 {
                     if (PatternType == PaymentPatternType.Voucher ||
-                        (PatternType == PaymentPatternType.ThirdPlatFormPay && (PaymentPattern.ThirdPaymentType == 3 || PaymentPattern.ThirdPaymentType == 15)))
+                        (PatternType == PaymentPatternType.ThirdPlatFormPay && (PaymentPattern.ThirdPaymentType == (int)ThirdPaymentType.MTPay || PaymentPattern.ThirdPaymentType == (int)ThirdPaymentType.DYQPay)))
                         return Payments.Sum(o => o.Amount).ToFixed(2);
                     return Payments.Sum(o => o.FaceAmount).ToFixed(2);
                 }
@@ -95,7 +95,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             get
             {
                 return (PatternType == PaymentPatternType.Voucher ||
-                        (PatternType == PaymentPatternType.ThirdPlatFormPay && (PaymentPattern.ThirdPaymentType == 3 || PaymentPattern.ThirdPaymentType == 15)))
+                        (PatternType == PaymentPatternType.ThirdPlatFormPay && (PaymentPattern.ThirdPaymentType == (int)ThirdPaymentType.MTPay || PaymentPattern.ThirdPaymentType == (int)ThirdPaymentType.DYQPay)))
                        && PaymentPattern.IsSystem == (int)YesOrNoEnum.Yes;
             }
         }
