@@ -421,14 +421,14 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             // Uses reflection over every public property, including inherited ones. Only string
             // properties that are null become empty. Read-only string properties such as
             // RealMobile must not be null here, or SetValue throws.
-            PropertyInfo[] proerties = this.GetType().GetProperties();
-            foreach (PropertyInfo pro in proerties)
+            PropertyInfo[] properties = this.GetType().GetProperties();
+            foreach (PropertyInfo property in properties)
             {
-                if (pro.CanRead)
+                if (property.CanRead)
                 {
-                    if (pro.PropertyType.FullName == "System.String" && pro.GetValue(this, null) == null)
+                    if (property.PropertyType.FullName == "System.String" && property.GetValue(this, null) == null)
                     {
-                        pro.SetValue(this, string.Empty, null);
+                        property.SetValue(this, string.Empty, null);
                     }
                 }
             }

@@ -336,14 +336,14 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             posModule.Functions.Add(other);
             // Only one module is ever added, so the lookup below always finds this posModule.
             _listLogModule.Add(posModule);
-            var posModule1 = _listLogModule.FirstOrDefault(t => t.ID == (int)LogModuleType.POS);
+            var registeredPosModule = _listLogModule.FirstOrDefault(t => t.ID == (int)LogModuleType.POS);
 
             // The null and count checks only matter if modules are built some other way; here
             // Functions is always filled.
-            if (posModule1 != null && posModule1.Functions != null && posModule1.Functions.Count > 0)
+            if (registeredPosModule != null && registeredPosModule.Functions != null && registeredPosModule.Functions.Count > 0)
             {
-                ListPosFunctions.AddRange(posModule1.Functions);
-                posModule1.Functions.ForEach(f =>
+                ListPosFunctions.AddRange(registeredPosModule.Functions);
+                registeredPosModule.Functions.ForEach(f =>
                 {
                     if (f.Operations != null && f.Operations.Count > 0)
                     {

@@ -418,31 +418,31 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             {
                 DishRequestList.ForEach(request =>
                 {
-                    var temp = dishRequestListWithPrint.Find(o => o.RequestId == request.RequestId);
+                    var mergedRequest = dishRequestListWithPrint.Find(o => o.RequestId == request.RequestId);
                     if (request.RequestId == 0)
                     {
-                        temp = dishRequestListWithPrint.Find(o => o.RequestName == request.RequestName);
+                        mergedRequest = dishRequestListWithPrint.Find(o => o.RequestName == request.RequestName);
                     }
-                    if (temp == null)
+                    if (mergedRequest == null)
                     {
-                        temp = request;
-                        dishRequestListWithPrint.Add(temp);
+                        mergedRequest = request;
+                        dishRequestListWithPrint.Add(mergedRequest);
                     }
                     else
                     {
-                        temp.RequestNum += request.RequestNum;
-                        temp.ReturnRequestNum += request.ReturnRequestNum;
+                        mergedRequest.RequestNum += request.RequestNum;
+                        mergedRequest.ReturnRequestNum += request.ReturnRequestNum;
                         return;
                     }
-                    var targer = orderDishNew.DishRequestList?.Find(o => o.RequestId == request.RequestId && o.RequestName == request.RequestName);
+                    var otherRequest = orderDishNew.DishRequestList?.Find(o => o.RequestId == request.RequestId && o.RequestName == request.RequestName);
                     if (request.RequestId == 0)
                     {
-                        targer = orderDishNew.DishRequestList?.Find(o => o.RequestName == request.RequestName);
+                        otherRequest = orderDishNew.DishRequestList?.Find(o => o.RequestName == request.RequestName);
                     }
-                    if (targer != null)
+                    if (otherRequest != null)
                     {
-                        temp.RequestNum += targer.RequestNum;
-                        temp.ReturnRequestNum += targer.ReturnRequestNum;
+                        mergedRequest.RequestNum += otherRequest.RequestNum;
+                        mergedRequest.ReturnRequestNum += otherRequest.ReturnRequestNum;
                     }
 
                 });

@@ -34,9 +34,9 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
                 // own.
                 if (!ids.Contains(dish.OrderDishId) && dish.BelongOrderDishId <= 0)
                 {
-                    var temp = CreateOrderDishRelations(dishes, ids, dish);
-                    if (temp.Dish != null)
-                        list.Add(temp);
+                    var relation = CreateOrderDishRelations(dishes, ids, dish);
+                    if (relation.Dish != null)
+                        list.Add(relation);
                 }
             }
             return list;

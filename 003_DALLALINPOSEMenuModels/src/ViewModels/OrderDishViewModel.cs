@@ -144,34 +144,34 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// </summary>
         public string GeOrdertDishStatus()
         {
-            string strStatu = "未下单";
+            string status = "未下单";
 
             if (IsDoneOrder)
             {
-                strStatu = "已下单";
+                status = "已下单";
             }
 
             if (OrderDishStatus == (int)OrderedDishStatus.Return)
             {
-                strStatu = "已划单";
+                status = "已划单";
             }
             else if (CrossCurrentScene > 0)
             {
                 switch (CrossCurrentScene)
                 {
                     case (int)CrossDishFlowStatus.Prepare:
-                        strStatu = "待配菜";
+                        status = "待配菜";
                         break;
                     case (int)CrossDishFlowStatus.Maked:
-                        strStatu = "待制作";
+                        status = "待制作";
                         break;
                     case (int)CrossDishFlowStatus.Completed:
-                        strStatu = "待传菜";
+                        status = "待传菜";
                         break;
                 }
             }
             
-            return strStatu;
+            return status;
         }
         //是否特价菜
         public bool IsSpecialOfferDish
