@@ -249,7 +249,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// Returns the stored id whatever the mode, so 0 or a negative value passes straight
         /// through.
         /// </summary>
-        private long GetNormMenuIdForWaiter()
+        private long GetNormalMenuIdForWaiter()
         {
             return OrderDishSelectedMenuIdForWaiter;
         }
@@ -284,7 +284,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             }
             else
             {
-                return GetNormMenuIdForWaiter();
+                return GetNormalMenuIdForWaiter();
             }
         }
         #endregion

@@ -454,7 +454,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// 合并退菜
         /// </summary>
         /// <param name="listAllOrderDish"></param>
-        public void MineReturnOrderDish(List<OrderDish> listAllOrderDish)
+        public void MergeReturnOrderDish(List<OrderDish> listAllOrderDish)
         {
             // Only a dish that is not itself a return collects the rows that return it. Each such
             // row is merged in through AddOrderDish. If this dish is not in the list, nothing

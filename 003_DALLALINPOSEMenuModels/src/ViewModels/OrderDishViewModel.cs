@@ -142,7 +142,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
         /// its order state. A cross-dish scene replaces the status only for the three known stages;
         /// any other positive value keeps the ordered or not-ordered text.
         /// </summary>
-        public string GeOrdertDishStatus()
+        public string GetOrderDishStatus()
         {
             string status = "未下单";
 

@@ -140,7 +140,7 @@ public class OrderingJobTests
     {
         // A return row without requests, into a dish that has one.
         var dish = new OrderDish { OrderDishId = 1, DishNum = 3, DishRequestList = new() { new() { RequestId = 5, RequestName = "加辣", RequestNum = 2 } } };
-        dish.MineReturnOrderDish(new() { dish, new OrderDish { OrderDishId = 2, ReturnOrderDishId = 1, DishNum = -1 } });
+        dish.MergeReturnOrderDish(new() { dish, new OrderDish { OrderDishId = 2, ReturnOrderDishId = 1, DishNum = -1 } });
         Assert.Equal((2m, 2m), (dish.DishNum, Assert.Single(dish.DishRequestList).RequestNum));
     }
 
