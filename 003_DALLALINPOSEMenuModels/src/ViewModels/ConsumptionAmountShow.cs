@@ -143,42 +143,42 @@ public class ConsumptionAmountShow
             // Example: the service fee (1), discount (3) and goods (11) are non-zero. Three lines
             // are kept. Present (4) and rounding (9) then fill the list to five, and the list is
             // shown in DisplaySort order.
-            List<AmountShowInfo> list = listAmounts.FindAll((AmountShowInfo o) => o.Amount != 0m && o.Visible).OrderBy((AmountShowInfo o) => o.AmountSort).ToList();
+            List<AmountShowInfo> list = listAmounts.FindAll(o => o.Amount != 0m && o.Visible).OrderBy(o => o.AmountSort).ToList();
             if (list.Count > 5)
             {
                 list = list.Take(5).ToList();
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 3))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 3))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 3));
+                list.Add(listAmounts.Find(o => o.AmountSort == 3));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 4))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 4))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 4));
+                list.Add(listAmounts.Find(o => o.AmountSort == 4));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 9))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 9))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 9));
+                list.Add(listAmounts.Find(o => o.AmountSort == 9));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 12))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 12))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 12));
+                list.Add(listAmounts.Find(o => o.AmountSort == 12));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 11))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 11))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 11));
+                list.Add(listAmounts.Find(o => o.AmountSort == 11));
             }
 
             // The list is re-sorted by DisplaySort after padding, so the on-screen order does not
             // depend on which rule picked a line. Copies are prefixed, so the stored lines keep
             // their labels and each read shows the same.
-            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).Take(5).Select(o => o.DeepCloneByEmit()).ToList();
-            list.ForEach(delegate (AmountShowInfo o)
+            list = list.OrderBy(o => o.DisplaySort).Take(5).Select(o => o.DeepCloneByEmit()).ToList();
+            list.ForEach(o =>
             {
                 if (o.ShowLabelPrefix)
                 {
@@ -198,34 +198,34 @@ public class ConsumptionAmountShow
     {
         get
         {
-            List<AmountShowInfo> list = listAmounts.FindAll((AmountShowInfo o) => o.Amount != 0m && o.Visible).OrderBy((AmountShowInfo o) => o.AmountSort).ToList();
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 3))
+            List<AmountShowInfo> list = listAmounts.FindAll(o => o.Amount != 0m && o.Visible).OrderBy(o => o.AmountSort).ToList();
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 3))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 3));
+                list.Add(listAmounts.Find(o => o.AmountSort == 3));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 4))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 4))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 4));
+                list.Add(listAmounts.Find(o => o.AmountSort == 4));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 9))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 9))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 9));
+                list.Add(listAmounts.Find(o => o.AmountSort == 9));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 12))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 12))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 12));
+                list.Add(listAmounts.Find(o => o.AmountSort == 12));
             }
 
-            if (list.Count < 5 && !list.Exists((AmountShowInfo o) => o.AmountSort == 11))
+            if (list.Count < 5 && !list.Exists(o => o.AmountSort == 11))
             {
-                list.Add(listAmounts.Find((AmountShowInfo o) => o.AmountSort == 11));
+                list.Add(listAmounts.Find(o => o.AmountSort == 11));
             }
 
-            list = list.OrderBy((AmountShowInfo o) => o.DisplaySort).Select(o => o.DeepCloneByEmit()).ToList();
-            list.ForEach(delegate (AmountShowInfo o)
+            list = list.OrderBy(o => o.DisplaySort).Select(o => o.DeepCloneByEmit()).ToList();
+            list.ForEach(o =>
             {
                 if (o.ShowLabelPrefix)
                 {

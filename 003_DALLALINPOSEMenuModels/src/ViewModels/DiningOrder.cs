@@ -18,9 +18,9 @@ public class DiningOrder
     public string TimeChargeOfferId { get; set; }
 
     [JsonIgnore]
-    public List<OrderDishViewModel> NotExistsPackageSubDishes => Dishes.FindAll((OrderDishViewModel o) => !o.IsPackageDishChild);
+    public List<OrderDishViewModel> NotExistsPackageSubDishes => Dishes.FindAll(o => !o.IsPackageDishChild);
 
-    public decimal OtherDishPreferentialAmount => NotExistsPackageSubDishes.Sum((OrderDishViewModel o) => o.OtherPreferentialAmount);
+    public decimal OtherDishPreferentialAmount => NotExistsPackageSubDishes.Sum(o => o.OtherPreferentialAmount);
 
     /// <summary>
     /// Returns a new filtered list each time, so adding to or removing from the result never
@@ -35,7 +35,7 @@ public class DiningOrder
                 return new List<OrderDishViewModel>();
             }
 
-            return _dishes.FindAll((OrderDishViewModel o) => o.StatusCode == 1);
+            return _dishes.FindAll(o => o.StatusCode == 1);
         }
         set
         {
@@ -81,9 +81,9 @@ public class DiningOrder
     /// Package child rows are left out, and the fill and service fee are added on top. This uses
     /// the Order's source fields, not the ServiceFee or MinimumChargeOfFill properties above.
     /// </summary>
-    public decimal TotalConsumptionAmount => Dishes.FindAll((OrderDishViewModel o) => !o.IsPackageDishChild).Sum((OrderDishViewModel o) => o.DishOrgSaleAmount) + Order.SourceFillMinimumCharge + Order.SourceServiceFee;
+    public decimal TotalConsumptionAmount => Dishes.FindAll(o => !o.IsPackageDishChild).Sum(o => o.DishOrgSaleAmount) + Order.SourceFillMinimumCharge + Order.SourceServiceFee;
 
-    public decimal DiscountAmount => Dishes.FindAll((OrderDishViewModel o) => o.StatusCode == 1 && !o.IsPackageDishChild).Sum((OrderDishViewModel o) => o.DiscountAmount);
+    public decimal DiscountAmount => Dishes.FindAll(o => o.StatusCode == 1 && !o.IsPackageDishChild).Sum(o => o.DiscountAmount);
 
     public List<DiningOrderTimerInfo> OrderTimers { get; set; } = new List<DiningOrderTimerInfo>();
 
@@ -102,7 +102,7 @@ public class DiningOrder
 
             // Main package rows are left out of the count, so a package counts through its child
             // dishes. Quantities are decimal, so a count can be fractional.
-            return Dishes.Sum((OrderDishViewModel o) => (!o.IsMainPackage) ? o.DishNum : 0m);
+            return Dishes.Sum(o => (!o.IsMainPackage) ? o.DishNum : 0m);
         }
     }
 
@@ -119,6 +119,6 @@ public class DiningOrder
     /// </summary>
     public void RemoveNotDoneDish()
     {
-        _dishes.RemoveAll((OrderDishViewModel o) => !o.IsDoneOrder);
+        _dishes.RemoveAll(o => !o.IsDoneOrder);
     }
 }
