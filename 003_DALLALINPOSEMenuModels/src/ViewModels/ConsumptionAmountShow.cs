@@ -109,9 +109,7 @@ public class ConsumptionAmountShow
             LabelName = "订单金额:",
             AmountSort = 10,
             DisplaySort = 10,
-            Visible = ((_consumption.SourceFillMinimumCharge == 0m && _consumption.SourceServiceFee == 0m)
-                ? false
-                : true)
+            Visible = !(_consumption.SourceFillMinimumCharge == 0m && _consumption.SourceServiceFee == 0m)
         });
         listAmounts.Add(new AmountShowInfo
         {
