@@ -30,7 +30,7 @@ namespace DALLALIN.POS.EMenu.Models.ViewModels
             
             // Must follow the Order assignment above; every new reservation model starts with
             // OrderPlatform 3.
-            Order.OrderPlatform = 3;
+            Order.OrderPlatform = (int)OrderPlatform.POS;
         }
     }
 
