@@ -89,7 +89,7 @@ public class ConsumptionAmountShow
             LabelName = "服务费:",
             DisplaySort = 8,
             AmountSort = 1,
-            AmountSuffix = ((_consumption.IsFreeServiceFee == 1) ? "(免)" : string.Empty),
+            AmountSuffix = _consumption.IsFreeServiceFee == 1 ? "(免)" : string.Empty,
             LabelPrefix = "(+)"
         });
         listAmounts.Add(new AmountShowInfo
@@ -98,7 +98,7 @@ public class ConsumptionAmountShow
             LabelName = "补最低消费:",
             DisplaySort = 9,
             AmountSort = 2,
-            AmountSuffix = ((_consumption.IsFreeMinCharge == 1) ? "(免)" : string.Empty),
+            AmountSuffix = _consumption.IsFreeMinCharge == 1 ? "(免)" : string.Empty,
             LabelPrefix = "(+)"
         });
         // The order amount is hidden when there is neither a service fee nor a minimum-charge

@@ -75,7 +75,7 @@ public class DiningBookOrderViewModel
                     // For the percent type only, the text says whether the fee is taken before or
                     // after discount. Example: 10 with IsTypeFeeDiscountBefore false gives "折后,10
                     // %".
-                    result = ((!IsTypeFeeDiscountBefore) ? ("折后," + result) : ("折前," + result));
+                    result = !IsTypeFeeDiscountBefore ? "折后," + result : "折前," + result;
                     break;
             }
 

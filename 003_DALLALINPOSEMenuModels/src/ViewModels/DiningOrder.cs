@@ -102,7 +102,7 @@ public class DiningOrder
 
             // Main package rows are left out of the count, so a package counts through its child
             // dishes. Quantities are decimal, so a count can be fractional.
-            return Dishes.Sum(o => (!o.IsMainPackage) ? o.DishNum : 0m);
+            return Dishes.Sum(o => !o.IsMainPackage ? o.DishNum : 0m);
         }
     }
 

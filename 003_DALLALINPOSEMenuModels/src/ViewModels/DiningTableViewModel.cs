@@ -54,7 +54,7 @@ public class DiningTableViewModel
                     // Example: a DiningFee of 10.4 gives "10 %", with "折前," or "折后," in front
                     // depending on IsTypeFeeDiscountBefore.
                     result = Math.Round(DiningFee, 0) + " %";
-                    result = ((!IsTypeFeeDiscountBefore) ? ("折后," + result) : ("折前," + result));
+                    result = !IsTypeFeeDiscountBefore ? "折后," + result : "折前," + result;
                     break;
             }
 
